@@ -1,0 +1,191 @@
+using System;
+using System.Text;
+using Autodesk.Gis.Common.Io;
+using Autodesk.Gis.Common.Xml;
+using MAP_DATA_MODEL = Autodesk.Gis.Map.DataModel;
+using EXCEPTION = Autodesk.Gis.Common.Exception;
+using Autodesk.Gis.Fdo.Schema;
+
+namespace Autodesk.GeoSpatialManager.GMSchemaEditor
+{
+	/// <summary>
+	/// Edits an item in place; on undo the saved snapshot of the old state is copied back into the
+	/// same object, so references to it stay valid.
+	/// </summary>
+	public class EditVisitor: BaseVisitor, IVisitor
+	{
+		private Schema oldSchema;
+		private DataStore oldDataStore;
+		private FeatureClass oldClass;
+		private Property oldProperty;
+		private Service oldService;
+		private SchemaFile oldFile;
+
+
+		#region IVisitor Members
+
+		public IVisitor Clone()
+		{
+			// oldClass is not copied here, so undo of a class edit on a clone restores from null.
+			EditVisitor clone = new EditVisitor();
+			clone.target = Target;
+			clone.oldSchema = this.oldSchema;
+			clone.oldDataStore = this.oldDataStore;
+			clone.oldProperty = this.oldProperty;
+			clone.oldService = this.oldService;
+			clone.oldFile = this.oldFile;
+
+			return clone;
+		}
+
+		#endregion
+
+		#region IVisitor Members
+
+		public bool VisitDataStore(DataStore store, OperatorMode mode, params object[] args)
+		{
+			switch (mode)
+			{
+				case OperatorMode.EXECUTE_FOREGROUND:
+                    store = VisitorHelper.EditDataStore(store, args, false);
+					GMErrorHandler.Instance().ConsoleWriteLine("Edit data store");
+					break;
+				case OperatorMode.EXECUTE_BACKGROUND:
+					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("EditVisitor.BackgroundExe"));
+					break;
+				case OperatorMode.UNDO_FOREGROUND:
+					GMErrorHandler.Instance().ConsoleWriteLine("Detaching an existent schema");
+					break;
+				case OperatorMode.REDO_FOREGROUND:
+					GMErrorHandler.Instance().ConsoleWriteLine("Attaching an existent schema");
+					break;
+				default:
+					break;
+			}
+			target = store;
+			return true;
+		}
+
+		public bool VisitFeatureClass(FeatureClass feature, OperatorMode mode, params object[] args)
+		{
+			switch (mode)
+			{
+				case OperatorMode.EXECUTE_FOREGROUND:
+					// A shallow snapshot is taken before editing so that undo can restore this
+					// class's own fields without touching its properties.
+					oldClass = (FeatureClass)feature.Clone(false);
+                    feature = VisitorHelper.EditFeatureClass(feature, args, false);
+                    feature.IsModified = true;
+					break;
+				case OperatorMode.EXECUTE_BACKGROUND:
+					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("EditVisitor.BackgroundExe"));
+                    // The background pass clears the modified flag, marking the edit as already
+                    // applied.
+                    feature.IsModified = false;
+					break;
+				case OperatorMode.UNDO_FOREGROUND:
+					// Undo copies the snapshot back into the existing object instead of swapping
+					// objects, so tree references remain valid.
+					feature.CopyFrom(oldClass);
+					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("Visitor.DetachProperty"));
+                    feature.IsModified = true;
+					break;
+				// Redo does not apply the edit again; it only sets the modified flag.
+				case OperatorMode.REDO_FOREGROUND:
+					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("Visitor.AttachProperty"));
+                    feature.IsModified = true;
+					break;
+				default:
+					break;
+			}
+			target = feature;
+			return true;
+		}
+
+		public bool VisitFileBasedProvider(FileBasedProvider provider, OperatorMode mode, params object[] args)
+		{
+			return true;
+		}
+
+		public bool VisitProperty(Property property, OperatorMode mode, params object[] args)
+		{
+			switch (mode)
+			{
+				case OperatorMode.EXECUTE_FOREGROUND:
+					oldProperty = property.Clone();
+					property = VisitorHelper.EditProperty(property, args, false);
+					property.IsModified = true;
+					break;
+				case OperatorMode.EXECUTE_BACKGROUND:
+					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("VisitProperty.BackGround"));
+					property.IsModified = false;
+					break;
+				case OperatorMode.UNDO_FOREGROUND:
+					property.CopyFrom(oldProperty);
+					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("VisitProperty.Undo"));
+					property.IsModified = true;
+					break;
+				case OperatorMode.REDO_FOREGROUND:
+					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("VisitProperty.Redo"));
+					property.IsModified = true;
+					break;
+				default:
+					break;
+			}
+			target = property;
+			return true;
+		}
+
+		public bool VisitRDBMSProvider(RDBMSProvider provider, OperatorMode mode, params object[] args)
+		{
+			return true;
+		}
+
+		public bool VisitSchema(Schema schema, OperatorMode mode, params object[] args)
+		{
+			switch (mode)
+			{
+				case OperatorMode.EXECUTE_FOREGROUND:
+					schema = VisitorHelper.EditSchema(schema, args, false);
+					schema.IsModified = true;
+					break;
+				case OperatorMode.EXECUTE_BACKGROUND:
+					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("EditVisitor.BackgroundExe"));
+					// A schema clears the flag on itself and everything beneath it, because a
+					// schema edit covers its classes and properties.
+					schema.SetCascadModified(false);
+					break;
+				case OperatorMode.UNDO_FOREGROUND:
+					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("VisitSchema.Undo"));
+					schema.IsModified = true;
+					break;
+				case OperatorMode.REDO_FOREGROUND:
+					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("VisitSchema.Redo"));
+					schema.IsModified = true;
+					break;
+				default:
+					break;
+			}
+			target = schema;
+			return true;
+		}
+
+		public bool VisitSchemaFile(SchemaFile file, OperatorMode mode, params object[] args)
+		{
+			return true;
+		}
+
+		public bool VisitService(Service service, OperatorMode mode, params object[] args)
+		{
+
+			return true;
+		}
+
+        public bool VisitSchemaFileHome(SchemaFileHome home, OperatorMode mode, params object[] args)
+        {
+            return true;
+        }
+
+        #endregion
+	}
+}

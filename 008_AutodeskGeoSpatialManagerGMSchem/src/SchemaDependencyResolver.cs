@@ -1,0 +1,393 @@
+using System;
+using System.Collections.Generic;
+using Autodesk.Gis.Fdo.Schema;
+
+namespace Autodesk.GeoSpatialManager.GMSchemaEditor
+{
+    /// <summary>
+    /// Orders edited feature schemas for application. A graph edge j-&gt;i means schema j has a
+    /// class whose base class or object property class lies in schema i. The traversal state fields
+    /// are shared between calls, so each traversal method resets them before use.
+    /// </summary>
+    class SchemaDependencyResolver
+    {
+        /// <summary>
+        /// Vertices in the order their depth-first visit finished (post-order). It is filled by DFS
+        /// and DPS, and ReverseDFSTraverse reads it.
+        /// </summary>
+        int[] _dfsSequence;
+        bool[] _visited;
+        /// <summary>
+        /// Index of the last written slot in _dfsSequence. It starts at -1 so the first
+        /// pre-increment writes slot 0.
+        /// </summary>
+        int _count = -1;
+
+        static SchemaDependencyResolver _resolver;
+
+        private SchemaDependencyResolver() { }
+
+        /// <summary>
+        /// Lazily creates a single shared instance. There is no locking here.
+        /// </summary>
+        public static SchemaDependencyResolver Instance()
+        {
+            if (_resolver == null)
+            {
+                _resolver = new SchemaDependencyResolver();
+            }
+            return _resolver;
+        }
+
+        /// <summary>
+        /// Returns indices into collection, each exactly once. Unchanged schemas come first, then
+        /// the addStack singletons, the addStack groups, the deleteStack singletons, and the
+        /// deleteStack groups.
+        /// </summary>
+        public List<int> Sort(FeatureSchemaCollection collection)
+        {
+            List<int> deleted = new List<int>();
+            List<int> deleteStack = new List<int>();
+            List<int> addStack = new List<int>();
+
+            for (int i = 0; i < collection.Count; i++)
+            {
+                // Deleted schemas go to addStack, Unchanged schemas go to deleted, and every other
+                // state goes to deleteStack.
+                switch (collection.get_RealTypeItem(i).ElementState)
+                {
+                    case SchemaElementState.Deleted:
+                        addStack.Add(i);
+                        break;
+                    case SchemaElementState.Unchanged:
+                        deleted.Add(i);
+                        break;
+                    default:
+                        deleteStack.Add(i);
+                        break;
+                }
+            }
+
+            List<FeatureSchema> preDelete = new List<FeatureSchema>();
+            foreach (int index in deleteStack)
+            {
+                preDelete.Add(collection.get_RealTypeItem(index));
+            }
+
+            List<int> preDeleteElementSeq = new List<int>();
+            List<int> preDeleteElementToRelaxSeq = new List<int>();
+            List<int> relaxedDeleteElementDroputSeq = new List<int>();
+
+
+            if (deleteStack.Count > 0)
+            {
+
+                // Indices in each part are positions in preDelete, so they are mapped back through
+                // deleteStack.
+                List<List<int>> preDeleteTypeSeq = ReverseDFSTraverse(preDelete);
+
+                foreach (List<int> part in preDeleteTypeSeq)
+                {
+                    // A part with more than one member is a set of schemas that reach each other
+                    // through dependencies. No order inside it can put every dependency first, so
+                    // the part is kept as one block.
+                    if (part.Count > 1)
+                    {
+                        foreach (int t in part)
+                            preDeleteElementSeq.Add(deleteStack[t]);
+                    }
+                    else
+                        preDeleteElementToRelaxSeq.Add(deleteStack[part[0]]);
+                }
+
+                List<FeatureSchema> relaxedPreDelete = new List<FeatureSchema>();
+                foreach (int index in preDeleteElementToRelaxSeq)
+                {
+                    relaxedPreDelete.Add(collection.get_RealTypeItem(index));
+                }
+
+                if (preDeleteElementToRelaxSeq.Count > 0)
+                {
+                    // Singletons are rebuilt into a fresh graph and emitted in post-order. Since
+                    // j->i means j depends on i, i finishes before j. Example: if B derives from a
+                    // class in A, the post-order is A then B.
+                    List<List<int>> seq = DFSTraverse(BuildSchemadependencies(relaxedPreDelete));
+
+                    foreach (List<int> part in seq)
+                    {
+                        // t indexes relaxedPreDelete, which lines up with
+                        // preDeleteElementToRelaxSeq.
+                        foreach (int t in part)
+                            relaxedDeleteElementDroputSeq.Add(preDeleteElementToRelaxSeq[t]);
+                    }
+
+                }
+            }
+
+
+            List<int> preAddElementSeq = new List<int>();
+            List<int> reverseTypeSeq = new List<int>();
+            List<int> preAddElementToRelaxSeq = new List<int>();
+            List<List<int>> preAddTypeSeq;
+
+            List<FeatureSchema> preAdd = new List<FeatureSchema>();
+            foreach (int index in addStack)
+            {
+                preAdd.Add(collection.get_RealTypeItem(index));
+            }
+
+            if (addStack.Count > 0)
+            {
+                // Same grouping as for deleteStack, applied to the addStack schemas.
+                preAddTypeSeq = ReverseDFSTraverse(preAdd);
+
+                foreach (List<int> part in preAddTypeSeq)
+                {
+                    if (part.Count > 1)
+                    {
+                        foreach (int t in part)
+                            preAddElementSeq.Add(addStack[t]);
+                    }
+                    else
+                        preAddElementToRelaxSeq.Add(addStack[part[0]]);
+                }
+
+                List<FeatureSchema> relaxPreAdd = new List<FeatureSchema>();
+                foreach (int index in preAddElementToRelaxSeq)
+                {
+                    relaxPreAdd.Add(collection.get_RealTypeItem(index));
+                }
+                if (preAddElementToRelaxSeq.Count > 0)
+                {
+                    // DPS records vertices in pre-order, parent before the vertices it reaches.
+                    // The trees are then appended from last to first.
+                    List<List<int>> seq = DPSTraverse(BuildSchemadependencies(relaxPreAdd));
+                    for (int i = seq.Count - 1; i >= 0; i--)
+                    {
+                        foreach (int t in seq[i])
+                            reverseTypeSeq.Add(preAddElementToRelaxSeq[t]);
+                    }
+                }
+            }
+
+            ////////////////////////////////// Create List result/////////////////      
+            List<int> final = new List<int>();
+
+            final.AddRange(deleted);
+            final.AddRange(reverseTypeSeq);
+            final.AddRange(preAddElementSeq);
+            final.AddRange(relaxedDeleteElementDroputSeq);
+            final.AddRange(preDeleteElementSeq);
+            return final;
+
+
+        }
+
+        #region Depth First Traverse
+        /// <summary>
+        /// Returns one list per depth-first tree, each in post-order. It also fills _dfsSequence
+        /// with the global finishing order.
+        /// </summary>
+        private List<List<int>> DFSTraverse(bool[,] graph)
+        {
+            List<List<int>> collections = new List<List<int>>();
+            _count = -1;
+            _visited = new bool[graph.GetLength(0)];
+            _dfsSequence = new int[graph.GetLength(0)];
+
+            for (int i = 0; i < graph.GetLength(0); i++)
+            {
+                if (!_visited[i])
+                {
+                    List<int> collection = new List<int>();
+                    DFS(graph, i, ref collection);
+                    collections.Add(collection);
+                }
+            }
+            return collections;
+        }
+        /// <summary>
+        /// Same as DFSTraverse, but each tree's list is in pre-order.
+        /// </summary>
+        private List<List<int>> DPSTraverse(bool[,] graph)
+        {
+            List<List<int>> collections = new List<List<int>>();
+            _count = -1;
+            _visited = new bool[graph.GetLength(0)];
+            _dfsSequence = new int[graph.GetLength(0)];
+
+            for (int i = 0; i < graph.GetLength(0); i++)
+            {
+                if (!_visited[i])
+                {
+                    List<int> collection = new List<int>();
+                    DPS(graph, i, ref collection);
+                    collections.Add(collection);
+                }
+            }
+            return collections;
+        }
+
+        private void DPS(bool[,] graph, int v, ref List<int> collection)
+        {
+            _visited[v] = true;
+            collection.Add(v);
+
+            List<int> adjVertices = GetAdjacentVertices(graph, v);
+
+            foreach (int i in adjVertices)
+            {
+                if (!_visited[i])
+                {
+                    DPS(graph, i, ref collection);
+                }
+            }
+            // _dfsSequence still gets post-order here, although collection is pre-order.
+            _dfsSequence[++_count] = v;
+        }
+        private void DFS(bool[,] graph, int v, ref List<int> collection)
+        {
+            _visited[v] = true;
+            List<int> adjVertices = GetAdjacentVertices(graph, v);
+
+            foreach (int i in adjVertices)
+            {
+                if (!_visited[i])
+                {
+                    DFS(graph, i, ref collection);
+                }
+            }
+
+            _dfsSequence[++_count] = v;
+            collection.Add(v);
+        }
+
+
+        /// <summary>
+        /// Outgoing edges: the schemas that schema tail depends on.
+        /// </summary>
+        private List<int> GetAdjacentVertices(bool[,] graph, int tail)
+        {
+            List<int> collection = new List<int>();
+            for (int i = 0; i < graph.GetLength(1); i++)
+            {
+                if (graph[tail, i])
+                {
+                    collection.Add(i);
+                }
+
+            }
+            return collection;
+        }
+        #endregion
+
+        /////////////////////// Reverse Depth First Traverse  ////////////
+        private List<List<int>> ReverseDFSTraverse(List<FeatureSchema> collection)
+        {
+            bool[,] graph = BuildSchemadependencies(collection);
+            return ReverseDFSTraverse(graph);
+        }
+
+        /// <summary>
+        /// Strongly connected components. First a post-order DFS runs, then the transposed graph is
+        /// walked starting from the latest-finishing vertex. Each list returned is one component.
+        /// An empty graph yields an empty list.
+        /// </summary>
+        public List<List<int>> ReverseDFSTraverse(bool[,] graph)
+        {
+            List<List<int>> collection = new List<List<int>>();
+            // Run only for its side effect of filling _dfsSequence. Its returned trees are
+            // discarded.
+            DFSTraverse(graph);
+
+            // Clear up visit flag sequence
+            _visited = new bool[graph.GetLength(0)];
+
+            // Traverse resverse dfs seuqence, begin with the last element
+            for (int i = graph.GetLength(0) - 1; i >= 0; i--)
+            {
+                // Vertices already claimed by an earlier component are skipped, so every vertex
+                // lands in exactly one list.
+                if (!_visited[_dfsSequence[i]])
+                {
+                    List<int> newReachable = new List<int>();
+                    ReverseDFS(graph, _dfsSequence[i], ref newReachable);
+                    collection.Add(newReachable);
+                }
+            }
+            return collection;
+        }
+        private void ReverseDFS(bool[,] graph, int v, ref List<int> collection)
+        {
+            _visited[v] = true;
+            collection.Add(v);
+
+            List<int> reversedAdjVertices = GetReverseAdjacentVertices(graph, v);
+
+            foreach (int i in reversedAdjVertices)
+            {
+                if (!_visited[i])
+                    ReverseDFS(graph, i, ref collection);
+            }
+        }
+
+        /// <summary>
+        /// Incoming edges: the schemas that depend on schema head.
+        /// </summary>
+        private List<int> GetReverseAdjacentVertices(bool[,] graph, int head)
+        {
+            List<int> collection = new List<int>();
+
+            for (int i = 0; i < graph.GetLength(0); i++)
+            {
+                if (graph[i, head])
+                {
+                    collection.Add(i);
+                }
+            }
+            return collection;
+        }
+
+
+        /// <summary>
+        /// Builds an n x n matrix with the diagonal left false, so references within one schema add
+        /// no edge. Schemas are matched by Name. Base classes and object property classes are read
+        /// through Parent.Name, so each must have a Parent.
+        /// </summary>
+        private bool[,] BuildSchemadependencies(List<FeatureSchema> collection)
+        {
+            bool[,] graph = new bool[collection.Count, collection.Count];
+            for (int i = 0; i < collection.Count; i++)
+            {
+                for (int j = 0; j < collection.Count; j++)
+                {
+                    if (i != j)
+                    {
+                        foreach (ClassDefinition item in collection[j].Classes)
+                        {
+                            // A base class in schema i makes schema j depend on schema i.
+                            if (item.BaseClass != null && item.BaseClass.Parent.Name.Equals(collection[i].Name))
+                                graph[j, i] = true;
+
+                            foreach (PropertyDefinition property in item.Properties)
+                            {
+                                // Only object properties carry a class reference. Other property
+                                // types add no edge.
+                                if (property.PropertyType == PropertyType.ObjectProperty)
+                                {
+                                    ObjectPropertyDefinition classProperty = (ObjectPropertyDefinition)property;
+                                    if ((classProperty.Class != null) && classProperty.Class.Parent.Name.Equals(collection[i].Name))
+                                        graph[j, i] = true;
+                                }
+                            }
+                        }
+
+                    }
+
+                }
+
+            }
+            return graph;
+        }
+    }
+}
