@@ -13,7 +13,23 @@ namespace Host
         static readonly SortedDictionary<string, (string Usage, Func<string[], int> Run)> Commands =
             new SortedDictionary<string, (string, Func<string[], int>)>
         {
+            ["configure-data-source"] = ("FILE", ConfigureDataSource),
             ["resource-string"] = ("TABLE KEY", ResourceString),
+            ["layer-definition"] = ("FILE", LayerDefinition),
+            ["style-preview"] = ("FILE OUT.png [WIDTH HEIGHT]", StylePreview),
+            ["style-editor"] = ("FILE [--close-after SECONDS]", StyleEditor),
+            ["schema-editor"] = ("FILE", SchemaEditor),
+            ["schema-editor-store"] = ("PROVIDER CONNECTION [ELEMENT]", SchemaEditorStore),
+            ["schema-reverse-engineer"] = ("PROVIDER CONNECTION", SchemaReverseEngineer),
+            ["create-file"] = ("sdf|shp [CSCODE]", CreateFile),
+            ["create-datastore"] = ("oracle|mysql|sqlserver SERVICE-CONNECTION [CSCODE]", CreateDataStore),
+            ["bulk-copy"] = ("NAME=PROVIDER:CONNECTION NAME=PROVIDER:CONNECTION ...", BulkCopy),
+            ["data-grid"] = ("NAME=PROVIDER:CONNECTION ...", DataGrid),
+            ["data-grid-joins"] = ("NAME=PROVIDER:CONNECTION ...", DataGridJoins),
+            ["data-connect"] = ("PROVIDER CONNECTION [MAPCS]", DataConnect),
+            ["shp-to-sdf"] = ("IN.shp OUT.sdf [COORDSYS]", ShpToSdf),
+            ["shp-to-sdf-generalized"] = ("IN.shp OUT.sdf PERCENT [--polygons] [COORDSYS]", ShpToGeneralizedSdf),
+            ["generalize-sdf"] = ("IN.sdf OUT.sdf PERCENT [--polygons]", GeneralizeSdf),
         };
 
         [STAThread]

@@ -389,7 +389,7 @@ internal partial class Module1
         {
             IntPtr hnd;
             hnd = new System.IntPtr(num);
-            return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(hnd);
+            return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(hnd).Target;
         }
         return null;
     }
@@ -1304,7 +1304,7 @@ internal partial class Module1
 
     internal static unsafe void InitMapReactorEx(JalnoRelDMMapReactorEx* c)
     {
-        DisposeMapReactor((JalnoRelDMMapReactor*)c);
+        InitMapReactor((JalnoRelDMMapReactor*)c);
     }
 
     internal static unsafe void DisposeEventReactor(AcRxEventReactor* c)

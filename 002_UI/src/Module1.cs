@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using Autodesk.Gis.Map.DataGrid.UI;
 using Autodesk.AutoCAD.DatabaseServices;
 
-unsafe internal class Module1
+unsafe internal partial class Module1
 {
     internal static unsafe void OnFeatureSourceOpening(DGEventHandler* handler, IGWS* gws, char* fsname)
     {

@@ -45,6 +45,22 @@ namespace Autodesk.Gis.MdfModel
 
     public event MDFCollectionChangedEventHandler CollectionChanged;
 
+    public abstract object this[int index] { get; set; }
+    public abstract int Add( object value );
+    public abstract void Insert( int index, object value );
+    public abstract void Remove( object value );
+    public abstract void RemoveAt( int index );
+    public abstract void Clear();
+    public abstract bool Contains( object value );
+    public abstract int IndexOf( object value );
+    public abstract int Count { get; }
+    public abstract IEnumerator GetEnumerator();
+    public abstract void CopyTo( System.Array array, int index );
+    public bool IsReadOnly { get { return false; } }
+    public bool IsFixedSize { get { return false; } }
+    public bool IsSynchronized { get { return false; } }
+    public object SyncRoot { get { return this; } }
+
     // Derived should call this when collection has changed
     protected virtual void OnInsert( int nIndex, object pValue )
     {

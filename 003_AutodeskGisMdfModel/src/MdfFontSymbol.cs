@@ -20,22 +20,22 @@ namespace Autodesk.Gis.MdfModel
 			MdfFontSymbol symbol1 = new MdfFontSymbol();
 			global::MdfModel.FontSymbol* internalFontSymbol = symbol1.GetInternalFontSymbol();
 			fontSymbolPtr2 = this.GetInternalFontSymbol();
-			MdfNative.SetFontName(internalFontSymbol, MdfNative.GetFontName(fontSymbolPtr2));
-			MdfNative.SetCharacter(internalFontSymbol, MdfNative.GetCharacter(fontSymbolPtr2));
-			MdfNative.SetForegroundColor(internalFontSymbol, MdfNative.GetForegroundColor(fontSymbolPtr2));
-			MdfNative.SetBold(internalFontSymbol, MdfNative.GetBold(fontSymbolPtr2));
-			MdfNative.SetItalic(internalFontSymbol, MdfNative.GetItalic(fontSymbolPtr2));
-			MdfNative.SetUnderlined(internalFontSymbol, MdfNative.GetUnderlined(fontSymbolPtr2));
+			NativeMethods.SetFontName(internalFontSymbol, NativeMethods.GetFontName(fontSymbolPtr2));
+			NativeMethods.SetCharacter(internalFontSymbol, NativeMethods.GetCharacter(fontSymbolPtr2));
+			NativeMethods.SetForegroundColor(internalFontSymbol, NativeMethods.GetForegroundColor(fontSymbolPtr2));
+			NativeMethods.SetBold(internalFontSymbol, NativeMethods.GetBold(fontSymbolPtr2));
+			NativeMethods.SetItalic(internalFontSymbol, NativeMethods.GetItalic(fontSymbolPtr2));
+			NativeMethods.SetUnderlined(internalFontSymbol, NativeMethods.GetUnderlined(fontSymbolPtr2));
 			// Unit, size, rotation, aspect and insertion point live on the base symbol, so they
 			// are read and written through the symbol cast.
-			MdfNative.SetUnit((global::MdfModel.Symbol*) internalFontSymbol, MdfNative.GetUnit((global::MdfModel.Symbol*) fontSymbolPtr2));
-			MdfNative.SetSizeContext((global::MdfModel.Symbol*) internalFontSymbol, MdfNative.GetSizeContext((global::MdfModel.Symbol*) fontSymbolPtr2));
-			MdfNative.SetSizeX((global::MdfModel.Symbol*) internalFontSymbol, MdfNative.GetSizeX((global::MdfModel.Symbol*) fontSymbolPtr2));
-			MdfNative.SetSizeY((global::MdfModel.Symbol*) internalFontSymbol, MdfNative.GetSizeY((global::MdfModel.Symbol*) fontSymbolPtr2));
-			MdfNative.SetRotation((global::MdfModel.Symbol*) internalFontSymbol, MdfNative.GetRotation((global::MdfModel.Symbol*) fontSymbolPtr2));
-			MdfNative.SetMaintainAspect((global::MdfModel.Symbol*) internalFontSymbol, MdfNative.GetMaintainAspect((global::MdfModel.Symbol*) fontSymbolPtr2));
-			MdfNative.SetInsertionPointX((global::MdfModel.Symbol*) internalFontSymbol, MdfNative.GetInsertionPointX((global::MdfModel.Symbol*) fontSymbolPtr2));
-			MdfNative.SetInsertionPointY((global::MdfModel.Symbol*) internalFontSymbol, MdfNative.GetInsertionPointY((global::MdfModel.Symbol*) fontSymbolPtr2));
+			NativeMethods.SetUnit((global::MdfModel.Symbol*) internalFontSymbol, NativeMethods.GetUnit((global::MdfModel.Symbol*) fontSymbolPtr2));
+			NativeMethods.SetSizeContext((global::MdfModel.Symbol*) internalFontSymbol, NativeMethods.GetSizeContext((global::MdfModel.Symbol*) fontSymbolPtr2));
+			NativeMethods.SetSizeX((global::MdfModel.Symbol*) internalFontSymbol, NativeMethods.GetSizeX((global::MdfModel.Symbol*) fontSymbolPtr2));
+			NativeMethods.SetSizeY((global::MdfModel.Symbol*) internalFontSymbol, NativeMethods.GetSizeY((global::MdfModel.Symbol*) fontSymbolPtr2));
+			NativeMethods.SetRotation((global::MdfModel.Symbol*) internalFontSymbol, NativeMethods.GetRotation((global::MdfModel.Symbol*) fontSymbolPtr2));
+			NativeMethods.SetMaintainAspect((global::MdfModel.Symbol*) internalFontSymbol, NativeMethods.GetMaintainAspect((global::MdfModel.Symbol*) fontSymbolPtr2));
+			NativeMethods.SetInsertionPointX((global::MdfModel.Symbol*) internalFontSymbol, NativeMethods.GetInsertionPointX((global::MdfModel.Symbol*) fontSymbolPtr2));
+			NativeMethods.SetInsertionPointY((global::MdfModel.Symbol*) internalFontSymbol, NativeMethods.GetInsertionPointY((global::MdfModel.Symbol*) fontSymbolPtr2));
 			return symbol1;
 		}
 
@@ -45,7 +45,7 @@ namespace Autodesk.Gis.MdfModel
 			{
 				// Native strings are converted to a managed string on every read; callers get a
 				// new copy each time, not a live view.
-				return new string(MdfNative.ToChars(MdfNative.GetFontName(this.GetInternalFontSymbol())));
+				return new string(NativeMethods.ToChars(NativeMethods.GetFontName(this.GetInternalFontSymbol())));
 			}
 		}
 
@@ -57,7 +57,7 @@ namespace Autodesk.Gis.MdfModel
 		{
 			get
 			{
-				return MdfNative.GetCharacter(this.GetInternalFontSymbol());
+				return NativeMethods.GetCharacter(this.GetInternalFontSymbol());
 			}
 		}
 
@@ -65,7 +65,7 @@ namespace Autodesk.Gis.MdfModel
 		{
 			get
 			{
-				return new string(MdfNative.ToChars(MdfNative.GetForegroundColor(this.GetInternalFontSymbol())));
+				return new string(NativeMethods.ToChars(NativeMethods.GetForegroundColor(this.GetInternalFontSymbol())));
 			}
 		}
 
@@ -77,7 +77,7 @@ namespace Autodesk.Gis.MdfModel
 		{
 			get
 			{
-				return new string(MdfNative.ToChars(MdfNative.GetBold(this.GetInternalFontSymbol())));
+				return new string(NativeMethods.ToChars(NativeMethods.GetBold(this.GetInternalFontSymbol())));
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace Autodesk.Gis.MdfModel
 		{
 			get
 			{
-				return new string(MdfNative.ToChars(MdfNative.GetItalic(this.GetInternalFontSymbol())));
+				return new string(NativeMethods.ToChars(NativeMethods.GetItalic(this.GetInternalFontSymbol())));
 			}
 		}
 
@@ -93,7 +93,7 @@ namespace Autodesk.Gis.MdfModel
 		{
 			get
 			{
-				return new string(MdfNative.ToChars(MdfNative.GetUnderlined(this.GetInternalFontSymbol())));
+				return new string(NativeMethods.ToChars(NativeMethods.GetUnderlined(this.GetInternalFontSymbol())));
 			}
 		}
 

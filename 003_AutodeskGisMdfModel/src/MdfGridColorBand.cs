@@ -14,7 +14,7 @@ namespace Autodesk.Gis.MdfModel
 			MdfGridColorBand band1 = new MdfGridColorBand();
 			global::MdfModel.GridColorBand* internalGridColorBand = band1.GetInternalGridColorBand();
 			global::MdfModel.GridColorBand* pGridColorBandPtr1 = this.GetInternalGridColorBand();
-			MdfNative.SetBand(internalGridColorBand, MdfNative.GetBand(pGridColorBandPtr1));
+			NativeMethods.SetBand(internalGridColorBand, NativeMethods.GetBand(pGridColorBandPtr1));
 			return band1;
 		}
 
@@ -23,7 +23,7 @@ namespace Autodesk.Gis.MdfModel
 			get
 			{
 				// A fresh managed string is built from the native band value on each call.
-				return new string(MdfNative.ToChars(MdfNative.GetBand(this.GetInternalGridColorBand())));
+				return new string(NativeMethods.ToChars(NativeMethods.GetBand(this.GetInternalGridColorBand())));
 			}
 		}
 

@@ -12,11 +12,11 @@ namespace Autodesk.Gis.MdfModel
 		/// </summary>
 		public unsafe MdfGridColorBands(global::MdfModel.GridColorBands* pColorBands) : base((global::MdfModel.GridColor*) pColorBands)
 		{
-			this.m_pRedBand = new MdfChannelBand(MdfNative.GetRedBand(this.GetInternalGridColorBands()));
+			this.m_pRedBand = new MdfChannelBand(NativeMethods.GetRedBand(this.GetInternalGridColorBands()));
 			this.m_pRedBand.ModelChanged += new MapDefinitionChangedEventHandler(this.OnModelChanged);
-			this.m_pGreenBand = new MdfChannelBand(MdfNative.GetGreenBand(this.GetInternalGridColorBands()));
+			this.m_pGreenBand = new MdfChannelBand(NativeMethods.GetGreenBand(this.GetInternalGridColorBands()));
 			this.m_pGreenBand.ModelChanged += new MapDefinitionChangedEventHandler(this.OnModelChanged);
-			this.m_pBlueBand = new MdfChannelBand(MdfNative.GetBlueBand(this.GetInternalGridColorBands()));
+			this.m_pBlueBand = new MdfChannelBand(NativeMethods.GetBlueBand(this.GetInternalGridColorBands()));
 			this.m_pBlueBand.ModelChanged += new MapDefinitionChangedEventHandler(this.OnModelChanged);
 		}
 
@@ -30,9 +30,9 @@ namespace Autodesk.Gis.MdfModel
 			MdfGridColorBands bands1 = new MdfGridColorBands();
 			global::MdfModel.GridColorBands* internalGridColorBands = bands1.GetInternalGridColorBands();
 			pColorBands1 = this.GetInternalGridColorBands();
-			MdfNative.SetRedBand(internalGridColorBands, MdfNative.GetRedBand(pColorBands1));
-			MdfNative.SetGreenBand(internalGridColorBands, MdfNative.GetGreenBand(pColorBands1));
-			MdfNative.SetBlueBand(internalGridColorBands, MdfNative.GetBlueBand(pColorBands1));
+			NativeMethods.SetRedBand(internalGridColorBands, NativeMethods.GetRedBand(pColorBands1));
+			NativeMethods.SetGreenBand(internalGridColorBands, NativeMethods.GetGreenBand(pColorBands1));
+			NativeMethods.SetBlueBand(internalGridColorBands, NativeMethods.GetBlueBand(pColorBands1));
 			return bands1;
 		}
 

@@ -15,7 +15,7 @@ namespace Autodesk.Gis.MdfModel
 			MdfGridColorExplicit explicit1 = new MdfGridColorExplicit();
 			global::MdfModel.GridColorExplicit* internalGridColorExplicit = explicit1.GetInternalGridColorExplicit();
 			global::MdfModel.GridColorExplicit* pGridColorExplicitPtr1 = this.GetInternalGridColorExplicit();
-			MdfNative.SetExplicitColor(internalGridColorExplicit, MdfNative.GetExplicitColor(pGridColorExplicitPtr1));
+			NativeMethods.SetExplicitColor(internalGridColorExplicit, NativeMethods.GetExplicitColor(pGridColorExplicitPtr1));
 			return explicit1;
 		}
 
@@ -24,7 +24,7 @@ namespace Autodesk.Gis.MdfModel
 			get
 			{
 				// A fresh managed string is built from the native value on each call.
-				return new string(MdfNative.ToChars(MdfNative.GetExplicitColor(this.GetInternalGridColorExplicit())));
+				return new string(NativeMethods.ToChars(NativeMethods.GetExplicitColor(this.GetInternalGridColorExplicit())));
 			}
 		}
 

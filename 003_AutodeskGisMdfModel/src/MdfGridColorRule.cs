@@ -11,22 +11,21 @@ namespace Autodesk.Gis.MdfModel
 		{
 			// Built once at construction; later reads return this cached wrapper rather than
 			// re-reading the native colour.
-			this.m_pGridColor = this.CreateMdfGridColor(MdfNative.GetGridColor(this.GetInternalGridColorRule()));
+			this.m_pGridColor = this.CreateMdfGridColor(NativeMethods.GetGridColor(this.GetInternalGridColorRule()));
 		}
 
 		/// <summary>
-		/// Label and filter are copied through the base rule cast into a new native rule.
+		/// Label, filter and colour are copied into a new native rule.
 		/// </summary>
 		public unsafe override object Clone()
 		{
 			MdfGridColorRule rule1 = new MdfGridColorRule();
 			global::MdfModel.GridColorRule* internalGridColorRule = rule1.GetInternalGridColorRule();
 			global::MdfModel.GridColorRule* pGridColorRulePtr1 = this.GetInternalGridColorRule();
-			MdfNative.SetLegendLabel((global::MdfModel.Rule*) internalGridColorRule, MdfNative.GetLegendLabel((global::MdfModel.Rule*) pGridColorRulePtr1));
-			MdfNative.SetFilter((global::MdfModel.Rule*) internalGridColorRule, MdfNative.GetFilter((global::MdfModel.Rule*) pGridColorRulePtr1));
-			// The clone's managed colour wrapper is this rule's own instance, so both rules share
-			// one grid colour object.
-			rule1.m_pGridColor = this.GridColor;
+			NativeMethods.SetLegendLabel((global::MdfModel.Rule*) internalGridColorRule, NativeMethods.GetLegendLabel((global::MdfModel.Rule*) pGridColorRulePtr1));
+			NativeMethods.SetFilter((global::MdfModel.Rule*) internalGridColorRule, NativeMethods.GetFilter((global::MdfModel.Rule*) pGridColorRulePtr1));
+			rule1.m_pGridColor = (MdfGridColor) this.GridColor?.Clone();
+			NativeMethods.SetGridColor(internalGridColorRule, rule1.m_pGridColor == null ? null : rule1.m_pGridColor.GetInternalGridColor());
 			return rule1;
 		}
 

@@ -24,6 +24,11 @@ namespace Autodesk.Gis.MdfModel
 
     #region Constructors
 
+    unsafe public MdfSax2Parser()
+    {
+      m_pvUnmngdParser = MdfModel.NativeMethods.SAX2Parser_new();
+    }
+
     #endregion
 
     #region Properties
@@ -49,7 +54,7 @@ namespace Autodesk.Gis.MdfModel
         // Stays null while the parser holds no vector layer definition; once built, the wrapper is
         // cached like the map.
         if( m_pVectorLayer == null &&
-            (MdfModel.NativeMethods.SAX2Parser_getVectorLayerDefinition( GetInternalParser() ) != null ) )
+            (MdfModel.NativeMethods.SAX2Parser_get_VectorLayerDefinition( GetInternalParser() ) != null ) )
         {
           m_pVectorLayer = new MdfVectorLayerDefinition( MdfModel.NativeMethods.SAX2Parser_get_VectorLayerDefinition( GetInternalParser() ));
         }
@@ -63,7 +68,7 @@ namespace Autodesk.Gis.MdfModel
       {
         // Stays null while the parser holds no drawing layer definition.
         if( m_pDrawingLayer == null &&
-            (MdfModel.NativeMethods.SAX2Parser_getDrawingLayerDefinition( GetInternalParser() ) != null ) )
+            (MdfModel.NativeMethods.SAX2Parser_get_DrawingLayerDefinition( GetInternalParser() ) != null ) )
         {
           m_pDrawingLayer = new MdfDrawingLayerDefinition( MdfModel.NativeMethods.SAX2Parser_get_DrawingLayerDefinition( GetInternalParser() ));
         }
@@ -77,7 +82,7 @@ namespace Autodesk.Gis.MdfModel
       {
         // Stays null while the parser holds no grid layer definition.
         if( m_pGridLayer == null &&
-            (MdfModel.NativeMethods.SAX2Parser_getGridLayerDefinition( GetInternalParser() ) != null ) )
+            (MdfModel.NativeMethods.SAX2Parser_get_GridLayerDefinition( GetInternalParser() ) != null ) )
         {
           m_pGridLayer = new MdfGridLayerDefinition( MdfModel.NativeMethods.SAX2Parser_get_GridLayerDefinition( GetInternalParser() ) );
         }

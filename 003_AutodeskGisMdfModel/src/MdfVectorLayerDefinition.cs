@@ -24,7 +24,7 @@ namespace Autodesk.Gis.MdfModel
         m_pcollScaleRanges.CollectionChanged+=new MDFCollectionChangedEventHandler(OnCollectionChanged);
         m_pspcollPropertyMappings = new MdfNameStringPairCollection(this,NativeMethods.VectorLayerDefinition_get_PropertyMappings(VectorLayer));
         m_pspcollPropertyMappings.CollectionChanged+=new MDFCollectionChangedEventHandler(OnNameStringPairCollectionChanged);
-        this.Dispose = true;
+        this.m_bDispose = true;
         bSucceded = true;
       }
       finally

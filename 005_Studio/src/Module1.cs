@@ -9,6 +9,9 @@ using System.Threading;
 
 internal unsafe partial class Module1
 {
+	/// <summary>The native library that holds the imports below.</summary>
+	internal const string NativeLibraryName = "StudioNative";
+
 	/// <summary>
 	/// FixedAddressValueType gives each of these statics a single address per app domain that does
 	/// not move, so native code can hold pointers to them. The fields below track module load, exit
@@ -56,659 +59,655 @@ internal unsafe partial class Module1
 	/// The ThisCall imports take the native object as their first argument. Cdecl and StdCall
 	/// imports are free functions.
 	/// </summary>
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void DisposableDestroy(GisDisposable* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ExceptionDestroy(std.exception* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern std.exception* ExceptionConstruct(std.exception* p0, std.exception* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void NarrowStringDestroy(std.NarrowString* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern sbyte* NarrowStringChars(std.NarrowString* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern std.NarrowString* NarrowStringConstruct(std.NarrowString* p0, std.NarrowString* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void DisposableBaseDestroy(GisIDisposable* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern GisIDisposable* DisposableBaseConstruct(GisIDisposable* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void FreeMemory(void* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void delete(void* p0);
+	public static void delete(void* p0) { CrtHeap.Delete(p0); }
 
 	[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern char* CurrentText();
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern GisException* CreateGisException(char* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.StdCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void* AllocateMemory(uint p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoExpressionCollection* FunctionGetArguments(FdoFunction* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern char* IdentifierGetName(FdoIdentifier* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoExpression* UnaryGetExpression(FdoUnaryExpression* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int BinaryGetOperation(FdoBinaryExpression* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoExpression* BinaryGetLeft(FdoBinaryExpression* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoExpression* BinaryGetRight(FdoBinaryExpression* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void* __RTDynamicCast(void* p0, int p1, void* p2, void* p3, int p4);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int Release(GisIDisposable* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int __CxxQueryExceptionSize();
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int __CxxDetectRethrow(void* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoExpression* ParseExpression(char* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoExpression* ComparisonGetLeft(FdoComparisonCondition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoExpression* ComparisonGetRight(FdoComparisonCondition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int ComparisonGetOperation(FdoComparisonCondition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoIdentifier* NullConditionGetProperty(FdoNullCondition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int LogicalGetOperation(FdoBinaryLogicalOperator* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoFilter* LogicalGetLeft(FdoBinaryLogicalOperator* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoFilter* LogicalGetRight(FdoBinaryLogicalOperator* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoFilter* UnaryLogicalGetOperand(FdoUnaryLogicalOperator* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoIdentifier* GeometricConditionGetProperty(FdoGeometricCondition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern char* FilterToString(FdoFilter* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoIdentifier* InConditionGetProperty(FdoInCondition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoFilter* ParseFilter(char* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ArrayRelease(GisArrayHelper.GenericArray* p0, int p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int AddRef(GisIDisposable* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoDateTimeValue* CreateDateTimeValue(GisDateTime p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoComputedIdentifier* CreateComputedIdentifier(char* p0, FdoExpression* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoPropertyValue* PropertyValuesFind(FdoPropertyValueCollection* p0, char* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void SingleValueSet(FdoSingleValue* p0, float p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void StringValueSet(FdoStringValue* p0, char* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void Int64ValueSet(FdoInt64Value* p0, long p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void Int32ValueSet(FdoInt32Value* p0, int p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void Int16ValueSet(FdoInt16Value* p0, short p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void DoubleValueSet(FdoDoubleValue* p0, double p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void DecimalValueSet(FdoDecimalValue* p0, double p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void DateTimeValueSet(FdoDateTimeValue* p0, GisDateTime p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ByteValueSet(FdoByteValue* p0, byte p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void BooleanValueSet(FdoBooleanValue* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoValueExpression* PropertyValueGetValue(FdoPropertyValue* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoIdentifier* PropertyValueGetName(FdoPropertyValue* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void PropertyValueSetValue(FdoPropertyValue* p0, FdoValueExpression* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void GeometryValueSet(FdoGeometryValue* p0, ByteArray* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoGeometryValue* CreateGeometryValue();
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern GisAgfGeometryFactory* GetGeometryFactory();
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoGeometryValue* CreateGeometryValue(ByteArray* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoDataValue* CreateDataValue(int p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoPropertyValue* CreatePropertyValue(char* p0, FdoValueExpression* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void SetGeometryProperty(FdoFeatureClass* p0, FdoGeometricPropertyDefinition* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static extern bool GeometricHasElevation(FdoGeometricPropertyDefinition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void GeometricSetHasElevation(FdoGeometricPropertyDefinition* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static extern bool GeometricHasMeasure(FdoGeometricPropertyDefinition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void GeometricSetHasMeasure(FdoGeometricPropertyDefinition* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void GeometricSetGeometryTypes(FdoGeometricPropertyDefinition* p0, int p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoGeometricPropertyDefinition* CreateGeometricProperty(char* p0, char* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int DataPropertyGetLength(FdoDataPropertyDefinition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void DataPropertySetLength(FdoDataPropertyDefinition* p0, int p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int DataPropertyGetPrecision(FdoDataPropertyDefinition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void DataPropertySetPrecision(FdoDataPropertyDefinition* p0, int p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int DataPropertyGetScale(FdoDataPropertyDefinition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void DataPropertySetScale(FdoDataPropertyDefinition* p0, int p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static extern bool DataPropertyGetNullable(FdoDataPropertyDefinition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void DataPropertySetNullable(FdoDataPropertyDefinition* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void DataPropertySetReadOnly(FdoDataPropertyDefinition* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void DataPropertySetDataType(FdoDataPropertyDefinition* p0, int p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoDataPropertyDefinition* CreateDataProperty(char* p0, char* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoFeatureClass* CreateFeatureClass(char* p0, char* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoFeatureSchema* CreateFeatureSchema(char* p0, char* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoClassCollection* SchemaGetClasses(FdoFeatureSchema* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void StringPDestroy(GisStringP* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern GisStringP* StringPCopy(GisStringP* p0, GisStringP* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern char* StringPChars(GisStringP* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern char* QualifiedNameSchema(GWSQualifiedName* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern char* QualifiedNameClass(GWSQualifiedName* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoPropertyDefinitionCollection* ClassGetProperties(FdoClassDefinition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoClassDefinition* ObjectPropertyGetClass(FdoObjectPropertyDefinition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern char* GeometricGetSpatialContext(FdoGeometricPropertyDefinition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int GeometricGetGeometryTypes(FdoGeometricPropertyDefinition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int DataPropertyGetDataType(FdoDataPropertyDefinition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoDataPropertyDefinitionCollection* ClassGetIdentityProperties(FdoClassDefinition* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern IConnectionManager* GetConnectionManager();
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern uint ColorIndexToRgb(byte p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int EntityColorSetIndex(AcCmEntityColor* p0, short p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int EntityColorSetRgb(AcCmEntityColor* p0, int p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int ColorConvert(AcCmColor* p0, int p1, AcCmColor* p2, int p3);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ColorDestroy(AcCmColor* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern AcCmColor* ColorConstruct(AcCmColor* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void* @new(uint p0);
+	public static void* @new(uint p0) { return CrtHeap.New(p0); }
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void NativeStringDestroy(NativeString* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern std.exception* ExceptionConstruct(std.exception* p0, sbyte** p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern std.NarrowString* NarrowStringConstruct(std.NarrowString* p0, sbyte* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern std.exception* ExceptionConstruct(std.exception* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void _invalid_parameter_noinfo();
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern JalnoRelProgressIndicator* ProgressIndicatorConstruct(JalnoRelProgressIndicator* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.StdCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int InterlockedDecrement(int* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.StdCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int InterlockedIncrement(int* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.StdCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int VariantCopy(tagVARIANT* p0, tagVARIANT* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.StdCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern char* SysAllocStringByteLen(sbyte* p0, uint p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.StdCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern uint SysStringByteLen(char* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.StdCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int memcpy_s(void* p0, uint p1, void* p2, uint p3);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ContextWriterWriteSpatialContext(FdoXmlSpatialContextWriter* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ContextWriterSetXYTolerance(FdoXmlSpatialContextWriter* p0, double p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ContextWriterSetZTolerance(FdoXmlSpatialContextWriter* p0, double p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ContextWriterSetExtent(FdoXmlSpatialContextWriter* p0, ByteArray* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ContextWriterSetExtentType(FdoXmlSpatialContextWriter* p0, int p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ContextWriterSetName(FdoXmlSpatialContextWriter* p0, char* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ContextWriterSetDescription(FdoXmlSpatialContextWriter* p0, char* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ContextWriterSetCoordSysName(FdoXmlSpatialContextWriter* p0, char* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ContextWriterSetCoordSysWkt(FdoXmlSpatialContextWriter* p0, char* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoXmlSpatialContextFlags* CreateContextFlags(char* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3, [MarshalAs(UnmanagedType.U1)] bool p4);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoXmlSpatialContextWriter* CreateContextWriter(GisXmlWriter* p0, FdoXmlSpatialContextFlags* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern FdoXmlSpatialContextReader* CreateContextReader(GisXmlReader* p0, FdoXmlSpatialContextFlags* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern CellAssigner* CellAssign(CellAssigner* p0, CellAssigner* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern BlockAssigner* BlockAssign(BlockAssigner* p0, BlockAssigner* p1);
@@ -737,102 +736,90 @@ internal unsafe partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public static extern HT_Font_Flags* FontFlagsAssign(HT_Font_Flags* p0, HT_Font_Flags* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern NativeString* NativeStringAssign(NativeString* p0, NativeString* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern NativeString* NativeStringAssign(NativeString* p0, char* p1);
+	public static NativeString* NativeStringAssign(NativeString* p0, char* p1) { Stylizer.NativeStringDestroy(p0); return Stylizer.NativeStringConstruct(p0, new string(p1)); }
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void SplitString(char* p0, StringArray* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void StylizeGrid(void* p0, MdfModel.GridColorStyle* p1, MdfModel.GridSurfaceStyle* p2, int p3, int p4, GisGrid* p5);
+	public static void StylizeGrid(void* p0, MdfModel.GridColorStyle* p1, MdfModel.GridSurfaceStyle* p2, int p3, int p4, GisGrid* p5) { Stylizer.StylizeGrid(p0, p1, p2, p3, p4, p5); }
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void StylizeFeatures(void* p0, MdfModel.FeatureTypeStyle* p1, int p2, int p3);
+	public static void StylizeFeatures(void* p0, MdfModel.FeatureTypeStyle* p1, int p2, int p3) { Stylizer.StylizeFeatures(p0, p1, p2, p3); }
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void StylizeFeatureStyle(void* p0, MdfModel.FeatureTypeStyle* p1, int p2, int p3, int p4);
+	public static void StylizeFeatureStyle(void* p0, MdfModel.FeatureTypeStyle* p1, int p2, int p3, int p4) { Stylizer.StylizeFeatureStyle(p0, p1, p2, p3, p4); }
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void LineBufferDestroy(LineBuffer* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void LineBufferMoveTo(LineBuffer* p0, double p1, double p2, double p3);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void LineBufferLineTo(LineBuffer* p0, double p1, double p2, double p3);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void LineBufferSetGeometryType(LineBuffer* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void RendererSetBuffer(JalnoRelBitmapRenderer* p0, int* p1, int p2, int p3);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void RendererSetScale(JalnoRelBitmapRenderer* p0, double p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void RendererStartMap(JalnoRelBitmapRenderer* p0, int p1, int p2, void* p3);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern JalnoRelBitmapRenderer* RendererConstruct(JalnoRelBitmapRenderer* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern LineBuffer* LineBufferConstruct(LineBuffer* p0, int p1, int p2, [MarshalAs(UnmanagedType.U1)] bool p3);
+	public static LineBuffer* LineBufferConstruct(LineBuffer* p0, int p1, int p2, [MarshalAs(UnmanagedType.U1)] bool p3) { return Stylizer.LineBufferConstruct(p0, p1, p2, p3); }
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void acutDelBuffer(void** p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern char* NativeStringChars(NativeString* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern NativeString* NativeStringConstruct(NativeString* p0, NativeString* p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern NativeString* NativeStringConstruct(NativeString* p0);
+	public static NativeString* NativeStringConstruct(NativeString* p0) { return Stylizer.NativeStringConstruct(p0, ""); }
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern NativeString* NativeStringConstruct(NativeString* p0, char* p1);
@@ -841,7 +828,7 @@ internal unsafe partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void* _getFiberPtrId();
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void _amsg_exit(int p0);
@@ -850,47 +837,47 @@ internal unsafe partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void __security_init_cookie();
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.StdCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void Sleep(uint p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ThrowModuleLoadException(string p0, Exception p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ThrowModuleLoadException(string p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ReportModuleLoadFailure();
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ThrowNestedException(Exception p0, Exception p1);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void RegisterModuleUninitializer(EventHandler p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void _cexit();
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-	[DllImport("", EntryPoint = "", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibraryName, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void terminate();
@@ -3446,7 +3433,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsPerAppDomainInitialized()
 	{
-		return InitializedPerAppDomain;
+		return IsInitialized;
 	}
 
 	internal static void ResetAppExitRegistered()

@@ -5,7 +5,7 @@ internal unsafe struct HT_Camera_Projection
 {
     public static void CopyFrom(HT_Camera_Projection* destination, HT_Camera_Projection* source)
     {
-        Module1.cix(destination, source);
+        Module1.CameraProjectionAssign(destination, source);
     }
 }
 
@@ -18,7 +18,7 @@ internal unsafe struct HT_Font_Flags
 {
     public static void CopyFrom(HT_Font_Flags* destination, HT_Font_Flags* source)
     {
-        Module1.ciz(destination, source);
+        Module1.FontFlagsAssign(destination, source);
     }
 }
 
@@ -30,7 +30,7 @@ internal unsafe struct HT_Font_Type
 {
     public static void CopyFrom(HT_Font_Type* destination, HT_Font_Type* source)
     {
-        Module1.ciy(destination, source);
+        Module1.FontTypeAssign(destination, source);
     }
 }
 
@@ -42,7 +42,7 @@ internal unsafe struct HT_Image_Format
 {
     public static void CopyFrom(HT_Image_Format* destination, HT_Image_Format* source)
     {
-        Module1.ciu(destination, source);
+        Module1.ImageFormatAssign(destination, source);
     }
 }
 
@@ -55,12 +55,12 @@ internal unsafe struct HT_Palette
 {
     public static void CopyFrom(HT_Palette* destination, HT_Palette* source)
     {
-        Module1.ciw(destination, source);
+        Module1.PaletteAssign(destination, source);
     }
 
     public static void Destroy(HT_Palette* palette)
     {
-        Module1.civ(palette);
+        Module1.PaletteDestroy(palette);
     }
 }
 

@@ -987,7 +987,7 @@ namespace Autodesk.Gis.Map.BulkCopyManager
                 
                 if (sourceNode != null)
                 {
-                    if (sourceNode.State == CheckBoxState.Unchecked)
+                    if (sourceNode.State == CheckBoxTreeNode.CheckState.Unchecked)
                     {
                         return;
                     }

@@ -197,6 +197,7 @@ namespace Autodesk.Gis.Map.BulkCopyManager
 
     public enum NodeType
     {
+        None = -1,
         Schema = 0,
         Class = 1,
         Property = 2

@@ -28,6 +28,19 @@ internal class Module1
 		return s_resource.GetString(identifier);
 	}
 
+	/// <summary>
+	/// Native help file path (a wide string) that the provider tabs hand to the help call.
+	/// </summary>
+	internal static unsafe char* pStrHelpFile = (char*)Marshal.StringToHGlobalUni(System.IO.Path.ChangeExtension(typeof(Module1).Assembly.Location, ".chm"));
+
+	/// <summary>
+	/// Drops the caller's reference to a native data-access object.
+	/// </summary>
+	internal static unsafe void Release(GisIDisposable* pObject)
+	{
+		GisObjectHelper.Release(pObject);
+	}
+
 	internal static int LoadResourceInt(int identifier)
 	{
 		// Throws FormatException when the loaded string is not integer text.
@@ -37,12 +50,9 @@ internal class Module1
 	/// <summary>
 	/// SetLastError lets Marshal.GetLastWin32Error report why a call failed.
 	/// </summary>
-	[DllImport("user32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-	internal static extern IntPtr LoadImageW(IntPtr instance, IntPtr name, uint type, int cx, int cy, uint load);
+	internal static IntPtr LoadImageW(IntPtr instance, IntPtr name, uint type, int cx, int cy, uint load) => Win32Resources.LoadImageW(instance, name, type, cx, cy, load);
 
-	[DllImport("kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-	internal static extern IntPtr LoadLibraryW(string fileName);
+	internal static IntPtr LoadLibraryW(string fileName) => Win32Resources.LoadLibraryW(fileName);
 
-	[DllImport("user32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-	internal static extern int LoadStringW(IntPtr instance, uint id, StringBuilder buffer, int bufferMax);
+	internal static int LoadStringW(IntPtr instance, uint id, StringBuilder buffer, int bufferMax) => Win32Resources.LoadStringW(instance, id, buffer, bufferMax);
 }

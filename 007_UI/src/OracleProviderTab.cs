@@ -37,7 +37,7 @@ internal partial class OracleProviderTab : Panel, IProviderPanel
     {
         get
         {
-            IntPtr pStr = new IntPtr((void*) NativeModule.pStrHelpFile);
+            IntPtr pStr = new IntPtr((void*) Module1.pStrHelpFile);
             // Reads the native help path as Unicode text.
             return Marshal.PtrToStringUni( pStr);
         }
@@ -50,7 +50,7 @@ internal partial class OracleProviderTab : Panel, IProviderPanel
         get
         {
             // Oracle's help keyword resource; each provider tab uses its own resource id.
-            return NativeModule.GetResourceString(152);
+            return Module1.LoadResourceString(152);
         }
     }
 

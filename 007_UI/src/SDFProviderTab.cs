@@ -38,10 +38,9 @@ internal partial class SDFProviderTab : Panel, IProviderPanel
     {
         get
         {
-            IntPtr pStr = new IntPtr((void*) NativeModule.pStrHelpFile);
-            // Reads the native help path as ANSI text, while the Oracle and SDE tabs read the same
-            // pointer as Unicode.
-            return Marshal.PtrToStringAnsi( pStr);
+            IntPtr pStr = new IntPtr((void*) Module1.pStrHelpFile);
+            // Reads the native help path as Unicode text, the same as the Oracle and SDE tabs.
+            return Marshal.PtrToStringUni( pStr);
         }
     }
 
@@ -53,7 +52,7 @@ internal partial class SDFProviderTab : Panel, IProviderPanel
         {
             // Keyword text comes from the native string resources, so it follows the localized
             // build.
-            return NativeModule.GetResourceString(150);
+            return Module1.LoadResourceString(150);
         }
     }
 
@@ -64,7 +63,7 @@ internal partial class SDFProviderTab : Panel, IProviderPanel
 		if (null == m_pOpenFileDialog)
 		{
 			m_pOpenFileDialog = new System.Windows.Forms.OpenFileDialog();
-			m_pOpenFileDialog.Filter = NativeModule.GetResourceString( 128);
+			m_pOpenFileDialog.Filter = Module1.LoadResourceString( 128);
 			m_pOpenFileDialog.RestoreDirectory = true;
 		}
 		// Owned by the enclosing form so it stays modal over the configure dialog; the box is left

@@ -38,7 +38,7 @@ internal partial class SdeProviderTab : Panel, IProviderPanel
     {
         get
         {
-            IntPtr pStr = new IntPtr((void*) NativeModule.pStrHelpFile);
+            IntPtr pStr = new IntPtr((void*) Module1.pStrHelpFile);
             // Reads the native help path as Unicode text, the same as the Oracle tab.
             return Marshal.PtrToStringUni( pStr);
         }
@@ -51,7 +51,7 @@ internal partial class SdeProviderTab : Panel, IProviderPanel
         get
         {
             // SDE's help keyword resource, different from the SDF and Oracle tabs.
-            return NativeModule.GetResourceString(154);
+            return Module1.LoadResourceString(154);
         }
     }
 

@@ -1183,7 +1183,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
                     if (classDefinition.UniqueConstraints != null)
                     {
-                        foreach (UniqueConstraint uniqueConstraint in classDefinition.UniqueConstraints)
+                        foreach (Autodesk.Gis.Fdo.Schema.UniqueConstraint uniqueConstraint in classDefinition.UniqueConstraints)
                         {
                             if (uniqueConstraint.Properties != null && uniqueConstraint.Properties.IndexOf(deletedProperty) >= 0)
                             {

@@ -200,7 +200,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         {
             PhysicalSchemaMappingCollection schemaMappingCollection = null;
             // Outside edit mode this returns null.
-            if (SchemaEditorForm.Instance().EditorMode == OperatorMode.Edit)
+            if (SchemaEditorForm.Instance().EditorMode == SchemaEditorMode.Edit_Schema_Mode)
             {
                 // no need to check this modified. for client & server switching support.
                 schemaMappingCollection = GetPhyscialSchemaMappingForEditSchema(store);

@@ -718,7 +718,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             this.ComboType.SelectedIndexChanged -= new System.EventHandler(this.ComboType_SelectedIndexChanged);
             this.ComboType.DataSource = SchemaEditorForm.ProviderCapabilities.ClassTypeTable;
 
-            this.ComboType.SelectedValue = thisType;
+            this.ComboType.SelectedValue = (int)thisType;
             this.ComboType.SelectedIndexChanged += new System.EventHandler(this.ComboType_SelectedIndexChanged);
 
             Item schemaList = SourceItem.Parent.Parent;
@@ -1197,8 +1197,8 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             {
                 return (Autodesk.Gis.Fdo.Schema.ClassType)ComboType.SelectedValue;
             }
-            // With nothing selected, the type falls back to Feature.ClassType_CLASS.
-            return (Autodesk.Gis.Fdo.Schema.ClassType)Feature.ClassType_CLASS;
+            // With nothing selected, the type falls back to ClassType_Class.
+            return Autodesk.Gis.Fdo.Schema.ClassType.ClassType_Class;
         }
 
         private string GetBaseClassQualifiedName()

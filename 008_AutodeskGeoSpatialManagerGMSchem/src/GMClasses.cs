@@ -561,7 +561,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 {
                     Autodesk.Gis.Fdo.Schema.FeatureClass gpd = (Autodesk.Gis.Fdo.Schema.FeatureClass)wrapper;
                     Autodesk.Gis.Fdo.Schema.GeometricPropertyDefinition childProperty = (Autodesk.Gis.Fdo.Schema.GeometricPropertyDefinition)pd;
-                    if (gpd.GeometryProperty.Equals(childProperty))
+                    if (childProperty.Equals(gpd.GeometryProperty))
                     {
                         gpd.GeometryProperty = null;
                     }

@@ -52,7 +52,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 // throws here.
                 FeatureClass fc = GetAssociatedClass(objAttributes);
                 // Get all data properties
-                foreach (PropertyDefinition def in fc.Properties)
+                foreach (PropertyDefinition def in ((ClassDefinition)fc).Properties)
                 {
                     // Object, geometric and other non-data properties cannot serve as identity and
                     // are skipped.
@@ -167,7 +167,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
                     if (objAttributes1.ClassName != null && String.Compare(objAttributes1.ClassName, "", true) != 0)
                     {
-                        ClassDefinition fc = GetAssociatedClass(objAttributes1);
+                        ClassDefinition fc = (ClassDefinition)GetAssociatedClass(objAttributes1);
                         // Lookup is by name in the linked class's property collection, resolved
                         // again on every edit.
                         return (fc.Properties.get_RealTypeItem(value as string));

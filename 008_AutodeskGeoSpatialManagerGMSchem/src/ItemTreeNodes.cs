@@ -45,7 +45,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         }
 
         /// <summary>
-        /// Index into the tree's image list: 0 schema, 1 abstract class, 2 concrete class, 3 to 6
+        /// Index into the tree's image list: 0 schema, 1 concrete class, 2 abstract class, 3 to 6
         /// geometric, data, object and association properties, -1 otherwise.
         /// </summary>
         public int GetImageIndex()
@@ -59,11 +59,11 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             {
                 if (((FeatureClass)Item).IsAbstract)
                 {
-                    return 1;
+                    return 2;
                 }
                 else
                 {
-                    return 2;
+                    return 1;
                 }
             }
 

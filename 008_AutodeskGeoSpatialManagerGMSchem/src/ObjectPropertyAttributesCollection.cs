@@ -70,7 +70,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
                 // For enumerated class name property
                 DataStore store = (context.Instance as ObjectPropertyAttributesCollection).Owner.WeakParent.Parent.Parent as DataStore;
-                foreach (FeatureSchema schema in store)
+                foreach (FeatureSchema schema in (FeatureSchemaCollection)store)
                 {
                     string schemaName = schema.Name;
                     foreach (ClassDefinition classDef in schema.Classes)
@@ -248,7 +248,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 // ClassName is editable only while the owner is newly added; in any other element
                 // state it is read-only.
                 return new CustomizedPropertyDescriptor(
-                    preProcessProperty, Owner.ElementState != SchemaElementState.SchemaElementState_Added);
+                    preProcessProperty, Owner.IsCreated);
             }
             // Default
             return new CustomizedPropertyDescriptor(preProcessProperty);

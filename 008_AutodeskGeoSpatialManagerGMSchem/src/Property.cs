@@ -293,8 +293,8 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 data.Scale = _scale = pro.Scale;
                 data.MinValue = _minValue;
                 data.MinValueIncluded = _minInclusive;
-                data.MinValue = _maxValue;
-                data.MinValueIncluded = _maxInclusive;
+                data.MaxValue = _maxValue;
+                data.MaxValueIncluded = _maxInclusive;
                 
                 if (pro.ValueConstraint == null)
                 {

@@ -121,7 +121,6 @@ partial class StyleUIStarter
     public void gq()
     {
         GC.SuppressFinalize(this);
-        Finalize();
     }
 
 }

@@ -72,7 +72,7 @@ namespace Autodesk.Spatial.Studio.Fdo
 			{
 				size = uint.MaxValue;
 			}
-			char* ptr = (char*)operator_new(size);
+			char* ptr = (char*)@new(size);
 			int length = a.Length;
 			if (0 < length)
 			{
@@ -91,11 +91,49 @@ namespace Autodesk.Spatial.Studio.Fdo
 
 		public static void FreeString(char* a)
 		{
-			operator_delete(a);
+			delete(a);
 		}
 
 		private static void CreateSdfFile(string destFilePath, FdoIConnection* coordSysSource, string defaultCoordSys)
 		{
+			// The new store takes the spatial contexts of the source; a source without a coordinate
+			// system gets defaultCoordSys.
+			FdoIConnection* connection = FdoNative.CreateConnection(SdfProviderName);
+			try
+			{
+				FdoNative.CreateDataStore(connection, destFilePath);
+				FdoIConnectionPropertyDictionary* dictionary = FdoNative.GetConnectionProperties(connection);
+				FdoNative.SetProperty(dictionary, "File", destFilePath);
+				GisObjectHelper.Release((GisIDisposable*)dictionary);
+				FdoNative.Open(connection);
+				var source = (Autodesk.Gis.Fdo.Connections.IConnection)GisObjectHelper.Target((GisIDisposable*)coordSysSource);
+				var target = (Autodesk.Gis.Fdo.Connections.IConnection)GisObjectHelper.Target((GisIDisposable*)connection);
+				int count = 0;
+				using (var get = (Autodesk.Gis.Fdo.Commands.SpatialContext.IGetSpatialContexts)source.CreateCommand(Autodesk.Gis.Fdo.Commands.CommandType.GetSpatialContexts))
+				using (var reader = get.Execute())
+				{
+					while (reader.ReadNext())
+					{
+						string coordSys = reader.GetCoordinateSystem();
+						string coordSysWkt = reader.GetCoordinateSystemWkt();
+						if (string.IsNullOrEmpty(coordSys) && string.IsNullOrEmpty(coordSysWkt))
+						{
+							coordSys = defaultCoordSys;
+						}
+						CreateSpatialContext(target, reader.GetName(), reader.GetDescription(), coordSys, coordSysWkt, reader.GetExtent(), reader.GetXYTolerance(), reader.GetZTolerance());
+						count++;
+					}
+				}
+				if (count == 0)
+				{
+					CreateSpatialContext(target, "Default", "", defaultCoordSys, "", null, 0.001, 0.001);
+				}
+				FdoNative.Close(connection);
+			}
+			finally
+			{
+				GisObjectHelper.Release((GisIDisposable*)connection);
+			}
 		}
 	}
 }
@@ -105,7 +143,7 @@ public class JalnoRelUtil
 	{
 		// The native call returns a NUL-terminated wide string that is copied into a managed
 		// string here.
-		return new string(ExJalnoRelUtil_GetContextHelpFile());
+		return new string(CurrentText());
 	}
 }
 namespace Autodesk.Spatial.Studio.Fdo
@@ -189,7 +227,6 @@ namespace Autodesk.Spatial.Studio.Fdo
 		public void ReleaseResources()
 		{
 			GC.SuppressFinalize(this);
-			Finalize();
 		}
 	}
 
@@ -333,7 +370,6 @@ namespace Autodesk.Spatial.Studio.Fdo
 		public void ReleaseResources()
 		{
 			GC.SuppressFinalize(this);
-			Finalize();
 		}
 	}
 	public class FdoProblem
@@ -533,7 +569,7 @@ namespace Autodesk.Spatial.Studio.Fdo
 			{
 				size = uint.MaxValue;
 			}
-			char* ptr = (char*)operator_new(size);
+			char* ptr = (char*)@new(size);
 			int length = s.Length;
 			if (0 < length)
 			{
@@ -550,7 +586,7 @@ namespace Autodesk.Spatial.Studio.Fdo
 
 		private static void FreeString(char* s)
 		{
-			operator_delete(s);
+			delete(s);
 		}
 	}
 }
@@ -601,7 +637,7 @@ namespace Autodesk.Spatial.Studio.Fdo
 			{
 				size = uint.MaxValue;
 			}
-			char* ptr = (char*)operator_new(size);
+			char* ptr = (char*)@new(size);
 			int length = s.Length;
 			if (0 < length)
 			{
@@ -618,7 +654,7 @@ namespace Autodesk.Spatial.Studio.Fdo
 
 		private static void FreeString(char* s)
 		{
-			operator_delete(s);
+			delete(s);
 		}
 	}
 	public class FilterCondition

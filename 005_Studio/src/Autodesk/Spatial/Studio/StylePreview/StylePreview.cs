@@ -162,7 +162,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			{
 				if (lineBufferMemory != null)
 				{
-					lineBuffer = Module1.cjn(lineBufferMemory, 2, 0, true);
+					lineBuffer = Module1.LineBufferConstruct(lineBufferMemory, 2, 0, true);
 				}
 				constructed = true;
 			}
@@ -182,7 +182,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			{
 				if (lineStrokeMemory != null)
 				{
-					lineStroke = Module1.cav(lineStrokeMemory);
+					lineStroke = Module1.LineStrokeConstruct(lineStrokeMemory);
 				}
 				constructed = true;
 			}
@@ -204,7 +204,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			{
 				if (rectangleBufferMemory != null)
 				{
-					rectangleBuffer = Module1.cjn(rectangleBufferMemory, 4, 0, true);
+					rectangleBuffer = Module1.LineBufferConstruct(rectangleBufferMemory, 4, 0, true);
 				}
 				constructed = true;
 			}
@@ -224,7 +224,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			{
 				if (fillStyleMemory != null)
 				{
-					fillStyle = Module1.caw(fillStyleMemory);
+					fillStyle = Module1.FillStyleConstruct(fillStyleMemory);
 				}
 				constructed = true;
 			}
@@ -246,7 +246,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			{
 				if (pointBufferMemory != null)
 				{
-					pointBuffer = Module1.cjn(pointBufferMemory, 1, 0, true);
+					pointBuffer = Module1.LineBufferConstruct(pointBufferMemory, 1, 0, true);
 				}
 				constructed = true;
 			}
@@ -268,7 +268,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			{
 				if (markerDefMemory != null)
 				{
-					markerDef = Module1.cbp(markerDefMemory);
+					markerDef = Module1.MarkerDefConstruct(markerDefMemory);
 				}
 				constructed = true;
 			}
@@ -288,7 +288,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			{
 				if (defaultMarkerDefMemory != null)
 				{
-					defaultMarkerDef = Module1.cbp(defaultMarkerDefMemory);
+					defaultMarkerDef = Module1.MarkerDefConstruct(defaultMarkerDefMemory);
 				}
 				constructed = true;
 			}
@@ -310,7 +310,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			{
 				if (labelTextMemory != null)
 				{
-					labelText = Module1.cjp(labelTextMemory);
+					labelText = Module1.NativeStringConstruct(labelTextMemory);
 				}
 				constructed = true;
 			}
@@ -330,7 +330,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			{
 				if (textDefMemory != null)
 				{
-					textDef = Module1.cbg(textDefMemory);
+					textDef = Module1.TextDefConstruct(textDefMemory);
 				}
 				constructed = true;
 			}
@@ -423,7 +423,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
             // bitmap.
             BitmapData bmpData = bmp.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppRgb);
             IntPtr imgMemData = bmpData.Scan0;
-            Module1.cje(imgMemData.ToPointer(), ftsi, (int)imgWidth, 
+            Module1.StylizeFeatureStyle(imgMemData.ToPointer(), ftsi, (int)imgWidth, 
                 (int)imgHeight, themeCategory);
             bmp.UnlockBits(bmpData);
             return bmp;
@@ -436,7 +436,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			Rectangle rect = new Rectangle(0, 0, (int)imgWidth, (int)imgHeight);
 			BitmapData bmpData = bmp.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppRgb);
 			IntPtr imgMemData = bmpData.Scan0;
-			Module1.cjd(imgMemData.ToPointer(), ftsi, (int)imgWidth,
+			Module1.StylizeFeatures(imgMemData.ToPointer(), ftsi, (int)imgWidth,
 				(int)imgHeight);
 			bmp.UnlockBits(bmpData);
 			return bmp;
@@ -464,7 +464,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			Rectangle rect = new Rectangle(0, 0, (int)imgWidth, (int)imgHeight);
 			BitmapData bmpData = bmp.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppRgb);
 			IntPtr imgMemData = bmpData.Scan0;
-			Module1.cjc(imgMemData.ToPointer(), gridColorStyle, gridSurfaceStyle,
+			Module1.StylizeGrid(imgMemData.ToPointer(), gridColorStyle, gridSurfaceStyle,
 				(int)imgWidth, (int)imgHeight, gridImp);
 			
 			bmp.UnlockBits(bmpData);
@@ -502,7 +502,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			{
 				// Only these text properties affect the preview. A change in any other label
 				// property leaves the cached clone and the native state as they are.
-				if (string.Compare(m_label.Symbol.Text, label.Symbol.Text) != 0 || string.Compare(((MdfSymbol)m_label.Symbol).FontName, ((MdfSymbol)label.Symbol).FontName) != 0 || string.Compare(((MdfSymbol)m_label.Symbol).SizeY, ((MdfSymbol)label.Symbol).SizeY) != 0 || string.Compare(((MdfSymbol)m_label.Symbol).Rotation, ((MdfSymbol)label.Symbol).Rotation) != 0 || ((MdfSymbol)m_label.Symbol).SizeContext != ((MdfSymbol)label.Symbol).SizeContext || ((MdfSymbol)m_label.Symbol).Unit != ((MdfSymbol)label.Symbol).Unit || string.Compare(((MdfTextSymbol)m_label.Symbol).ForegroundColor, ((MdfTextSymbol)label.Symbol).ForegroundColor) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).BackgroundColor, ((MdfTextSymbol)label.Symbol).BackgroundColor) != 0 || ((MdfTextSymbol)m_label.Symbol).BackgroundStyle != ((MdfTextSymbol)label.Symbol).BackgroundStyle || string.Compare(((MdfTextSymbol)m_label.Symbol).HorizontalAlignment, ((MdfTextSymbol)label.Symbol).HorizontalAlignment) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).VerticalAlignment, ((MdfTextSymbol)label.Symbol).VerticalAlignment) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).Bold, ((MdfTextSymbol)label.Symbol).Bold) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).Italic, ((MdfTextSymbol)label.Symbol).Italic) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).Underlined, ((MdfTextSymbol)label.Symbol).Underlined) != 0)
+				if (string.Compare(m_label.Symbol.Text, label.Symbol.Text) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).FontName, ((MdfTextSymbol)label.Symbol).FontName) != 0 || string.Compare(((MdfSymbol)m_label.Symbol).SizeY, ((MdfSymbol)label.Symbol).SizeY) != 0 || string.Compare(((MdfSymbol)m_label.Symbol).Rotation, ((MdfSymbol)label.Symbol).Rotation) != 0 || ((MdfSymbol)m_label.Symbol).SizeContext != ((MdfSymbol)label.Symbol).SizeContext || ((MdfSymbol)m_label.Symbol).Unit != ((MdfSymbol)label.Symbol).Unit || string.Compare(((MdfTextSymbol)m_label.Symbol).ForegroundColor, ((MdfTextSymbol)label.Symbol).ForegroundColor) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).BackgroundColor, ((MdfTextSymbol)label.Symbol).BackgroundColor) != 0 || ((MdfTextSymbol)m_label.Symbol).BackgroundStyle != ((MdfTextSymbol)label.Symbol).BackgroundStyle || string.Compare(((MdfTextSymbol)m_label.Symbol).HorizontalAlignment, ((MdfTextSymbol)label.Symbol).HorizontalAlignment) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).VerticalAlignment, ((MdfTextSymbol)label.Symbol).VerticalAlignment) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).Bold, ((MdfTextSymbol)label.Symbol).Bold) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).Italic, ((MdfTextSymbol)label.Symbol).Italic) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).Underlined, ((MdfTextSymbol)label.Symbol).Underlined) != 0)
 				{
 					MdfLabel previousLabel = m_label;
 					if (previousLabel != null)
@@ -576,7 +576,6 @@ namespace Autodesk.Spatial.Studio.StylePreview
         public void Dispose()
         {
             GC.SuppressFinalize(this);
-            Finalize();
         }
 
 		/// <summary>

@@ -18,6 +18,118 @@ namespace Autodesk.Gis.FDO.UI
         unsafe JalnoRelFdoFeatureSourceConfiguration* m_pFdoFeatSourConf;
 		static FDOConfigureDataSourceDialogImp m_pTheOneAndOnly;
 
+        private FDOConfigureDataSourceDialogImp()
+        {
+            m_pProviderRegistry = new Hashtable();
+        }
+
+        // Opens the dialog on the configuration held in the file (a new one when the file does
+        // not exist yet); OK writes the active provider and its connection properties back to it.
+        public unsafe DialogResult ShowDialog(string fdlFileName, IWin32Window parent)
+        {
+            m_pFileName = fdlFileName;
+            m_pFdoFeatSourConf = FdoNative.LoadConfiguration(fdlFileName);
+            DialogResult result;
+            try
+            {
+                m_pForm = new ConfigurationDialogForm();
+                result = m_pForm.ShowDialog(parent);
+                if (result == DialogResult.OK && m_pPropertyDic != null)
+                {
+                    FdoNative.SetConfiguration(m_pFdoFeatSourConf, m_pProvName, m_pPropertyDic);
+                    FdoNative.SaveConfiguration(m_pFdoFeatSourConf, fdlFileName);
+                }
+            }
+            finally
+            {
+                if (m_pForm != null)
+                {
+                    m_pForm.Dispose();
+                    m_pForm = null;
+                }
+                ReleaseFdoMembers();
+                m_pProvName = null;
+                Module1.Release((GisIDisposable*)m_pFdoFeatSourConf);
+                m_pFdoFeatSourConf = null;
+                m_pFileName = null;
+            }
+            return result;
+        }
+
+        // Names of the active provider's connection properties (none without a connection).
+        public unsafe string[] PropertyNames
+        {
+            get
+            {
+                return m_pPropertyDic == null ? new string[0] : FdoNative.GetPropertyNames(m_pPropertyDic);
+            }
+        }
+
+        public unsafe string GetProperty(string name)
+        {
+            return FdoNative.GetProperty(m_pPropertyDic, name);
+        }
+
+        public unsafe void SetProperty(string name, string value)
+        {
+            FdoNative.SetProperty(m_pPropertyDic, name, value);
+        }
+
+        // Providers of the registry, in its order.
+        internal string[] ProviderNames
+        {
+            get
+            {
+                return FdoNative.GetProviderNames();
+            }
+        }
+
+        // Provider named by the file being configured, or null.
+        internal unsafe string ConfiguredProviderName
+        {
+            get
+            {
+                return m_pFdoFeatSourConf == null ? null : FdoNative.GetProviderName(m_pFdoFeatSourConf);
+            }
+        }
+
+        // Replaces the connection by a new one of the provider. The file's properties are set on it
+        // when the file names this provider.
+        internal unsafe void CreateConnection(string provName)
+        {
+            ReleaseFdoMembers();
+            m_pConnection = FdoNative.CreateConnection(provName);
+            m_pPropertyDic = FdoNative.GetConnectionProperties(m_pConnection);
+            m_pProvName = provName;
+            if (provName == ConfiguredProviderName)
+            {
+                foreach (string name in FdoNative.GetPropertyNames(m_pFdoFeatSourConf))
+                {
+                    FdoNative.SetProperty(m_pPropertyDic, name, FdoNative.GetProperty(m_pFdoFeatSourConf, name));
+                }
+            }
+        }
+
+        // Establishes the connection anew with the properties set, to check them; null when it
+        // opens (it stays open, so its data stores can be listed), else the reason it failed.
+        internal unsafe string TestConnection()
+        {
+            if (m_pConnection == null)
+            {
+                return null;
+            }
+            try
+            {
+                FdoNative.Close(m_pConnection);
+                FdoNative.Open(m_pConnection);
+                return null;
+            }
+            catch (System.Exception e)
+            {
+                return e.Message;
+            }
+        }
+
 		public void RegisterProviderPanel(string providerName, Control panel)
 		{
 			// Hashtable.Add throws ArgumentException when the provider name is already registered,
@@ -107,13 +219,13 @@ namespace Autodesk.Gis.FDO.UI
             // pointer is nulled so a second call releases nothing twice.
             if( m_pPropertyDic != null)
             {
-                NativeModule.Release( (GisIDisposable*) m_pPropertyDic);
+                Module1.Release( (GisIDisposable*) m_pPropertyDic);
                 m_pPropertyDic = null;
             }
 
             if( m_pConnection != null)
             {
-                NativeModule.Release( (GisIDisposable*) m_pConnection );
+                Module1.Release( (GisIDisposable*) m_pConnection );
                 m_pConnection = null;
             }
         }

@@ -72,6 +72,10 @@ namespace Autodesk.Gis.Map.DataGrid.UI
         kAddGlowActive       = 0x04,
         kUnselect            = 0x08,
         kRemoveGlow          = 0x10,
-        kRemoveGlowActive    = 0x20
+        kRemoveGlowActive    = 0x20,
+        kHighlightON         = 0x40,
+        kHighlightOFF        = 0x80,
+        kSuperGlowON         = 0x100,
+        kSuperGlowOFF        = 0x200
     }
 } // Autodesk.Gis.Map.DataGrid.UI

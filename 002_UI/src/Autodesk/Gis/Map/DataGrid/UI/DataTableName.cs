@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 namespace Autodesk.Gis.Map.DataGrid.UI
 {
-	internal class DataTableName : DataName
+	internal partial class DataTableName : DataName
 	{
 		/// <summary>
 		/// Key type; together with the multi-part flag it decides how row identifiers store their

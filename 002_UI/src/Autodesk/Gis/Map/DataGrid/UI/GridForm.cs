@@ -188,7 +188,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
    System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
    this.dataGridView = new System.Windows.Forms.DataGridView();
    this.toolStripLabelData = new System.Windows.Forms.ToolStripLabel();
-   this.toolStripComboBox = new System.Windows.Forms.ToolStripComboBox();
+   this.toolStripComboBoxData = new Autodesk.Gis.Map.DataGrid.UI.DataNameComboBoxTree();
    this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
    this.toolStripButtonZoomTo = new System.Windows.Forms.ToolStripButton();
    this.toolStripButtonScrollTo = new System.Windows.Forms.ToolStripButton();
@@ -276,8 +276,9 @@ namespace Autodesk.Gis.Map.DataGrid.UI
    // 
    // toolStripComboBox
    // 
-   this.toolStripComboBox.Name = "toolStripComboBoxData";
-   resources.ApplyResources(this.toolStripComboBox, "toolStripComboBoxData");
+   this.toolStripComboBoxData.Name = "toolStripComboBoxData";
+   resources.ApplyResources(this.toolStripComboBoxData, "toolStripComboBoxData");
+   this.toolStripComboBoxData.SelectionChanged += new System.EventHandler(this.toolStripComboBoxData_SelectionChanged);
    // 
    // toolStripSeparator1
    // 
@@ -384,7 +385,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
    this.toolStripTop.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
    this.toolStripTop.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
     this.toolStripLabelData,
-    this.toolStripComboBox,
+    this.toolStripComboBoxData,
     this.toolStripSeparator1,
     this.toolStripButtonZoomTo,
     this.toolStripButtonScrollTo,
@@ -661,6 +662,10 @@ namespace Autodesk.Gis.Map.DataGrid.UI
     catch (System.Exception ex)
     {
      System.Diagnostics.Debug.WriteLine(ex.Message);
+    }
+    finally
+    {
+     DataGridModule.s_bImpliedChanged = false;
     }
    }
   }

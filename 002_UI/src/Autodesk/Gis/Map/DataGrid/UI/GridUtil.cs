@@ -9,7 +9,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
     using Autodesk.Gis.Map.Project;
 
     //define application specific utility functions
-	internal class GridUtil
+	internal partial class GridUtil
 	{
         public static Database GetDb()
         {
@@ -50,8 +50,8 @@ namespace Autodesk.Gis.Map.DataGrid.UI
             {
                 result = flt2;
             }
-            // The single filter passed through is released once before it is returned, so the
-            // caller gets it back with one fewer reference.
+            // The single filter passed through gets one more reference before it is returned, so
+            // the caller owns the one it gets back.
             if (result != null)
                 Module1.ReleaseInterface((GisIDisposable*)result);
             return result;

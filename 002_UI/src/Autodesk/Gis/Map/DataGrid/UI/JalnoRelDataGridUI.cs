@@ -333,6 +333,14 @@ namespace Autodesk.Gis.Map.DataGrid.UI
         /// </summary>
         public DataName SelectedItem
         {
+            get
+            {
+                DataName rName = null;
+                foreach (KeyValuePair<DataName, TreeNode> pair in m_rdictNameNodes)
+                    if (pair.Value == m_SelectedNode)
+                        rName = pair.Key;
+                return rName;
+            }
             set
             {
                 TreeNode rNode = null;

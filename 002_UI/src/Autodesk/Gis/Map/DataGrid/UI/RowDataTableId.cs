@@ -17,7 +17,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
 				{
 					// For composite or non-integer keys the field holds a native handle, so the
 					// key is copied through native code instead of sharing the pointer.
-					Module1.bua((int)m_pFeatureId, (int)idSource.m_pFeatureId);
+					Module1.bua(m_pFeatureId, idSource.m_pFeatureId);
 				}
 				else
 				{

@@ -1,0 +1,45 @@
+namespace Autodesk.GeoSpatialManager.GMSchemaEditor
+{
+    /// <summary>
+    /// Detail panel of a data store: its name and description; the other data store settings are
+    /// handed back unchanged.
+    /// </summary>
+    public class EditDataStore : EditSchema
+    {
+        public EditDataStore(SchemaEditorForm mainForm, DataStore store, Action.RollbackHandler rollback, Action.CommitHandler commit)
+            : base(mainForm, (Item)store, rollback, commit)
+        {
+        }
+
+        /// <summary>
+        /// The data store's name is the one it was opened with; only the description is edited.
+        /// </summary>
+        protected override void InitializeDataValue()
+        {
+            base.InitializeDataValue();
+            EditName.Enabled = false;
+        }
+
+        protected override bool CheckValidated()
+        {
+            if (SourceItem.ValidateDesc(EditDescription.Text) == DescValidatingError.ErrTooLong)
+            {
+                GMErrorHandler.Instance().HandleWarning(this, LocalizedStrings.GetString("SchemaElement.DescTooLong")
+                    .Replace("$(MAXVALUE)", "" + Item.MAX_DESC_LEN).Replace("$(CURRENTVALUE)", "" + EditDescription.Text.Trim().Length));
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// VisitorHelper.EditDataStore takes name, password, description, coordinate system,
+        /// extent, resolution, table space and one unused value.
+        /// </summary>
+        protected override bool DoCommit()
+        {
+            DataStore store = (DataStore)SourceItem;
+            return CommitHandle(EditName.Text.Trim(), store.Password, EditDescription.Text, store.CoordinateSystem,
+                store.MinX, store.MinY, store.MaxX, store.MaxY, store.Resolution, store.TableSpace, "");
+        }
+    }
+}

@@ -1,0 +1,60 @@
+// Stands in for the CAD host's application services (Autodesk.AutoCAD.ApplicationServices): the application, its documents and help call.
+using System;
+using System.Collections.Generic;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.EditorInput;
+
+namespace Autodesk.AutoCAD.ApplicationServices
+{
+    public static class Application
+    {
+        static DocumentCollection s_documents;
+        public static DocumentCollection DocumentManager
+        {
+            get { return s_documents ?? (s_documents = new DocumentCollection()); }
+        }
+
+        /// <summary>Number of screen refreshes asked for; the stand-in has no screen to redraw.</summary>
+        public static int ScreenUpdates { get; private set; }
+        public static void UpdateScreen() { ScreenUpdates++; }
+
+        /// <summary>The last help file and topic asked for; the stand-in shows no help window.</summary>
+        public static string LastHelpFile { get; private set; }
+        public static string LastHelpTopic { get; private set; }
+        public static event EventHandler HelpInvoked;
+        public static void InvokeHelp(string helpFile, string topic)
+        {
+            LastHelpFile = helpFile;
+            LastHelpTopic = topic;
+            Console.WriteLine("Help: " + helpFile + " topic " + topic);
+            if (HelpInvoked != null) HelpInvoked(null, EventArgs.Empty);
+        }
+    }
+
+    public class DocumentCollection
+    {
+        Document m_active;
+        /// <summary>The host always has one drawing open.</summary>
+        public Document MdiActiveDocument
+        {
+            get { return m_active ?? (m_active = new Document(HostApplicationServices.WorkingDatabase)); }
+            set { m_active = value; }
+        }
+    }
+
+    public class Document
+    {
+        public Document(Database db)
+        {
+            Database = db;
+            Editor = new Editor(this);
+        }
+        public Database Database { get; private set; }
+        public Editor Editor { get; private set; }
+        public event EventHandler ImpliedSelectionChanged;
+        internal void OnImpliedSelectionChanged()
+        {
+            if (ImpliedSelectionChanged != null) ImpliedSelectionChanged(this, EventArgs.Empty);
+        }
+    }
+}

@@ -1,0 +1,42 @@
+// Stands in for the native resource manager's types (ResourceManagement namespace), used through pointers.
+namespace ResourceManagement
+{
+    public enum RMStatus { Success, Failure, NotSupported }
+    public enum CompareResult { Unknown }
+    public enum ResourceType { }
+    public enum MetaDataType { }
+    public interface IMetaDataHandler { }
+    public unsafe struct FileSchemeHandler { }
+    public unsafe struct GenericResourceService { }
+    public unsafe struct IMapResource { }
+    public unsafe struct IMapResourceService { }
+    public unsafe struct IRMFactory { }
+    public unsafe struct IResourceManagerEventListener { }
+    public unsafe struct IUriSchemeHandler { }
+    public unsafe struct MapResource { }
+    public unsafe struct MetaData { }
+    public unsafe struct RMObject { }
+    public unsafe struct ResourceManager { }
+    public unsafe struct ResourceManagerImp { }
+    public unsafe struct ResourceResolver { }
+    public unsafe struct kx
+    {
+        public unsafe struct ResourceEnumerator { }
+    }
+    public unsafe struct ky { }
+    public unsafe struct la { }
+    public unsafe struct lz { }
+    public unsafe struct ma
+    {
+        public unsafe struct ResourceEnumerator { }
+    }
+    public unsafe struct mt { }
+    public unsafe struct mu
+    {
+        public unsafe struct ResourceEnumerator { }
+    }
+    public unsafe struct my { }
+    public unsafe struct nm { }
+    public unsafe struct nn { }
+    public unsafe struct no { }
+}
