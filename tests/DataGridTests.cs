@@ -55,6 +55,12 @@ namespace Tests
             fc.Properties.Add(g);
             fc.GeometryProperty = g;
             schema.Classes.Add(fc);
+            var owners = new Class("Owners", "");
+            var oid = new DataPropertyDefinition("OwnerId", "") { DataType = DataType.DataType_Int32 };
+            owners.Properties.Add(oid);
+            owners.IdentityProperties.Add(oid);
+            owners.Properties.Add(new DataPropertyDefinition("Owner", "") { DataType = DataType.DataType_String, Length = 40, Nullable = true });
+            schema.Classes.Add(owners);
             var apply = (IApplySchema)c.CreateCommand(CommandType.ApplySchema);
             apply.FeatureSchema = schema;
             apply.Execute();
@@ -67,6 +73,11 @@ namespace Tests
                 ins.PropertyValues["Geometry"] = Point(row.Item3, row.Item3);
                 ins.Execute().Dispose();
             }
+            var own = (IInsert)c.CreateCommand(CommandType.Insert);
+            own.FeatureClassName = "Land:Owners";
+            own.PropertyValues["OwnerId"] = 7;
+            own.PropertyValues["Owner"] = "Kim";
+            own.Execute().Dispose();
             c.Close();
 
             HostApplicationServices.WorkingDatabase = new Database();
@@ -128,6 +139,11 @@ namespace Tests
             Assert.Equal(new[] { "Id", "Name", "Area" }, new[] { v.Columns[0].Name, v.Columns[1].Name, v.Columns[2].Name });
             Assert.Equal(3, v.RowCount);
             Assert.Equal("Elm", Cell(v, 1, "Name"));
+
+            // Classes without geometry are listed as data tables; their rows keep integer keys as values.
+            m_grid.SelectData("Land", "Land", "Owners", null);
+            Assert.Equal(1, v.RowCount);
+            Assert.Equal("Kim", Cell(v, 0, "Owner"));
         }
 
         [Fact]
@@ -172,6 +188,26 @@ namespace Tests
         }
 
         [Fact]
+        public void CellMenuCutCopyPasteWriteThroughTheEditorToTheFeatures()
+        {
+            DataGridView v = ShowParcels();
+            v.CurrentCell = v["Name", 1];
+            Get<ToolStripMenuItem>(m_grid, "copyCellContexMenuItem").PerformClick();
+            v.CurrentCell = v["Name", 2];
+            Get<ToolStripMenuItem>(m_grid, "pasteCellContexMenuItem").PerformClick();
+            v.CurrentCell = v["Name", 0];
+            Get<ToolStripMenuItem>(m_grid, "cutCellContexMenuItem").PerformClick();
+            v.EndEdit();
+            Assert.Equal("Oak", Clipboard.GetText());
+
+            IGWS* second = Gws.Workspace.Create(new Database());
+            Gws.FeatureSource fs = Gws.Workspace.From(second).Connect("Again", "OSGeo.SDF.3.0", "File=" + m_path);
+            var names = fs.Features[fs.Classes[0]].ConvertAll(f => Convert.ToString(f["Name"]));
+            Gws.Workspace.From(second).Close();
+            Assert.Equal(new[] { "", "Elm", "Elm" }, names);
+        }
+
+        [Fact]
         public void SelectingRowsHighlightsFeaturesAndAHostSelectionSelectsRows()
         {
             DataGridView v = ShowParcels();
@@ -206,6 +242,25 @@ namespace Tests
             m_ws.Disconnect("Land");
             Assert.Null(Get<DataStorage>(m_grid, "m_pDataStorage").CurrentDataName);
             Assert.Equal(0, v.ColumnCount);
+        }
+
+        [Fact]
+        public void LayerDrawingAndWorkspaceNotificationsReachTheForm()
+        {
+            DataGridView v = ShowParcels();
+            m_ws.ModifyLayerSource("Parcels", _EGwsLSAttributes.kEGwsLSStyle);
+            Assert.Equal(3, v.RowCount);
+            Assert.Equal("Oak", Cell(v, 0, "Name"));
+
+            DBObject first = new List<DBObject>(HostApplicationServices.WorkingDatabase.Objects)[0];
+            m_ws.NotifyItemModified(first.ObjectId);
+            Assert.Equal("Oak", Cell(v, 0, "Name"));
+
+            m_ws.RemoveLayerSource("Parcels");
+            Assert.Null(Get<DataStorage>(m_grid, "m_pDataStorage").CurrentDataName);
+
+            m_ws.Close();
+            Assert.True(Pointer.Unbox(Get<object>(m_grid, "m_pEventReactor")) == null);
         }
 
         [Fact]

@@ -35,7 +35,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
         [CommandMethod("DATAGRID")]
         public void ShowDataGrid()
         {
-            if (s_ps == null || !s_ps.Window.Created && s_ps.Window.IsDisposed)
+            if (s_ps == null || s_ps.Window.IsDisposed)
             {
                 s_ps = new PaletteSet("Data Table");
                 s_ps.Add("Data Table", new GridForm(s_ps));

@@ -22,6 +22,22 @@ namespace Autodesk.Gis.Map.DataGrid.UI
    _mDisconnectingDelegate = new DisconnectingEventHandler(DataStorage_Disconnecting);
    _mDisconnectedDelegate = new DisconnectedEventHandler(DataStorage_Disconnected);
    _mLayerStorageToBeDeletedDelegate = new LayerStorageToBeDeletedEventHandler(DataStorage_LayerStorageToBeDeleted);
+   dataGridView.DataError += new DataGridViewDataErrorEventHandler(dataGridView_DataError);
+  }
+
+  /// <summary>
+  /// Typed text the grid cannot turn into the cell's value type is refused like a value the
+  /// feature refuses: the reason is kept in the cell's ToolTipText and the edit is dropped.
+  /// </summary>
+  private void dataGridView_DataError(object sender, DataGridViewDataErrorEventArgs e)
+  {
+   if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && e.Exception != null)
+   {
+    dataGridView[e.ColumnIndex, e.RowIndex].ToolTipText = e.Exception.Message;
+    e.ThrowException = false;
+    e.Cancel = false;
+    dataGridView.CancelEdit();
+   }
   }
 
   public GridForm(PaletteSet ps)

@@ -20,7 +20,6 @@ public unsafe partial class JoinsForm
 		m_Joins = new List<Gws.Join>();
 		foreach (Gws.Join join in Workspace.Joins)
 			m_Joins.Add(join.Clone());
-		CreateControls();
 		InitializeComponent();
 		FinishInitialization();
 		PopulateGrid(null);
@@ -29,64 +28,6 @@ public unsafe partial class JoinsForm
 	private static Gws.Workspace Workspace
 	{
 		get { return Gws.Workspace.From(IGWS.Current); }
-	}
-
-	/// <summary>
-	/// Creates the dialog's controls: toolbar, grid, status labels and buttons.
-	/// </summary>
-	private void CreateControls()
-	{
-		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(JoinsForm));
-		this.components = new System.ComponentModel.Container();
-		this.toolStrip = new ToolStrip();
-		this.ToolStripButtonAdd = new ToolStripButton();
-		this.ToolStripButtonDelete = new ToolStripButton();
-		this.ToolStripButtonLayer = new ToolStripButton();
-		this.GridViewData = new DataGridView();
-		this.LabelTopStatus = new Label();
-		this.LabelBottomStatus = new Label();
-		this.ButtonHelp = new Button();
-		this.ButtonCancel = new Button();
-		this.ButtonOK = new Button();
-		this.toolStrip.SuspendLayout();
-		this.SuspendLayout();
-		this.ToolStripButtonAdd.Image = (Image)resources.GetObject("ToolStripButtonAdd.Image");
-		this.ToolStripButtonAdd.Click += new EventHandler(this.ToolStripButtonAdd_Click);
-		this.ToolStripButtonDelete.Image = (Image)resources.GetObject("ToolStripButtonDelete.Image");
-		this.ToolStripButtonDelete.Click += new EventHandler(this.ToolStripButtonDelete_Click);
-		this.ToolStripButtonLayer.Image = (Image)resources.GetObject("ToolStripButtonLayer.Image");
-		this.ToolStripButtonLayer.Click += new EventHandler(this.ToolStripButtonLayer_Click);
-		this.toolStrip.Items.AddRange(new ToolStripItem[] { this.ToolStripButtonAdd, this.ToolStripButtonDelete, this.ToolStripButtonLayer });
-		this.toolStrip.Dock = DockStyle.Top;
-		this.GridViewData.SetBounds(8, 52, 560, 220);
-		this.GridViewData.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-		this.GridViewData.AllowUserToAddRows = true;
-		this.GridViewData.AllowUserToDeleteRows = false;
-		this.GridViewData.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
-		this.GridViewData.CellContentClick += new DataGridViewCellEventHandler(this.dataGridView_CellContentClick);
-		this.GridViewData.CellValueChanged += new DataGridViewCellEventHandler(this.dataGridView_CellValueChanged);
-		this.GridViewData.CellLeave += new DataGridViewCellEventHandler(this.dataGridView_CellLeave);
-		this.GridViewData.RowPostPaint += new DataGridViewRowPostPaintEventHandler(this.dataGridView_RowPostPaint);
-		this.GridViewData.SelectionChanged += new EventHandler(this.dataGridView_SelectionChanged);
-		this.LabelTopStatus.SetBounds(8, 30, 560, 18);
-		this.LabelBottomStatus.SetBounds(8, 278, 560, 18);
-		this.LabelBottomStatus.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-		this.ButtonHelp.Text = "Help";
-		this.ButtonHelp.SetBounds(493, 302, 75, 23);
-		this.ButtonHelp.Click += new EventHandler(this.ButtonHelp_Click);
-		this.ButtonCancel.Text = "Cancel";
-		this.ButtonCancel.SetBounds(412, 302, 75, 23);
-		this.ButtonCancel.Click += new EventHandler(this.ButtonCancel_Click);
-		this.ButtonOK.Text = "OK";
-		this.ButtonOK.SetBounds(331, 302, 75, 23);
-		this.ButtonOK.Click += new EventHandler(this.ButtonOK_Click);
-		foreach (Button b in new Button[] { this.ButtonHelp, this.ButtonCancel, this.ButtonOK })
-			b.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-		this.ClientSize = new Size(576, 333);
-		this.Controls.AddRange(new Control[] { this.GridViewData, this.LabelTopStatus, this.LabelBottomStatus, this.ButtonHelp, this.ButtonCancel, this.ButtonOK, this.toolStrip });
-		this.AcceptButton = this.ButtonOK;
-		this.CancelButton = this.ButtonCancel;
-		this.Icon = (Icon)resources.GetObject("$this.Icon");
 	}
 
 	private Gws.Join JoinOfRow(int iRow)
@@ -125,6 +66,9 @@ public unsafe partial class JoinsForm
 			return;
 		int iRow = GridViewData.RowCount - 1;
 		GridViewData.Rows.Insert(iRow, 1);
+		// Rows without a join (such as the placeholder) have an incomplete name, so names and rows stay aligned.
+		while (m_QualifiedExtensionNames.Count < iRow)
+			m_QualifiedExtensionNames.Add(new QualifiedExtensionName((string)null));
 		m_QualifiedExtensionNames.Insert(iRow, new QualifiedExtensionName((string)null));
 		m_iNewRow = iRow;
 		SetNextCurrentField(iRow, 1);
