@@ -20,7 +20,7 @@ using AcAp = Autodesk.AutoCAD.ApplicationServices.Application;
 /// <summary>
 /// The bulk copy dialog (006) over stores made here, opened as host/ does: connections from
 /// "NAME=PROVIDER:CONNECTION", IntializeConnection, GetHelpPath, then the form's own controls.
-/// Modal windows the code opens (messages, log, file dialogs) are answered by a timer.
+/// Modal windows the code opens (messages, log, file dialogs) are answered from Application.Idle.
 /// </summary>
 public class BulkCopyTests : IDisposable
 {
@@ -165,34 +165,40 @@ public class BulkCopyTests : IDisposable
         Application.DoEvents();
     }
 
-    /// <summary>Runs an action while a timer answers each modal window: messages are recorded and
+    /// <summary>Runs an action while an Application.Idle handler (raised by the modal loop once a
+    /// window shows, detached afterwards) answers each modal window once: messages are recorded and
     /// closed, a file dialog gets fileToChoose.</summary>
     private void Answering(Action action)
     {
-        var timer = new Timer { Interval = 50 };
-        timer.Tick += (s, e) =>
+        var answered = new HashSet<Form>();
+        EventHandler answer = (s, e) =>
         {
-            foreach (Form f in Application.OpenForms)
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (!f.Modal || f == form) continue;
-                var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                if (text != null) messages.Add((string)text.GetValue(f));
-                else if (f is LogFileWindow) messages.Add("log: " + ((LogFileWindow)f).Log);
+                if (f == form || !f.Modal || !f.Visible) continue;
                 ComboBox name = null;
                 Button ok = null;
                 FindFileControls(f, ref name, ref ok);
+                if (!answered.Add(f))
+                {
+                    if (name == null || ok == null) f.Close();
+                    continue;
+                }
+                // Mono draws a message box's text itself; it keeps it only in this field.
+                var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (text != null) messages.Add((string)text.GetValue(f));
+                else if (f is LogFileWindow) messages.Add("log: " + ((LogFileWindow)f).Log);
                 if (name != null && ok != null)
                 {
                     name.Text = fileToChoose;
                     ok.PerformClick();
                 }
                 else f.Close();
-                return;
             }
         };
-        timer.Start();
+        Application.Idle += answer;
         try { action(); }
-        finally { timer.Stop(); timer.Dispose(); }
+        finally { Application.Idle -= answer; }
     }
 
     private static void FindFileControls(Control c, ref ComboBox name, ref Button ok)

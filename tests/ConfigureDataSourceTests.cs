@@ -225,7 +225,8 @@ public class ConfigureDataSourceTests : IDisposable
                 if (box != null) { Application.Idle -= closeBox; message = box; box.Close(); }
             };
             Application.Idle += closeBox;
-            Field<Button>(form, "m_pAcceptButton").PerformClick();
+            try { Field<Button>(form, "m_pAcceptButton").PerformClick(); }
+            finally { Application.Idle -= closeBox; }
         }, form =>
         {
             Assert.NotNull(message);

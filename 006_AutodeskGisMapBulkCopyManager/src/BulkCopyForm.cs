@@ -10,7 +10,7 @@ using Autodesk.Gis.Fdo.Connections;
 using Autodesk.Gis.Fdo.Schema;
 using Autodesk.Gis.Fdo.Utilities.BulkCopy;
 using Autodesk.Gis.Map.Data.Net;
-using Autodesk.Gis.Map.GeospatialManager;
+using Autodesk.GeoSpatialManager.GMSchemaEditor;
 using AcAp = Autodesk.AutoCAD.ApplicationServices.Application;
 
 namespace Autodesk.Gis.Map.BulkCopyManager

@@ -83,6 +83,16 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             }
         }
 
+        /// <summary>
+        /// A session over a connection made elsewhere, open or not.
+        /// </summary>
+        public IGWSFeatureSourceSession(Autodesk.Gis.Fdo.Connections.IConnection connection)
+        {
+            this.provider = connection.ConnectionInfo.ProviderName;
+            this.connection = connection;
+            this.propertyDict = connection.ConnectionInfo.ConnectionProperties;
+        }
+
         public Autodesk.Gis.Fdo.Connections.IConnection Connection
         {
             get
@@ -131,6 +141,25 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         }
 
         /// <summary>
+        /// Wraps a connection made elsewhere; Connect or StartSession opens it when it is not open.
+        /// </summary>
+        public static IGWSFeatureSource Create(Autodesk.Gis.Fdo.Connections.IConnection connection)
+        {
+            IGWSFeatureSource fs = new IGWSFeatureSource(connection.ConnectionInfo.ProviderName);
+            fs.session = new IGWSFeatureSourceSession(connection);
+            return fs;
+        }
+
+        /// <summary>
+        /// Connects a source made by Create(IConnection): opens its connection when it is not open.
+        /// </summary>
+        public void Connect()
+        {
+            StartSession();
+            isConnected = true;
+        }
+
+        /// <summary>
         /// Builds the session, which creates the connection without opening it. Connect must run
         /// before StartSession, or session is null.
         /// </summary>
@@ -141,11 +170,14 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         }
 
         /// <summary>
-        /// Opens the connection on every call and returns the same session object.
+        /// Opens the connection when it is not open and returns the same session object.
         /// </summary>
         public IGWSFeatureSourceSession StartSession()
         {
-            session.StartTransaction();
+            if (session.Connection.ConnectionState != Autodesk.Gis.Fdo.Connections.ConnectionState.Open)
+            {
+                session.StartTransaction();
+            }
             return session;
         }
 
