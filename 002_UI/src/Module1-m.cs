@@ -78,9 +78,9 @@ internal partial class Module1
 
     internal static unsafe void AssignBoxedValue(BoxedValueSlot* c, object value)
     {
-        if (*(int*)c != 0)
-            GCHandle.FromIntPtr(new IntPtr(*(int*)c)).Free();
-        *(int*)c = (value == null) ? 0 : GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToInt32();
+        if (*(nint*)c != 0)
+            GCHandle.FromIntPtr(new IntPtr(*(nint*)c)).Free();
+        *(nint*)c = (value == null) ? 0 : GCHandle.ToIntPtr(GCHandle.Alloc(value));
     }
 
     internal static unsafe sbyte* GetBiText(StdBasicInfo* c)

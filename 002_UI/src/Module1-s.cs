@@ -272,9 +272,9 @@ internal partial class Module1
     {
         System.IntPtr handlePtr;
         // GCHandle.Alloc(null) makes a normal handle with no target yet. Its IntPtr is stored in
-        // the slot as a 4-byte int, and every GcHandleSlot2 accessor reads it back the same way.
+        // the slot pointer-sized, and every GcHandleSlot2 accessor reads it back the same way.
         handlePtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
-        *(int*)c = (int)handlePtr.ToPointer();
+        *(nint*)c = (nint)handlePtr.ToPointer();
         return c;
     }
 
@@ -283,11 +283,11 @@ internal partial class Module1
     {
         IntPtr handlePtr;
         System.Runtime.InteropServices.GCHandle handle;
-        handlePtr = new System.IntPtr(*(int*)c);
+        handlePtr = new System.IntPtr(*(nint*)c);
         handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         // The slot is zeroed after the handle is freed, so it reads as empty afterwards.
         handle.Free();
-        *(int*)c = 0;
+        *(nint*)c = 0;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -295,7 +295,7 @@ internal partial class Module1
     {
         IntPtr handlePtr;
         System.Runtime.InteropServices.GCHandle handle;
-        handlePtr = new System.IntPtr(*(int*)c);
+        handlePtr = new System.IntPtr(*(nint*)c);
         handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         handle.Target = s;
         return c;
@@ -305,7 +305,7 @@ internal partial class Module1
     {
         IntPtr handlePtr;
         System.Runtime.InteropServices.GCHandle handle;
-        handlePtr = new System.IntPtr(*(int*)c);
+        handlePtr = new System.IntPtr(*(nint*)c);
         handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         // The cast throws InvalidCastException if the target is anything other than a string or
         // null.
@@ -375,15 +375,15 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void SetBoxedValue(BoxedValueSlot* c, System.Object value)
     {
-        *(int*)c = 0;
+        *(nint*)c = 0;
         AssignBoxedValue(c, value);
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe System.ValueType GetBoxedValue(BoxedValueSlot* c)
     {
-        UInt32 num;
-        num = (UInt32)(*(int*)c);
+        nint num;
+        num = *(nint*)c;
         // A zero slot means nothing is stored, and the method returns null.
         if (num != 0)
         {

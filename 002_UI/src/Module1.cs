@@ -13,18 +13,17 @@ unsafe internal partial class Module1
     {
         var args = new Autodesk.Gis.Map.DataGrid.UI.ConnectionEventArgs(new string(fsname));
         object[] parameters = new object[2];
-        // The handler keeps GCHandle values as 32-bit ints; the slot at byte offset 12 (3 * 4)
-        // holds the handle to the grid form. Truncating to int ties this layout to a 32-bit
-        // process.
-        System.Runtime.InteropServices.GCHandle senderHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        // The handler keeps GCHandle values pointer-sized; the fourth slot (3 * sizeof(nint))
+        // holds the handle to the grid form.
+        System.Runtime.InteropServices.GCHandle senderHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var sender = (Autodesk.Gis.Map.DataGrid.UI.GridForm)senderHandle.Target;
         parameters[0] = sender;
         parameters[1] = args;
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var form = (Autodesk.Gis.Map.DataGrid.UI.GridForm)formHandle.Target;
-        // Offset 12 is the same slot as 3 * sizeof(int) above, so the control that marshals the
+        // This is the same slot as 3 * sizeof(nint) above, so the control that marshals the
         // call is the grid form itself; the three handles here all resolve to one object.
-        System.Runtime.InteropServices.GCHandle controlHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 12));
+        System.Runtime.InteropServices.GCHandle controlHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var control = (System.Windows.Forms.Control)controlHandle.Target;
         // Invoke blocks until the form's UI thread has run the delegate, so the native
         // notification does not return before the grid has reacted; an exception thrown there
@@ -36,13 +35,13 @@ unsafe internal partial class Module1
     {
         var args = new Autodesk.Gis.Map.DataGrid.UI.ConnectionEventArgs(new string(fsname));
         object[] parameters = new object[2];
-        System.Runtime.InteropServices.GCHandle senderHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle senderHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var sender = (Autodesk.Gis.Map.DataGrid.UI.GridForm)senderHandle.Target;
         parameters[0] = sender;
         parameters[1] = args;
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var form = (Autodesk.Gis.Map.DataGrid.UI.GridForm)formHandle.Target;
-        System.Runtime.InteropServices.GCHandle controlHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 12));
+        System.Runtime.InteropServices.GCHandle controlHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var control = (System.Windows.Forms.Control)controlHandle.Target;
         control.Invoke(form.DisconnectedDelegate, parameters);
     }
@@ -51,13 +50,13 @@ unsafe internal partial class Module1
     {
         // Resolves the form handle and drops the result; any call effect is limited to the handle
         // conversion and Target read.
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var form = formHandle.Target;
     }
 
     internal static unsafe void OnLayerSourceRemoving(DGEventHandler* handler, IGWS* gws, char* fsname)
     {
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var form = (Autodesk.Gis.Map.DataGrid.UI.GridForm)formHandle.Target;
         // Called directly on the native caller's thread, with no Invoke, so
         // GridForm.LayerSourceToBeRemoved must be safe to run off the UI thread.
@@ -66,7 +65,7 @@ unsafe internal partial class Module1
 
     internal static unsafe void ProbeFormHandle(DGEventHandler* handler, IGWS* gws, char* fsname)
     {
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var form = formHandle.Target;
     }
 
@@ -80,20 +79,20 @@ unsafe internal partial class Module1
         // delegate never touches fsname after the native caller has reused it.
         var args = new Autodesk.Gis.Map.DataGrid.UI.ConnectionEventArgs(new string(fsname));
         object[] parameters = new object[2];
-        System.Runtime.InteropServices.GCHandle senderHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle senderHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var sender = (Autodesk.Gis.Map.DataGrid.UI.GridForm)senderHandle.Target;
         parameters[0] = sender;
         parameters[1] = args;
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var form = (Autodesk.Gis.Map.DataGrid.UI.GridForm)formHandle.Target;
-        System.Runtime.InteropServices.GCHandle controlHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 12));
+        System.Runtime.InteropServices.GCHandle controlHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var control = (System.Windows.Forms.Control)controlHandle.Target;
         control.Invoke(form.DisconnectingDelegate, parameters);
     }
 
     internal static unsafe void OnLayerSourceModifying(DGEventHandler* handler, IGWS* gws, char* lsname, _EGwsLSAttributes modification)
     {
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var form = (Autodesk.Gis.Map.DataGrid.UI.GridForm)formHandle.Target;
         // The modifying and modified pair is passed on without marshalling; the before-change call
         // reaches the form ahead of the change itself.
@@ -102,14 +101,14 @@ unsafe internal partial class Module1
 
     internal static unsafe void OnLayerSourceModified(DGEventHandler* handler, IGWS* gws, char* lsname, _EGwsLSAttributes modification)
     {
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var form = (Autodesk.Gis.Map.DataGrid.UI.GridForm)formHandle.Target;
         form.LayerSourceModified(gws, lsname, modification);
     }
 
     internal static unsafe void OnFeatureInserted(DGEventHandler* handler, IGWSFeature* feat)
     {
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var form = (Autodesk.Gis.Map.DataGrid.UI.GridForm)formHandle.Target;
         // The native feature pointer is passed as is, so it is only valid for the duration of this
         // call.
@@ -122,14 +121,14 @@ unsafe internal partial class Module1
 
     internal static unsafe void OnFeatureUpdated(DGEventHandler* handler, IGWSFeature* featAfter)
     {
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var form = (Autodesk.Gis.Map.DataGrid.UI.GridForm)formHandle.Target;
         form.FeatureInstanceUpdated(featAfter);
     }
 
     internal static unsafe void OnFeatureDeleting(DGEventHandler* handler, IGWSFeature* feat)
     {
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var form = (Autodesk.Gis.Map.DataGrid.UI.GridForm)formHandle.Target;
         // Sent before the delete, while the feature can still be read.
         form.FeatureInstanceToBeDeleted(feat);
@@ -161,7 +160,7 @@ unsafe internal partial class Module1
 
     internal static unsafe void OnGwsClosing(DGEventHandler* handler, IGWS* pGws)
     {
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var form = (Autodesk.Gis.Map.DataGrid.UI.GridForm)formHandle.Target;
         // The form is told before the workspace closes, so it can release what it holds on pGws
         // while that is still valid.
@@ -174,31 +173,31 @@ unsafe internal partial class Module1
         // sender, sent through Invoke on the UI thread.
         var args = new Autodesk.Gis.Map.DataGrid.UI.ConnectionEventArgs(new string(fsname));
         object[] parameters = new object[2];
-        System.Runtime.InteropServices.GCHandle senderHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle senderHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var sender = (Autodesk.Gis.Map.DataGrid.UI.GridForm)senderHandle.Target;
         parameters[0] = sender;
         parameters[1] = args;
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 3 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var form = (Autodesk.Gis.Map.DataGrid.UI.GridForm)formHandle.Target;
-        System.Runtime.InteropServices.GCHandle controlHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 12));
+        System.Runtime.InteropServices.GCHandle controlHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 3 * sizeof(nint)));
         var control = (System.Windows.Forms.Control)controlHandle.Target;
         control.Invoke(form.LayerStorageToBeDeletedDelegate, parameters);
     }
 
     internal static unsafe void OnItemModified(DGEventHandler* handler, AcDbObject* pItem, uint flags)
     {
-        // Object-modified events read the handle from the slot at byte offset 8 (2 * 4), not 12,
+        // Object-modified events read the handle from the third slot (2 * sizeof(nint)), not the fourth,
         // so this slot must also be bound to a GridForm or the cast throws.
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + 2 * sizeof(int)));
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + 2 * sizeof(nint)));
         var form = (Autodesk.Gis.Map.DataGrid.UI.GridForm)formHandle.Target;
         form.ItemModified(pItem, flags);
     }
 
     internal static unsafe void OnBeginSave(DGEventHandler* handler, AcDbDatabase* pDb, char* pIntendedName)
     {
-        // Begin-save events read the slot at byte offset 4; it must hold a GridForm handle just
-        // like the slots at 8 and 12.
-        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)handler + sizeof(int)));
+        // Begin-save events read the second slot (sizeof(nint)); it must hold a GridForm handle just
+        // like the third and fourth slots.
+        System.Runtime.InteropServices.GCHandle formHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(nint*)((nint)handler + sizeof(nint)));
         var form = (Autodesk.Gis.Map.DataGrid.UI.GridForm)formHandle.Target;
         form.beginSave(pDb, pIntendedName);
     }
@@ -211,7 +210,7 @@ unsafe internal partial class Module1
         // would cast null and fail on the first member call.
         global::System.Runtime.InteropServices.GCHandle handle = global::System.Runtime.InteropServices.GCHandle.Alloc(null);
         global::System.IntPtr pointer = global::System.Runtime.InteropServices.GCHandle.ToIntPtr(handle);
-        *(int*)slot = pointer.ToInt32();
+        *(nint*)slot = pointer;
         return slot;
     }
 
@@ -220,18 +219,18 @@ unsafe internal partial class Module1
     {
         // Precondition: the slot holds a live handle from AllocGcHandle; freeing a zeroed or
         // already-freed slot is not guarded here.
-        global::System.IntPtr pointer = new global::System.IntPtr(*(int*)slot);
+        global::System.IntPtr pointer = new global::System.IntPtr(*(nint*)slot);
         global::System.Runtime.InteropServices.GCHandle handle = (global::System.Runtime.InteropServices.GCHandle)pointer;
         // Freeing makes the stored value invalid; converting it back to a GCHandle afterwards
         // would fail, so the slot is zeroed next to mark it empty.
         handle.Free();
-        *(int*)slot = 0;
+        *(nint*)slot = 0;
     }
 
     [global::System.Diagnostics.DebuggerStepThrough]
     internal static unsafe global::GcHandleSlot* SetGcHandleTarget(global::GcHandleSlot* slot, global::Autodesk.Gis.Map.DataGrid.UI.GridForm t)
     {
-        global::System.IntPtr pointer = new global::System.IntPtr(*(int*)slot);
+        global::System.IntPtr pointer = new global::System.IntPtr(*(nint*)slot);
         global::System.Runtime.InteropServices.GCHandle handle = (global::System.Runtime.InteropServices.GCHandle)pointer;
         object target = (object)t;
         // Assigning Target replaces the referenced form in the same handle, so the slot value
@@ -242,7 +241,7 @@ unsafe internal partial class Module1
 
     internal static unsafe global::Autodesk.Gis.Map.DataGrid.UI.GridForm GetGcHandleTarget(global::GcHandleSlot* slot)
     {
-        global::System.IntPtr pointer = new global::System.IntPtr(*(int*)slot);
+        global::System.IntPtr pointer = new global::System.IntPtr(*(nint*)slot);
         global::System.Runtime.InteropServices.GCHandle handle = (global::System.Runtime.InteropServices.GCHandle)pointer;
         global::Autodesk.Gis.Map.DataGrid.UI.GridForm form = (global::Autodesk.Gis.Map.DataGrid.UI.GridForm)handle.Target;
         return form;
@@ -250,7 +249,7 @@ unsafe internal partial class Module1
 
     internal static unsafe global::Autodesk.Gis.Map.DataGrid.UI.GridForm ReadGcHandleTarget(global::GcHandleSlot* slot)
     {
-        global::System.IntPtr pointer = new global::System.IntPtr(*(int*)slot);
+        global::System.IntPtr pointer = new global::System.IntPtr(*(nint*)slot);
         global::System.Runtime.InteropServices.GCHandle handle = (global::System.Runtime.InteropServices.GCHandle)pointer;
         global::Autodesk.Gis.Map.DataGrid.UI.GridForm form = (global::Autodesk.Gis.Map.DataGrid.UI.GridForm)handle.Target;
         return form;

@@ -39,15 +39,15 @@ public unsafe struct GWSQualifiedName { public GisIDisposable m_base; }
 public unsafe struct AbstractGWSEvents { public IntPtr m_vtbl; }
 
 /// <summary>
-/// The data grid's event handler object. As the module's code reads it: GCHandle roots of the form as 4-byte
-/// ints at +4 (begin save), +8 (item modified) and +12 (workspace events); the handler table follows at +16.
+/// The data grid's event handler object. As the module's code reads it: pointer-sized GCHandle roots of the form
+/// in the second (begin save), third (item modified) and fourth (workspace events) slots; the handler table follows.
 /// </summary>
 public unsafe struct DGEventHandler
 {
-    public int m_vtbl;
-    public int m_beginSaveRoot;
-    public int m_itemModifiedRoot;
-    public int m_gwsRoot;
+    public IntPtr m_vtbl;
+    public IntPtr m_beginSaveRoot;
+    public IntPtr m_itemModifiedRoot;
+    public IntPtr m_gwsRoot;
     /// <summary>GCHandle of the <see cref="Gws.EventTable"/> whose entries the workspace calls.</summary>
     public IntPtr m_table;
 
