@@ -369,10 +369,12 @@ namespace Autodesk.Gis.Fdo
         public string FeatureClassName { get; set; }
         public string Filter { get; set; }
 
-        protected ClassDefinition ClassOf(StoreData store)
+        protected ClassDefinition ClassOf(StoreData store) { return ClassOf(store, FeatureClassName); }
+
+        internal static ClassDefinition ClassOf(StoreData store, string name)
         {
-            var c = store.FindClass(FeatureClassName ?? "");
-            if (c == null) throw Error("Feature class '" + FeatureClassName + "' does not exist.");
+            var c = store.FindClass(name ?? "");
+            if (c == null) throw Error("Feature class '" + name + "' does not exist.");
             return c;
         }
 
@@ -447,8 +449,7 @@ namespace Autodesk.Gis.Fdo
         {
             Conn.RequireWritable();
             var store = Conn.LoadStore();
-            var c = store.FindClass(FeatureClassName ?? "");
-            if (c == null) throw Error("Feature class '" + FeatureClassName + "' does not exist.");
+            var c = FeatureCommandBase.ClassOf(store, FeatureClassName);
             if (c.IsAbstract) throw Error("Class '" + c.Name + "' is abstract.");
             var rows = store.RowsOf(c);
             var row = MakeRow(c, rows, PropertyValues, Conn.ActiveLongTransaction);
