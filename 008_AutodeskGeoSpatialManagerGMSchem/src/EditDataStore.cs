@@ -20,15 +20,12 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             EditName.Enabled = false;
         }
 
+        /// <summary>
+        /// The name is not edited here, so only the description is checked.
+        /// </summary>
         protected override bool CheckValidated()
         {
-            if (SourceItem.ValidateDesc(EditDescription.Text) == DescValidatingError.ErrTooLong)
-            {
-                GMErrorHandler.Instance().HandleWarning(this, LocalizedStrings.GetString("SchemaElement.DescTooLong")
-                    .Replace("$(MAXVALUE)", "" + Item.MAX_DESC_LEN).Replace("$(CURRENTVALUE)", "" + EditDescription.Text.Trim().Length));
-                return false;
-            }
-            return true;
+            return CheckDescription();
         }
 
         /// <summary>

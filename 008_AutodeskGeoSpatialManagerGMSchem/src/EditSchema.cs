@@ -118,6 +118,14 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                     }
                 }
             }
+            return CheckDescription();
+        }
+
+        /// <summary>
+        /// The description must not be too long.
+        /// </summary>
+        protected bool CheckDescription()
+        {
             if (SourceItem.ValidateDesc(EditDescription.Text) == DescValidatingError.ErrTooLong)
             {
                 GMErrorHandler.Instance().HandleWarning(this, LocalizedStrings.GetString("SchemaElement.DescTooLong")
