@@ -26,23 +26,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             }
             listNames.DoubleClick += delegate { if (listNames.SelectedIndex >= 0) { DialogResult = DialogResult.OK; } };
 
-            Button ok = new Button();
-            ok.Text = LocalizedStrings.GetString("StringListEditorForm.OK");
-            ok.DialogResult = DialogResult.OK;
-            Button cancel = new Button();
-            cancel.Text = LocalizedStrings.GetString("StringListEditorForm.Cancel");
-            cancel.DialogResult = DialogResult.Cancel;
-            FlowLayoutPanel buttons = new FlowLayoutPanel();
-            buttons.Dock = DockStyle.Bottom;
-            buttons.FlowDirection = FlowDirection.RightToLeft;
-            buttons.AutoSize = true;
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
-            Controls.Add(listNames);
-            Controls.Add(buttons);
-            AcceptButton = ok;
-            CancelButton = cancel;
-            StartPosition = FormStartPosition.CenterParent;
+            StringListEditorForm.AddOkCancel(this, listNames);
         }
 
         public int CSIndex

@@ -17,6 +17,14 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             textBoxValues.Multiline = true;
             textBoxValues.ScrollBars = ScrollBars.Vertical;
             textBoxValues.Dock = DockStyle.Fill;
+            AddOkCancel(this, textBoxValues);
+        }
+
+        /// <summary>
+        /// Lays out a modal dialog: the body above a row of OK and Cancel buttons, which close it.
+        /// </summary>
+        internal static void AddOkCancel(Form dialog, Control body)
+        {
             Button ok = new Button();
             ok.Text = LocalizedStrings.GetString("StringListEditorForm.OK");
             ok.DialogResult = DialogResult.OK;
@@ -29,11 +37,11 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             buttons.AutoSize = true;
             buttons.Controls.Add(cancel);
             buttons.Controls.Add(ok);
-            Controls.Add(textBoxValues);
-            Controls.Add(buttons);
-            AcceptButton = ok;
-            CancelButton = cancel;
-            StartPosition = FormStartPosition.CenterParent;
+            dialog.Controls.Add(body);
+            dialog.Controls.Add(buttons);
+            dialog.AcceptButton = ok;
+            dialog.CancelButton = cancel;
+            dialog.StartPosition = FormStartPosition.CenterParent;
         }
 
         /// <summary>
