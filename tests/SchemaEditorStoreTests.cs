@@ -13,6 +13,7 @@ using Autodesk.Gis.Fdo.Commands.Schema;
 using Autodesk.Gis.Fdo.Connections;
 using Autodesk.Gis.Fdo.Schema;
 using Xunit;
+using static Tests.SchemaEditorTests;
 using Ov = Autodesk.Gis.Fdo.Providers.Rdbms.Override;
 using FeatureClass = Autodesk.GeoSpatialManager.GMSchemaEditor.FeatureClass;
 
@@ -72,34 +73,10 @@ namespace Tests
             typeof(RDBMSDataStoreCreator).GetField("_creator", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
-        static ItemTreeNode Node(SchemaEditorForm form, params string[] names)
-        {
-            ItemTreeNode node = form.InternalRootNode;
-            foreach (string name in names)
-                node = node.Nodes.Cast<ItemTreeNode>().Single(n => n.Item.Name == name);
-            return node;
-        }
-
         static void New(SchemaEditorForm form, ItemTreeNode node)
         {
             ActionManager.GetActionManager.CreateAction("new", form, node.Item, node);
             Assert.True(ActionManager.GetActionManager.Execute());
-        }
-
-        static BaseControl Panel(SchemaEditorForm form)
-        {
-            var split = (SplitContainer)form.Controls.Find("splitContainer", true)[0];
-            return (BaseControl)split.Panel2.Controls[0];
-        }
-
-        static T Find<T>(Control panel, string name) where T : Control
-        {
-            return (T)panel.Controls.Find(name, true)[0];
-        }
-
-        static void Invoke(object target, string handler)
-        {
-            target.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { target, EventArgs.Empty });
         }
 
         /// <summary>Adds Schema1.Class1 with the given table name on the physical-mapping tab, and applies.</summary>
@@ -143,7 +120,7 @@ namespace Tests
                 // Set all to default puts the default settings back and marks the mapping changed.
                 var grid = Find<PropertyGrid>(panel, "propertyGridClassPhysical");
                 var before = grid.SelectedObject;
-                panel.GetType().GetMethod("buttonSetAllToDefault_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { panel, EventArgs.Empty });
+                Invoke(panel, "buttonSetAllToDefault_Click");
                 Assert.NotSame(before, grid.SelectedObject);
                 Assert.True(panel.IsPhysicalMappingChanged);
             }

@@ -70,7 +70,7 @@ namespace Tests
             return _form;
         }
 
-        static ItemTreeNode Node(SchemaEditorForm form, params string[] names)
+        internal static ItemTreeNode Node(SchemaEditorForm form, params string[] names)
         {
             ItemTreeNode node = form.InternalRootNode;
             foreach (string name in names)
@@ -91,20 +91,21 @@ namespace Tests
             return Panel(form);
         }
 
-        static BaseControl Panel(SchemaEditorForm form)
+        internal static BaseControl Panel(SchemaEditorForm form)
         {
             var split = (SplitContainer)form.Controls.Find("splitContainer", true)[0];
             return (BaseControl)split.Panel2.Controls[0];
         }
 
-        static T Find<T>(Control panel, string name) where T : Control
+        internal static T Find<T>(Control panel, string name) where T : Control
         {
             return (T)panel.Controls.Find(name, true)[0];
         }
 
-        static void Click(SchemaEditorForm form, string handler)
+        /// <summary>Runs a control's own event handler, as a click on it does.</summary>
+        internal static void Invoke(object target, string handler)
         {
-            typeof(SchemaEditorForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+            target.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { target, EventArgs.Empty });
         }
 
         static ClassDefinition Class(FeatureSchemaCollection schemas, string schema, string name)
@@ -225,13 +226,13 @@ namespace Tests
         {
             var form = Open();
             Run("new", form, form.InternalRootNode);
-            Click(form, "applyButton_Click");
+            Invoke(form, "applyButton_Click");
             Assert.Equal(DialogResult.OK, form.DialogResult);
             Assert.Equal(new[] { 0, 1 }, form.ApplySchemaSequence.OrderBy(i => i));
             Assert.Equal(2, form.CurrentSchemaCollection.Count);
 
             form = Open();
-            Click(form, "dismissButton_Click");
+            Invoke(form, "dismissButton_Click");
             Assert.Equal(DialogResult.Cancel, form.DialogResult);
         }
 
@@ -241,7 +242,7 @@ namespace Tests
         {
             var form = Open();
             form.GetHelpPath += () => "map.chm";
-            Click(form, "helpButton_Click");
+            Invoke(form, "helpButton_Click");
             Assert.Equal("map.chm", Autodesk.AutoCAD.ApplicationServices.Application.LastHelpFile);
             Assert.Equal("schema_editor_dialog_box", Autodesk.AutoCAD.ApplicationServices.Application.LastHelpTopic);
         }
