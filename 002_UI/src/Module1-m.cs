@@ -173,8 +173,6 @@ internal partial class Module1
 
 internal partial class Module1
 {
-    private static IntPtr s_pJoinsHelpFileName;
-
     /// <summary>Number of joins defined in the workspace.</summary>
     internal static int bki()
     {
@@ -199,8 +197,6 @@ internal partial class Module1
     /// <summary>The help file of the joins dialog, as a native string.</summary>
     internal static unsafe char* bro()
     {
-        if (s_pJoinsHelpFileName == IntPtr.Zero)
-            s_pJoinsHelpFileName = Marshal.StringToHGlobalUni("DataGrid.chm");
-        return (char*)s_pJoinsHelpFileName;
+        return Autodesk.Gis.Map.DataGrid.UI.DataGridModule.GetHelpFileName();
     }
 }
