@@ -63,13 +63,9 @@ namespace Autodesk.Gis.Map.DataGrid.UI
             List<RowId> ids = new List<RowId>();
             foreach (SelectedObject so in pSelSet)
             {
-                Gws.Feature f = Workspace.FindByEntity(so.ObjectId);
-                if (f != null && f.Source == FeatureSource && f.Class == ClassInfo)
-                {
-                    RowId id = m_rlistRowIds.Find(r => object.Equals(r.FeatureKey, f.Id));
-                    if (id != null)
-                        ids.Add(id);
-                }
+                RowId id = FindRowId(Workspace.FindByEntity(so.ObjectId));
+                if (id != null)
+                    ids.Add(id);
             }
             return ids;
         }
@@ -83,11 +79,6 @@ namespace Autodesk.Gis.Map.DataGrid.UI
                     bDone = true;
             }
             return bDone;
-        }
-
-        public override string ToString()
-        {
-            return FeatureSourceName + " - " + m_ClassName;
         }
 
         protected override void Dispose(bool disposing)

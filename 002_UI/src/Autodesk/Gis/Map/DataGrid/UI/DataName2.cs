@@ -193,7 +193,11 @@ namespace Autodesk.Gis.Map.DataGrid.UI
         /// </summary>
         protected unsafe RowId FindRowIdByFeature(IGWSFeature* feat)
         {
-            Gws.Feature f = Gws.Workspace.From(feat);
+            return FindRowId(Gws.Workspace.From(feat));
+        }
+
+        protected RowId FindRowId(Gws.Feature f)
+        {
             if (f == null || f.Source != FeatureSource || f.Class != ClassInfo)
                 return null;
             return m_rlistRowIds.Find(r => object.Equals(r.FeatureKey, f.Id));
@@ -201,7 +205,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
 
         public override string ToString()
         {
-            return m_ClassName;
+            return FeatureSourceName + " - " + m_ClassName;
         }
     }
 }

@@ -42,10 +42,5 @@ namespace Autodesk.Gis.Map.DataGrid.UI
         {
             return FindRowIdByFeature(feat);
         }
-
-        public override string ToString()
-        {
-            return FeatureSourceName + " - " + m_ClassName;
-        }
     }
 }
