@@ -73,16 +73,8 @@ internal partial class SdeProviderTab : Panel, IProviderPanel
 
 	// Establishes the connection with the values given: its data stores fill the list, or the
 	// reason it failed shows.
-	private unsafe void TestButtonClick(object sender, System.EventArgs args)
+	private void TestButtonClick(object sender, System.EventArgs args)
 	{
-		Deactivated();
-		string message = FDOConfigureDataSourceDialogImp.Instance.TestConnection();
-		if (message != null)
-		{
-			MessageBox.Show(this.FindForm(), message, m_pProviderName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-			return;
-		}
-		m_pSourceCombo.Items.Clear();
-		m_pSourceCombo.Items.AddRange(FdoNative.EnumeratePropertyValues(FDOConfigureDataSourceDialogImp.Instance.PropertyDictionary, "DataStore"));
+		FDOConfigureDataSourceDialogImp.Instance.TestConnection(this, m_pProviderName, m_pSourceCombo);
 	}
 }

@@ -130,6 +130,21 @@ namespace Autodesk.Gis.FDO.UI
             }
         }
 
+        // A provider tab's Test button: the connection takes the tab's values and is established;
+        // its data stores fill the list, or the reason it failed shows.
+        internal unsafe void TestConnection(IProviderPanel tab, string caption, ComboBox dataStores)
+        {
+            tab.Deactivated();
+            string message = TestConnection();
+            if (message != null)
+            {
+                MessageBox.Show(dataStores.FindForm(), message, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            dataStores.Items.Clear();
+            dataStores.Items.AddRange(FdoNative.EnumeratePropertyValues(m_pPropertyDic, "DataStore"));
+        }
+
 		public void RegisterProviderPanel(string providerName, Control panel)
 		{
 			// Hashtable.Add throws ArgumentException when the provider name is already registered,
