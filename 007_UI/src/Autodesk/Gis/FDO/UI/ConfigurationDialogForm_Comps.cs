@@ -253,26 +253,27 @@ namespace Autodesk.Gis.FDO.UI
 		// reads them, and the property list shows the values of the moment.
 		protected void tabSelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (m_pLastActiveTab == m_pConnectionTab && m_pConnectionTab.Controls.Count > 0)
+			if (m_pLastActiveTab == m_pConnectionTab && null != connectionPanel)
 			{
-				IProviderPanel panel = m_pConnectionTab.Controls[0] as IProviderPanel;
-				if (null != panel)
-				{
-					panel.Deactivated();
-				}
+				connectionPanel.Deactivated();
 			}
 			m_pLastActiveTab = m_pTabControl.SelectedTab;
-			if (m_pLastActiveTab == m_pConnectionTab && m_pConnectionTab.Controls.Count > 0)
+			if (m_pLastActiveTab == m_pConnectionTab && null != connectionPanel)
 			{
-				IProviderPanel panel = m_pConnectionTab.Controls[0] as IProviderPanel;
-				if (null != panel)
-				{
-					panel.Activated();
-				}
+				connectionPanel.Activated();
 			}
 			else if (m_pLastActiveTab == m_pAllTab)
 			{
 				fillPropertyList();
+			}
+		}
+
+		// The provider panel the connection tab holds, or null.
+		private IProviderPanel connectionPanel
+		{
+			get
+			{
+				return m_pConnectionTab.Controls.Count > 0 ? m_pConnectionTab.Controls[0] as IProviderPanel : null;
 			}
 		}
 
@@ -309,7 +310,7 @@ namespace Autodesk.Gis.FDO.UI
 		protected void helpButtonClick(object sender, System.EventArgs e)
 		{
 			// The host shows the help topic of the provider panel that is showing.
-			IProviderPanel panel = m_pConnectionTab.Controls.Count > 0 ? m_pConnectionTab.Controls[0] as IProviderPanel : null;
+			IProviderPanel panel = connectionPanel;
 			if (null != panel)
 			{
 				Autodesk.AutoCAD.ApplicationServices.Application.InvokeHelp(panel.HelpFile, panel.HelpKeyword);
