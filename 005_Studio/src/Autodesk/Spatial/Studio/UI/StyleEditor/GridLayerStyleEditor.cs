@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Gis;
 using Autodesk.Gis.MdfModel;
@@ -10,26 +11,15 @@ namespace Autodesk.Spatial.Studio.UI.StyleEditor
 	/// Style editor of a grid layer: a combo box of the layer's scale ranges, the colour rules of the chosen
 	/// range and a preview of the grid in those colours; Cancel closes it.
 	/// </summary>
-	public class GridLayerStyleEditor : UserControl
+	public class GridLayerStyleEditor : ScaleRangeStyleEditor
 	{
 		MdfGridLayerDefinition m_layer;
 		MgdGisGrid m_grid;
-		readonly ComboBox m_scaleRanges = new ComboBox();
 		readonly ListView m_rules = new ListView();
 		readonly PictureBox m_preview = new PictureBox();
-		readonly Button m_cancel = new Button();
-
-		public event EventHandler ComboboxDropDown;
-		public event EventHandler ComboboxDropDownClose;
-		public event EventHandler CancelButtonClicked;
 
 		public GridLayerStyleEditor()
 		{
-			m_scaleRanges.DropDownStyle = ComboBoxStyle.DropDownList;
-			m_scaleRanges.Dock = DockStyle.Top;
-			m_scaleRanges.DropDown += (s, e) => { if (ComboboxDropDown != null) ComboboxDropDown(s, e); };
-			m_scaleRanges.DropDownClosed += (s, e) => { if (ComboboxDropDownClose != null) ComboboxDropDownClose(s, e); };
-			m_scaleRanges.SelectedIndexChanged += (s, e) => ShowRange(m_scaleRanges.SelectedIndex);
 			m_rules.View = View.Details;
 			m_rules.Columns.Add("Rule", 150);
 			m_rules.Columns.Add("Filter", 150);
@@ -38,9 +28,6 @@ namespace Autodesk.Spatial.Studio.UI.StyleEditor
 			m_preview.Dock = DockStyle.Bottom;
 			m_preview.Height = 100;
 			m_preview.SizeMode = PictureBoxSizeMode.StretchImage;
-			m_cancel.Text = "Cancel";
-			m_cancel.Dock = DockStyle.Bottom;
-			m_cancel.Click += (s, e) => { if (CancelButtonClicked != null) CancelButtonClicked(s, e); };
 			Controls.Add(m_rules);
 			Controls.Add(m_scaleRanges);
 			Controls.Add(m_preview);
@@ -51,26 +38,16 @@ namespace Autodesk.Spatial.Studio.UI.StyleEditor
 		public MgdGisGrid GisGrid { get { return m_grid; } }
 		public ListView.ListViewItemCollection Rules { get { return m_rules.Items; } }
 		public Image Preview { get { return m_preview.Image; } }
-		public ComboBox ScaleRangeBox { get { return m_scaleRanges; } }
 
 		/// <summary>Shows the layer's colour rules and its preview over the given grid.</summary>
 		public void SetContents(MdfGridLayerDefinition layer, MgdGisGrid grid)
 		{
 			m_layer = layer;
 			m_grid = grid;
-			m_scaleRanges.Items.Clear();
-			foreach (MdfGridScaleRange range in layer.ScaleRanges)
-				m_scaleRanges.Items.Add(range.MinScale + " - " + range.MaxScale);
-			if (m_scaleRanges.Items.Count > 0)
-			{
-				m_scaleRanges.SelectedIndex = -1;
-				m_scaleRanges.SelectedIndex = 0;
-			}
-			else
-				ShowRange(-1);
+			SetScaleRanges(layer.ScaleRanges.Cast<MdfGridScaleRange>().Select(range => range.MinScale + " - " + range.MaxScale));
 		}
 
-		void ShowRange(int index)
+		protected override void ShowRange(int index)
 		{
 			m_rules.Items.Clear();
 			m_preview.Image = null;

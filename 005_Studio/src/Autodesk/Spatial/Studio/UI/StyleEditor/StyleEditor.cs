@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Gis.MdfModel;
 
@@ -7,28 +8,16 @@ namespace Autodesk.Spatial.Studio.UI.StyleEditor
 {
 	/// <summary>
 	/// Style editor of a vector layer: a combo box of the layer's scale ranges and, for the chosen range,
-	/// a list of its rules with the preview of each; Cancel closes it. The combo box's drop-down and the
-	/// Cancel button are reported through the events below.
+	/// a list of its rules with the preview of each; Cancel closes it.
 	/// </summary>
-	public class StyleEditor : UserControl
+	public class StyleEditor : ScaleRangeStyleEditor
 	{
 		MdfVectorLayerDefinition m_layer;
-		readonly ComboBox m_scaleRanges = new ComboBox();
 		readonly ListView m_rules = new ListView();
 		readonly ImageList m_previews = new ImageList();
-		readonly Button m_cancel = new Button();
-
-		public event EventHandler ComboboxDropDown;
-		public event EventHandler ComboboxDropDownClose;
-		public event EventHandler CancelButtonClicked;
 
 		public StyleEditor()
 		{
-			m_scaleRanges.DropDownStyle = ComboBoxStyle.DropDownList;
-			m_scaleRanges.Dock = DockStyle.Top;
-			m_scaleRanges.DropDown += (s, e) => { if (ComboboxDropDown != null) ComboboxDropDown(s, e); };
-			m_scaleRanges.DropDownClosed += (s, e) => { if (ComboboxDropDownClose != null) ComboboxDropDownClose(s, e); };
-			m_scaleRanges.SelectedIndexChanged += (s, e) => ShowRange(m_scaleRanges.SelectedIndex);
 			m_previews.ImageSize = new Size(48, 24);
 			m_previews.ColorDepth = ColorDepth.Depth32Bit;
 			m_rules.View = View.Details;
@@ -36,9 +25,6 @@ namespace Autodesk.Spatial.Studio.UI.StyleEditor
 			m_rules.Columns.Add("Filter", 200);
 			m_rules.SmallImageList = m_previews;
 			m_rules.Dock = DockStyle.Fill;
-			m_cancel.Text = "Cancel";
-			m_cancel.Dock = DockStyle.Bottom;
-			m_cancel.Click += (s, e) => { if (CancelButtonClicked != null) CancelButtonClicked(s, e); };
 			Controls.Add(m_rules);
 			Controls.Add(m_scaleRanges);
 			Controls.Add(m_cancel);
@@ -49,21 +35,13 @@ namespace Autodesk.Spatial.Studio.UI.StyleEditor
 		/// <summary>The rows shown for the chosen scale range (one per rule).</summary>
 		public ListView.ListViewItemCollection Rules { get { return m_rules.Items; } }
 
-		public ComboBox ScaleRangeBox { get { return m_scaleRanges; } }
-
 		public void SetContents(MdfVectorLayerDefinition layer)
 		{
 			m_layer = layer;
-			m_scaleRanges.Items.Clear();
-			foreach (MdfVectorScaleRange range in layer.ScaleRanges)
-				m_scaleRanges.Items.Add(range.MinScale + " - " + range.MaxScale);
-			if (m_scaleRanges.Items.Count > 0)
-				m_scaleRanges.SelectedIndex = 0;
-			else
-				ShowRange(-1);
+			SetScaleRanges(layer.ScaleRanges.Cast<MdfVectorScaleRange>().Select(range => range.MinScale + " - " + range.MaxScale));
 		}
 
-		void ShowRange(int index)
+		protected override void ShowRange(int index)
 		{
 			m_rules.Items.Clear();
 			m_previews.Images.Clear();
