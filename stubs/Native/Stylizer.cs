@@ -128,21 +128,20 @@ public static unsafe class Stylizer
     {
         MdfNode style = MdfNode.Of(fts);
         List<MdfNode> rules = style.Sub("Rules").Items;
-        using (Bitmap bmp = Wrap(bits, width, height))
-        using (Graphics g = Graphics.FromImage(bmp))
-        {
-            g.Clear(Color.White);
-            g.SmoothingMode = SmoothingMode.AntiAlias;
-            if (themeCategory >= 0 && themeCategory < rules.Count)
-                DrawRule(g, style.Kind, rules[themeCategory], new Rectangle(0, 0, width, height));
-        }
+        bool inRange = themeCategory >= 0 && themeCategory < rules.Count;
+        DrawRules(bits, style, inRange ? rules.GetRange(themeCategory, 1) : new List<MdfNode>(), width, height);
     }
 
     /// <summary>Draws every rule of the style side by side, one strip each.</summary>
     public static void StylizeFeatures(void* bits, FeatureTypeStyle* fts, int width, int height)
     {
         MdfNode style = MdfNode.Of(fts);
-        List<MdfNode> rules = style.Sub("Rules").Items;
+        DrawRules(bits, style, style.Sub("Rules").Items, width, height);
+    }
+
+    /// <summary>Draws the rules on white side by side, one strip each (one rule fills the picture).</summary>
+    static void DrawRules(void* bits, MdfNode style, List<MdfNode> rules, int width, int height)
+    {
         using (Bitmap bmp = Wrap(bits, width, height))
         using (Graphics g = Graphics.FromImage(bmp))
         {
