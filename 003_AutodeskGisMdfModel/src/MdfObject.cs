@@ -105,7 +105,15 @@ namespace Autodesk.Gis.MdfModel
     }
 
     protected string GetField( string name ) { unsafe { return NativeMethods.GetString( m_pvObject, name ); } }
+
     protected void SetField( string name, string value ) { unsafe { NativeMethods.SetString( m_pvObject, name, value ); } RaiseModelChanged( this ); }
+
+    /// <summary>The wrapper of the object held under the name, or null when there is none.</summary>
+    unsafe protected MdfObject GetSub( string name )
+    {
+      global::MdfModel.MdfNode n = NativeMethods.Node( m_pvObject ).Find( name );
+      return n == null ? null : Wrap( n.Native );
+    }
 
     /// <summary>A wrapper of the class that matches the native object's kind.</summary>
     unsafe internal static MdfObject Wrap( void* p )

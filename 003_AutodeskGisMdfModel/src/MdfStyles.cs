@@ -65,14 +65,8 @@ namespace Autodesk.Gis.MdfModel
     unsafe public MdfGridScaleRange( void* p ) : base( p ) { }
     unsafe public double MinScale { get { return NativeMethods.Number( GetInternalObject(), "MinScale", 0 ); } }
     unsafe public double MaxScale { get { return NativeMethods.Number( GetInternalObject(), "MaxScale", MdfVectorScaleRange.MAX_MAP_SCALE ); } }
-    unsafe public MdfGridColorStyle ColorStyle { get { return (MdfGridColorStyle) Sub( "ColorStyle" ); } }
-    unsafe public MdfGridSurfaceStyle SurfaceStyle { get { return (MdfGridSurfaceStyle) Sub( "SurfaceStyle" ); } }
-
-    unsafe MdfObject Sub( string name )
-    {
-      global::MdfModel.MdfNode n = NativeMethods.Node( GetInternalObject() ).Find( name );
-      return n == null ? null : Wrap( n.Native );
-    }
+    public MdfGridColorStyle ColorStyle { get { return (MdfGridColorStyle) GetSub( "ColorStyle" ); } }
+    public MdfGridSurfaceStyle SurfaceStyle { get { return (MdfGridSurfaceStyle) GetSub( "SurfaceStyle" ); } }
   }
 
   public class MdfGridColorStyle : MdfObject
@@ -127,13 +121,7 @@ namespace Autodesk.Gis.MdfModel
     unsafe protected MdfRule( global::MdfModel.Rule* p ) : base( p ) { }
     public string LegendLabel { get { return GetField( "LegendLabel" ); } set { SetField( "LegendLabel", value ); } }
     public string Filter { get { return GetField( "Filter" ); } set { SetField( "Filter", value ); } }
-    unsafe public MdfLabel Label { get { return (MdfLabel) GetSub( "Label" ); } }
-
-    unsafe protected MdfObject GetSub( string name )
-    {
-      global::MdfModel.MdfNode n = NativeMethods.Node( GetInternalObject() ).Find( name );
-      return n == null ? null : Wrap( n.Native );
-    }
+    public MdfLabel Label { get { return (MdfLabel) GetSub( "Label" ); } }
 
     unsafe protected void SetSub( string name, MdfObject value )
     {
