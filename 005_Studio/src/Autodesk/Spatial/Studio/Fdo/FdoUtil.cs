@@ -106,8 +106,8 @@ namespace Autodesk.Spatial.Studio.Fdo
 				FdoNative.SetProperty(dictionary, "File", destFilePath);
 				GisObjectHelper.Release((GisIDisposable*)dictionary);
 				FdoNative.Open(connection);
-				var source = (Autodesk.Gis.Fdo.Connections.IConnection)GisObjectHelper.Target((GisIDisposable*)coordSysSource);
-				var target = (Autodesk.Gis.Fdo.Connections.IConnection)GisObjectHelper.Target((GisIDisposable*)connection);
+				var source = Managed(coordSysSource);
+				var target = Managed(connection);
 				int count = 0;
 				using (var get = (Autodesk.Gis.Fdo.Commands.SpatialContext.IGetSpatialContexts)source.CreateCommand(Autodesk.Gis.Fdo.Commands.CommandType.GetSpatialContexts))
 				using (var reader = get.Execute())
