@@ -7,14 +7,10 @@ namespace Autodesk.Gis.MdfModel
   {
     public MdfCollectionChangedEventArgs( object pCollection, object pItem, MdfCollectionChange change, int nOldIndex, int nNewIndex )
     {
-      Collection = pCollection;
-      Item = pItem;
       Change = change;
       OldIndex = nOldIndex;
       NewIndex = nNewIndex;
     }
-    public object Collection { get; private set; }
-    public object Item { get; private set; }
     public MdfCollectionChange Change { get; private set; }
     public int OldIndex { get; private set; }
     public int NewIndex { get; private set; }
@@ -22,9 +18,6 @@ namespace Autodesk.Gis.MdfModel
 
   public class MapDefinitionChangedEventArgs : EventArgs
   {
-    public MapDefinitionChangedEventArgs( object pChanged ) { Changed = pChanged; }
-    /// <summary>The model object (or collection) that changed.</summary>
-    public object Changed { get; private set; }
   }
 
   /// <summary>
@@ -87,10 +80,10 @@ namespace Autodesk.Gis.MdfModel
       m_bDispose = false;
     }
 
-    protected void RaiseModelChanged( object pChanged )
+    protected void RaiseModelChanged()
     {
       if( ModelChanged != null )
-        ModelChanged( this, new MapDefinitionChangedEventArgs( pChanged ) );
+        ModelChanged( this, new MapDefinitionChangedEventArgs() );
     }
 
     protected void OnModelChanged( object pSource, MapDefinitionChangedEventArgs pArgs )
@@ -101,12 +94,12 @@ namespace Autodesk.Gis.MdfModel
 
     protected void OnCollectionChanged( object pSource, MdfCollectionChangedEventArgs pArgs )
     {
-      RaiseModelChanged( pSource );
+      RaiseModelChanged();
     }
 
     protected string GetField( string name ) { unsafe { return NativeMethods.GetString( m_pvObject, name ); } }
 
-    protected void SetField( string name, string value ) { unsafe { NativeMethods.SetString( m_pvObject, name, value ); } RaiseModelChanged( this ); }
+    protected void SetField( string name, string value ) { unsafe { NativeMethods.SetString( m_pvObject, name, value ); } RaiseModelChanged(); }
 
     /// <summary>The wrapper of the object held under the name, or null when there is none.</summary>
     unsafe protected MdfObject GetSub( string name )
@@ -157,13 +150,11 @@ namespace Autodesk.Gis.MdfModel
   /// </summary>
   public class MdfObjectCollection : MdfCollectionEventBase
   {
-    readonly object m_pOwner;
     readonly ArrayList m_items = new ArrayList();
     unsafe readonly global::MdfModel.MdfCollection* m_pCollection;
 
     unsafe public MdfObjectCollection( object pOwner, global::MdfModel.MdfCollection* pCollection )
     {
-      m_pOwner = pOwner;
       m_pCollection = pCollection;
       foreach( global::MdfModel.MdfNode item in NativeMethods.Node( pCollection ).Items )
         m_items.Add( MdfObject.Wrap( item.Native ) );

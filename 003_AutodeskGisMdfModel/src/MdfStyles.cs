@@ -22,7 +22,7 @@ namespace Autodesk.Gis.MdfModel
 
     private void OnNameStringPairCollectionChanged( object pSource, MdfCollectionChangedEventArgs pArgs )
     {
-      RaiseModelChanged( pSource );
+      RaiseModelChanged();
     }
   }
 
@@ -47,7 +47,6 @@ namespace Autodesk.Gis.MdfModel
   public class MdfMapDefinition : MdfObject
   {
     unsafe public MdfMapDefinition( global::MdfModel.MapDefinition* pMap ) : base( pMap ) { }
-    public string Name { get { return GetField( "Name" ); } }
   }
 
   public partial class MdfVectorScaleRange
@@ -56,7 +55,7 @@ namespace Autodesk.Gis.MdfModel
 
     private void OnStyleCollectionChanged( object pSource, MdfCollectionChangedEventArgs pArgs )
     {
-      RaiseModelChanged( pSource );
+      RaiseModelChanged();
     }
   }
 
@@ -84,7 +83,6 @@ namespace Autodesk.Gis.MdfModel
   {
     unsafe public MdfGridSurfaceStyle( void* p ) : base( p ) { }
     public string Band { get { return GetField( "Band" ); } }
-    public string DefaultColor { get { return GetField( "DefaultColor" ); } }
   }
 
   public abstract class MdfFeatureTypeStyle : MdfObject
@@ -121,7 +119,6 @@ namespace Autodesk.Gis.MdfModel
     unsafe protected MdfRule( global::MdfModel.Rule* p ) : base( p ) { }
     public string LegendLabel { get { return GetField( "LegendLabel" ); } set { SetField( "LegendLabel", value ); } }
     public string Filter { get { return GetField( "Filter" ); } set { SetField( "Filter", value ); } }
-    public MdfLabel Label { get { return (MdfLabel) GetSub( "Label" ); } }
 
     unsafe protected void SetSub( string name, MdfObject value )
     {
@@ -133,7 +130,7 @@ namespace Autodesk.Gis.MdfModel
         value.ReleaseOwnership();
         n.Subs[name] = NativeMethods.Node( value.GetInternalObject() );
       }
-      RaiseModelChanged( this );
+      RaiseModelChanged();
     }
   }
 
@@ -224,7 +221,6 @@ namespace Autodesk.Gis.MdfModel
     public string LineStyle { get { return GetField( "LineStyle" ); } set { SetField( "LineStyle", value ); } }
     public string Thickness { get { return GetField( "Thickness" ); } set { SetField( "Thickness", value ); } }
     public string Color { get { return GetField( "Color" ); } set { SetField( "Color", value ); } }
-    public string Unit { get { return GetField( "Unit" ); } }
   }
 
   public class MdfLineSymbolization2D : MdfStroke
@@ -237,7 +233,6 @@ namespace Autodesk.Gis.MdfModel
     unsafe public MdfFill( void* p ) : base( p ) { }
     public string FillPattern { get { return GetField( "FillPattern" ); } }
     public string ForegroundColor { get { return GetField( "ForegroundColor" ); } set { SetField( "ForegroundColor", value ); } }
-    public string BackgroundColor { get { return GetField( "BackgroundColor" ); } }
   }
 
   public class MdfAreaSymbolization2D : MdfObject

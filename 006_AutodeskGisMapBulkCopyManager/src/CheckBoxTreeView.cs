@@ -18,19 +18,12 @@ namespace Autodesk.Gis.Map.BulkCopyManager
         }
 
         private CheckState state = CheckState.Unchecked;
-        private NodeType type;
 
         public CheckBoxTreeNode(string text, NodeType type)
             : base(text)
         {
-            this.type = type;
             this.ImageIndex = (int)type;
             this.SelectedImageIndex = (int)type;
-        }
-
-        public NodeType Type
-        {
-            get { return type; }
         }
 
         public CheckState State

@@ -9,7 +9,6 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
     /// </summary>
     public class BaseControl : UserControl
     {
-        private SchemaEditorForm _mainForm;
         private Item _sourceItem;
         private ItemTreeNode _node;
         private Action.RollbackHandler _rollback;
@@ -24,16 +23,10 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         public BaseControl(SchemaEditorForm mainForm, Item sourceItem, ItemTreeNode node,
             Action.RollbackHandler rollback, Action.CommitHandler commit)
         {
-            _mainForm = mainForm;
             _sourceItem = sourceItem;
             _node = node;
             _rollback = rollback;
             _commit = commit;
-        }
-
-        public SchemaEditorForm MainForm
-        {
-            get { return _mainForm; }
         }
 
         public Item SourceItem
@@ -147,7 +140,6 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         /// </summary>
         public virtual void Clone(BaseControl control)
         {
-            _mainForm = control._mainForm;
             _sourceItem = control._sourceItem;
             _node = control._node;
             _rollback = control._rollback;

@@ -70,11 +70,6 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             get { return btnCommit; }
         }
 
-        public override Button CancelButton
-        {
-            get { return btnRollback; }
-        }
-
         protected override void InitializeDataValue()
         {
             EditName.Text = SourceItem.Name;

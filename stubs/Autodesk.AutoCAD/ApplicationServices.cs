@@ -14,20 +14,17 @@ namespace Autodesk.AutoCAD.ApplicationServices
             get { return s_documents ?? (s_documents = new DocumentCollection()); }
         }
 
-        /// <summary>Number of screen refreshes asked for; the stand-in has no screen to redraw.</summary>
-        public static int ScreenUpdates { get; private set; }
-        public static void UpdateScreen() { ScreenUpdates++; }
+        /// <summary>The stand-in has no screen to redraw.</summary>
+        public static void UpdateScreen() { }
 
         /// <summary>The last help file and topic asked for; the stand-in shows no help window.</summary>
         public static string LastHelpFile { get; private set; }
         public static string LastHelpTopic { get; private set; }
-        public static event EventHandler HelpInvoked;
         public static void InvokeHelp(string helpFile, string topic)
         {
             LastHelpFile = helpFile;
             LastHelpTopic = topic;
             Console.WriteLine("Help: " + helpFile + " topic " + topic);
-            if (HelpInvoked != null) HelpInvoked(null, EventArgs.Empty);
         }
     }
 
@@ -37,19 +34,17 @@ namespace Autodesk.AutoCAD.ApplicationServices
         /// <summary>The host always has one drawing open.</summary>
         public Document MdiActiveDocument
         {
-            get { return m_active ?? (m_active = new Document(HostApplicationServices.WorkingDatabase)); }
+            get { return m_active ?? (m_active = new Document()); }
             set { m_active = value; }
         }
     }
 
     public class Document
     {
-        public Document(Database db)
+        public Document()
         {
-            Database = db;
             Editor = new Editor(this);
         }
-        public Database Database { get; private set; }
         public Editor Editor { get; private set; }
         public event EventHandler ImpliedSelectionChanged;
         internal void OnImpliedSelectionChanged()

@@ -34,11 +34,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         public Extents3d GeometricExtents { get; set; }
         public bool Highlighted { get; private set; }
-        public bool Glowing { get; private set; }
-        public string Layer { get; set; }
         public void Highlight() { Highlighted = true; }
         public void Unhighlight() { Highlighted = false; }
-        public void SetGlow(bool on) { Glowing = on; }
+        public void SetGlow(bool on) { }
     }
 
     public class Database : IDisposable
@@ -78,7 +76,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal Transaction(Database db) { m_db = db; }
         public DBObject GetObject(ObjectId id, OpenMode mode) { return m_db.Get(id); }
         public void Commit() { }
-        public void Abort() { }
         public void Dispose() { }
     }
 

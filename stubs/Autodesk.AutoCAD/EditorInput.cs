@@ -20,9 +20,6 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         readonly List<SelectedObject> m_items = new List<SelectedObject>();
         public SelectionSet(IEnumerable<ObjectId> ids) { foreach (ObjectId id in ids) m_items.Add(new SelectedObject(id)); }
-        public int Count { get { return m_items.Count; } }
-        public SelectedObject this[int i] { get { return m_items[i]; } }
-        public ObjectId[] GetObjectIds() { return m_items.ConvertAll(s => s.ObjectId).ToArray(); }
         public IEnumerator GetEnumerator() { return m_items.GetEnumerator(); }
     }
 
@@ -51,7 +48,6 @@ namespace Autodesk.AutoCAD.EditorInput
         readonly Document m_doc;
         readonly List<ObjectId> m_implied = new List<ObjectId>();
         public Editor(Document doc) { m_doc = doc; }
-        public Document Document { get { return m_doc; } }
 
         public PromptSelectionResult SelectImplied()
         {
@@ -71,7 +67,5 @@ namespace Autodesk.AutoCAD.EditorInput
         /// <summary>The drawing area shown; set by a zoom.</summary>
         public Extents3d ViewExtents { get; private set; }
         public void Zoom(Extents3d extents) { ViewExtents = extents; }
-
-        public void WriteMessage(string message) { Console.Write(message); }
     }
 }

@@ -14,7 +14,6 @@ namespace Autodesk.AutoCAD.Windows
             m_form.Width = 800;
             m_form.Height = 500;
         }
-        public string Name { get { return m_form.Text; } set { m_form.Text = value; } }
         public bool KeepFocus { get; set; }
         public bool Visible { get { return m_form.Visible; } set { m_form.Visible = value; } }
         public Form Window { get { return m_form; } }

@@ -3,7 +3,6 @@ namespace Autodesk.Gis.Common
 {
     public class Exception : System.Exception
     {
-        public Exception() { }
         public Exception(string message) : base(message) { }
         public Exception(string message, System.Exception inner) : base(message, inner) { }
     }

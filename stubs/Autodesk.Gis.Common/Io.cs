@@ -14,9 +14,6 @@ namespace Autodesk.Gis.Common.Io
             _writer.AutoFlush = true;
         }
 
-        public TextWriter Writer { get { return _writer; } }
-
-        public void Write(string text) { _writer.Write(text); }
         public void WriteLine(string text) { _writer.WriteLine(text); }
 
         public void Dispose()

@@ -8,12 +8,10 @@ namespace Autodesk.Gis.Common.Xml
     {
         public XmlReader(string path)
         {
-            Path = path;
             Document = new XmlDocument();
             Document.Load(path);
         }
 
-        public string Path { get; private set; }
         public XmlDocument Document { get; private set; }
 
         public void Dispose() { }
@@ -25,11 +23,9 @@ namespace Autodesk.Gis.Common.Xml
 
         public XmlWriter(string path, bool indent)
         {
-            Path = path;
             _writer = System.Xml.XmlWriter.Create(path, new XmlWriterSettings { Indent = indent });
         }
 
-        public string Path { get; private set; }
         public System.Xml.XmlWriter Writer { get { return _writer; } }
 
         public void Dispose()

@@ -27,7 +27,6 @@ namespace Autodesk.Gis.Fdo.Utilities.BulkCopy
         public int Count { get { return _items.Count; } }
         public T this[int index] { get { return _items[index]; } }
         public int Add(T item) { _items.Add(item); return _items.Count - 1; }
-        public void Remove(T item) { _items.Remove(item); }
         public void Clear() { _items.Clear(); }
         public IEnumerator<T> GetEnumerator() { return _items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return _items.GetEnumerator(); }

@@ -24,9 +24,7 @@ namespace Autodesk.Gis.Fdo
                 case CommandType.DescribeSchema: return new DescribeSchemaCommand(c);
                 case CommandType.DescribeSchemaMapping: return new DescribeSchemaMappingCommand(c);
                 case CommandType.ApplySchema: return new ApplySchemaCommand(c);
-                case CommandType.DestroySchema: return new DestroySchemaCommand(c);
-                case CommandType.CreateDataStore: return new DataStoreCommand(c, true);
-                case CommandType.DestroyDataStore: return new DataStoreCommand(c, false);
+                case CommandType.CreateDataStore: return new DataStoreCommand(c);
                 case CommandType.ListDataStores: return new ListDataStoresCommand(c);
                 case CommandType.CreateLongTransaction: return new CreateLongTransactionCommand(c);
                 case CommandType.GetLongTransactions: return new GetLongTransactionsCommand(c);
@@ -36,7 +34,6 @@ namespace Autodesk.Gis.Fdo
                 case CommandType.Select: return new SelectCommand(c);
                 case CommandType.Insert: return new InsertCommand(c);
                 case CommandType.Update: return new UpdateCommand(c);
-                case CommandType.Delete: return new DeleteCommand(c);
                 default: throw new Autodesk.Gis.Common.Exception("Command " + type + " is not implemented.");
             }
         }
@@ -46,7 +43,6 @@ namespace Autodesk.Gis.Fdo
     {
         protected readonly Connection Conn;
         protected CommandBase(Connection c) { Conn = c; }
-        public IConnection Connection { get { return Conn; } }
         public void Dispose() { }
         protected static Autodesk.Gis.Common.Exception Error(string message) { return new Autodesk.Gis.Common.Exception(message); }
     }
@@ -54,24 +50,13 @@ namespace Autodesk.Gis.Fdo
     internal sealed class DescribeSchemaCommand : CommandBase, IDescribeSchema
     {
         public DescribeSchemaCommand(Connection c) : base(c) { }
-        public string SchemaName { get; set; }
 
-        public FeatureSchemaCollection Execute()
-        {
-            var store = Conn.LoadStore();
-            if (string.IsNullOrEmpty(SchemaName)) return store.Schemas;
-            var result = new FeatureSchemaCollection(null);
-            var s = store.Schemas.FindItem(SchemaName);
-            if (s == null) throw Error("Schema '" + SchemaName + "' does not exist.");
-            result.Add(s);
-            return result;
-        }
+        public FeatureSchemaCollection Execute() { return Conn.LoadStore().Schemas; }
     }
 
     internal sealed class DescribeSchemaMappingCommand : CommandBase, IDescribeSchemaMapping
     {
         public DescribeSchemaMappingCommand(Connection c) : base(c) { }
-        public string SchemaName { get; set; }
         public bool IncludeDefaults { get; set; }
 
         public PhysicalSchemaMappingCollection Execute()
@@ -79,7 +64,7 @@ namespace Autodesk.Gis.Fdo
             var store = Conn.LoadStore();
             var result = new PhysicalSchemaMappingCollection();
             foreach (PhysicalSchemaMapping m in store.Mappings)
-                if (m.Provider == Conn.Entry.Name && (string.IsNullOrEmpty(SchemaName) || m.Name == SchemaName)) result.Add(m);
+                if (m.Provider == Conn.Entry.Name) result.Add(m);
             return result;
         }
     }
@@ -89,7 +74,6 @@ namespace Autodesk.Gis.Fdo
         public ApplySchemaCommand(Connection c) : base(c) { }
         public FeatureSchema FeatureSchema { get; set; }
         public PhysicalSchemaMapping PhysicalMapping { get; set; }
-        public bool IgnoreStates { get; set; }
 
         public void Execute()
         {
@@ -105,7 +89,7 @@ namespace Autodesk.Gis.Fdo
             var store = Conn.LoadStore();
             var name = FeatureSchema.Name;
             var old = store.Schemas.FindItem(name);
-            if (FeatureSchema.ElementState == SchemaElementState.Deleted && !IgnoreStates)
+            if (FeatureSchema.ElementState == SchemaElementState.Deleted)
             {
                 if (old == null) throw Error("Schema '" + name + "' does not exist.");
                 Destroy(store, old);
@@ -154,7 +138,7 @@ namespace Autodesk.Gis.Fdo
             }
         }
 
-        internal static void Destroy(StoreData store, FeatureSchema schema)
+        private static void Destroy(StoreData store, FeatureSchema schema)
         {
             foreach (ClassDefinition c in schema.Classes) store.Rows.Remove(StoreData.Key(c));
             store.Schemas.Remove(schema);
@@ -163,30 +147,12 @@ namespace Autodesk.Gis.Fdo
         }
     }
 
-    internal sealed class DestroySchemaCommand : CommandBase, IDestroySchema
+    internal sealed class DataStoreCommand : CommandBase, ICreateDataStore
     {
-        public DestroySchemaCommand(Connection c) : base(c) { }
-        public string SchemaName { get; set; }
-
-        public void Execute()
-        {
-            Conn.RequireWritable();
-            var store = Conn.LoadStore();
-            var s = store.Schemas.FindItem(SchemaName ?? "");
-            if (s == null) throw Error("Schema '" + SchemaName + "' does not exist.");
-            ApplySchemaCommand.Destroy(store, s);
-            store.Save();
-        }
-    }
-
-    internal sealed class DataStoreCommand : CommandBase, ICreateDataStore, IDestroyDataStore
-    {
-        private readonly bool _create;
         private readonly PropertyDictionary _props;
 
-        public DataStoreCommand(Connection c, bool create) : base(c)
+        public DataStoreCommand(Connection c) : base(c)
         {
-            _create = create;
             _props = new PropertyDictionary(c.Entry.DataStoreProperties, null);
         }
 
@@ -198,7 +164,7 @@ namespace Autodesk.Gis.Fdo
             if (Conn.Entry.Kind == StoreKind.Rdbms)
             {
                 if (Conn.ConnectionState != ConnectionState.Pending && Conn.ConnectionState != ConnectionState.Open)
-                    throw Error("Connect to the service before creating or destroying a data store.");
+                    throw Error("Connect to the service before creating a data store.");
                 string name = _props["DataStore"];
                 if (string.IsNullOrEmpty(name)) throw Error("Data store property 'DataStore' is required.");
                 if (name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0) throw Error("'" + name + "' is not a valid data store name.");
@@ -209,18 +175,9 @@ namespace Autodesk.Gis.Fdo
                 path = _props["File"];
                 if (string.IsNullOrEmpty(path)) throw Error("Data store property 'File' is required.");
             }
-            else throw Error("Provider '" + Conn.Entry.Name + "' does not create or destroy data stores.");
+            else throw Error("Provider '" + Conn.Entry.Name + "' does not create data stores.");
 
-            if (_create)
-            {
-                string desc = Array.Exists(Conn.Entry.DataStoreProperties, d => d.Name == "Description") ? _props["Description"] : "";
-                StoreData.CreateNew(path, desc);
-            }
-            else
-            {
-                if (!File.Exists(path)) throw Error("Data store '" + path + "' does not exist.");
-                File.Delete(path);
-            }
+            StoreData.CreateNew(path);
         }
     }
 
@@ -250,18 +207,13 @@ namespace Autodesk.Gis.Fdo
         public IDataStoreReader Execute()
         {
             if (Conn.ConnectionState == ConnectionState.Closed) throw Error("Connect to the service before listing its data stores.");
-            var list = new List<string[]>();
-            foreach (var n in Conn.ListDataStoreNames())
-                list.Add(new[] { n, StoreData.Load(Conn.StorePathFor(n)).Description });
-            return new Reader(list);
+            return new Reader(Conn.ListDataStoreNames());
         }
 
-        private sealed class Reader : ListReader<string[]>, IDataStoreReader
+        private sealed class Reader : ListReader<string>, IDataStoreReader
         {
-            public Reader(List<string[]> items) : base(items) { }
-            public string GetName() { return Current[0]; }
-            public string GetDescription() { return Current[1]; }
-            public bool GetIsFdoEnabled() { Current.ToString(); return true; }
+            public Reader(List<string> items) : base(items) { }
+            public string GetName() { return Current; }
         }
     }
 
@@ -269,7 +221,6 @@ namespace Autodesk.Gis.Fdo
     {
         public CreateLongTransactionCommand(Connection c) : base(c) { }
         public string Name { get; set; }
-        public string Description { get; set; }
 
         public void Execute()
         {
@@ -277,7 +228,7 @@ namespace Autodesk.Gis.Fdo
             var store = Conn.LoadStore();
             if (string.IsNullOrEmpty(Name) || store.LongTransactions.Exists(l => l.Name == Name))
                 throw Error("Long transaction '" + Name + "' is empty or exists.");
-            store.LongTransactions.Add(new LongTransactionData { Name = Name, Description = Description ?? "", Parent = Conn.ActiveLongTransaction });
+            store.LongTransactions.Add(new LongTransactionData { Name = Name, Parent = Conn.ActiveLongTransaction });
             store.Save();
         }
     }
@@ -285,22 +236,14 @@ namespace Autodesk.Gis.Fdo
     internal sealed class GetLongTransactionsCommand : CommandBase, IGetLongTransactions
     {
         public GetLongTransactionsCommand(Connection c) : base(c) { }
-        public string Name { get; set; }
 
-        public ILongTransactionReader Execute()
-        {
-            var store = Conn.LoadStore();
-            var list = store.LongTransactions.FindAll(l => string.IsNullOrEmpty(Name) || l.Name == Name);
-            if (!string.IsNullOrEmpty(Name) && list.Count == 0) throw Error("Long transaction '" + Name + "' does not exist.");
-            return new Reader(list, Conn.ActiveLongTransaction);
-        }
+        public ILongTransactionReader Execute() { return new Reader(Conn.LoadStore().LongTransactions, Conn.ActiveLongTransaction); }
 
         private sealed class Reader : ListReader<LongTransactionData>, ILongTransactionReader
         {
             private readonly string _active;
             public Reader(List<LongTransactionData> items, string active) : base(items) { _active = active; }
             public string GetName() { return Current.Name; }
-            public string GetDescription() { return Current.Description; }
             public bool IsActive() { return Current.Name == _active; }
         }
     }
@@ -435,7 +378,7 @@ namespace Autodesk.Gis.Fdo
         {
             var store = Conn.LoadStore();
             var c = ClassOf(store);
-            return new FeatureReader(c, Matching(store, c));
+            return new FeatureReader(Matching(store, c));
         }
     }
 
@@ -455,7 +398,7 @@ namespace Autodesk.Gis.Fdo
             var row = MakeRow(c, rows, PropertyValues, Conn.ActiveLongTransaction);
             rows.Add(row);
             store.Save();
-            return new FeatureReader(c, new List<FeatureRow> { row });
+            return new FeatureReader(new List<FeatureRow> { row });
         }
 
         /// <summary>A new row of a class: values checked and converted, auto-generated ids and defaults filled in.</summary>
@@ -500,28 +443,9 @@ namespace Autodesk.Gis.Fdo
         }
     }
 
-    internal sealed class DeleteCommand : FeatureCommandBase, IDelete
-    {
-        public DeleteCommand(Connection c) : base(c) { }
-
-        public int Execute()
-        {
-            Conn.RequireWritable();
-            var store = Conn.LoadStore();
-            var c = ClassOf(store);
-            var rows = Matching(store, c);
-            store.RowsOf(c).RemoveAll(rows.Contains);
-            store.Save();
-            return rows.Count;
-        }
-    }
-
     internal sealed class FeatureReader : ListReader<FeatureRow>, IFeatureReader
     {
-        private readonly ClassDefinition _class;
-        public FeatureReader(ClassDefinition c, List<FeatureRow> rows) : base(rows) { _class = c; }
-
-        public ClassDefinition GetClassDefinition() { return _class; }
+        public FeatureReader(List<FeatureRow> rows) : base(rows) { }
 
         public object GetValue(string name)
         {
@@ -540,12 +464,6 @@ namespace Autodesk.Gis.Fdo
         }
 
         public string GetString(string name) { return Convert.ToString(NotNull(name), CultureInfo.InvariantCulture); }
-        public bool GetBoolean(string name) { return Convert.ToBoolean(NotNull(name), CultureInfo.InvariantCulture); }
-        public short GetInt16(string name) { return Convert.ToInt16(NotNull(name), CultureInfo.InvariantCulture); }
-        public int GetInt32(string name) { return Convert.ToInt32(NotNull(name), CultureInfo.InvariantCulture); }
-        public long GetInt64(string name) { return Convert.ToInt64(NotNull(name), CultureInfo.InvariantCulture); }
-        public double GetDouble(string name) { return Convert.ToDouble(NotNull(name), CultureInfo.InvariantCulture); }
-        public DateTime GetDateTime(string name) { return Convert.ToDateTime(NotNull(name), CultureInfo.InvariantCulture); }
         public byte[] GetGeometry(string name) { return (byte[])NotNull(name); }
     }
 }

@@ -29,10 +29,7 @@ namespace Autodesk.Gis.Fdo.Commands
         ActivateLongTransaction = 16,
     }
 
-    public interface ICommand : IDisposable
-    {
-        Connections.IConnection Connection { get; }
-    }
+    public interface ICommand : IDisposable { }
 
     /// <summary>Properties of a data store to create or destroy (same shape as the connection property dictionary).</summary>
     public interface IPropertyDictionary
@@ -45,7 +42,6 @@ namespace Autodesk.Gis.Fdo.Commands
         bool IsPropertyRequired(string name);
         bool IsPropertyProtected(string name);
         bool IsPropertyEnumerable(string name);
-        bool IsPropertyFileName(string name);
         string[] EnumeratePropertyValues(string name);
     }
 
@@ -66,12 +62,6 @@ namespace Autodesk.Gis.Fdo.Commands.DataStore
         void Execute();
     }
 
-    public interface IDestroyDataStore : ICommand
-    {
-        IDataStorePropertyDictionary DataStoreProperties { get; }
-        void Execute();
-    }
-
     public interface IListDataStores : ICommand
     {
         bool IncludeNonFdoEnabledDatastores { get; set; }
@@ -81,8 +71,6 @@ namespace Autodesk.Gis.Fdo.Commands.DataStore
     public interface IDataStoreReader : IReader
     {
         string GetName();
-        string GetDescription();
-        bool GetIsFdoEnabled();
     }
 }
 
@@ -105,7 +93,6 @@ namespace Autodesk.Gis.Fdo.Commands.Schema
         public PhysicalSchemaMapping this[int index] { get { return _items[index]; } }
         public int Add(PhysicalSchemaMapping item) { _items.Add(item); return _items.Count - 1; }
         public void Remove(PhysicalSchemaMapping item) { _items.Remove(item); }
-        public void Clear() { _items.Clear(); }
 
         /// <summary>The mapping of a provider for a schema; throws when there is none.</summary>
         public PhysicalSchemaMapping GetItem(string providerName, string schemaName)
@@ -131,14 +118,11 @@ namespace Autodesk.Gis.Fdo.Commands.Schema
 
     public interface IDescribeSchema : ICommand
     {
-        /// <summary>Only this schema when set; all schemas when null or empty.</summary>
-        string SchemaName { get; set; }
         FeatureSchemaCollection Execute();
     }
 
     public interface IDescribeSchemaMapping : ICommand
     {
-        string SchemaName { get; set; }
         bool IncludeDefaults { get; set; }
         PhysicalSchemaMappingCollection Execute();
     }
@@ -147,13 +131,6 @@ namespace Autodesk.Gis.Fdo.Commands.Schema
     {
         FeatureSchema FeatureSchema { get; set; }
         PhysicalSchemaMapping PhysicalMapping { get; set; }
-        bool IgnoreStates { get; set; }
-        void Execute();
-    }
-
-    public interface IDestroySchema : ICommand
-    {
-        string SchemaName { get; set; }
         void Execute();
     }
 }
@@ -163,21 +140,17 @@ namespace Autodesk.Gis.Fdo.Commands.LongTransaction
     public interface ICreateLongTransaction : ICommand
     {
         string Name { get; set; }
-        string Description { get; set; }
         void Execute();
     }
 
     public interface IGetLongTransactions : ICommand
     {
-        /// <summary>Only this long transaction when set; all when null or empty.</summary>
-        string Name { get; set; }
         ILongTransactionReader Execute();
     }
 
     public interface ILongTransactionReader : IReader
     {
         string GetName();
-        string GetDescription();
         bool IsActive();
     }
 
@@ -253,23 +226,11 @@ namespace Autodesk.Gis.Fdo.Commands.Feature
         int Execute();
     }
 
-    public interface IDelete : IFeatureCommand
-    {
-        int Execute();
-    }
-
     public interface IFeatureReader : IReader
     {
-        ClassDefinition GetClassDefinition();
         bool IsNull(string name);
         object GetValue(string name);
         string GetString(string name);
-        bool GetBoolean(string name);
-        short GetInt16(string name);
-        int GetInt32(string name);
-        long GetInt64(string name);
-        double GetDouble(string name);
-        DateTime GetDateTime(string name);
         /// <summary>Geometry as WKB bytes.</summary>
         byte[] GetGeometry(string name);
     }

@@ -15,18 +15,13 @@ namespace Autodesk.Gis.Fdo.Providers.Rdbms.Override
         private readonly List<object> _items;
         internal OvCollection(List<object> items) { _items = items; }
         public int Count { get { return _items.Count; } }
-        public T this[int index] { get { return (T)_items[index]; } }
         public int Add(T item) { _items.Add(item); return _items.Count - 1; }
-        public void Remove(T item) { _items.Remove(item); }
-        public void Clear() { _items.Clear(); }
-        public T get_RealTypeItem(int index) { return (T)_items[index]; }
         public T get_RealTypeItem(string name)
         {
             foreach (object o in _items)
                 if (OvNames.NameOf(o) == name) return (T)o;
             throw new Autodesk.Gis.Common.Exception("Item '" + name + "' not found in collection.");
         }
-        public T GetItem(string name) { return get_RealTypeItem(name); }
         public IEnumerator<T> GetEnumerator() { foreach (object o in _items) yield return (T)o; }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
@@ -111,7 +106,6 @@ namespace Autodesk.Gis.Fdo.Providers.Rdbms.Override.Oracle
     public class OvClassDefinition : Override.OvClassDefinition
     {
         public OvClassDefinition() { Properties = new OvCollection<IOvPropertyDefinition>(PropertyList); }
-        public OvClassDefinition(string name) : this() { Name = name; }
         public new OvCollection<IOvPropertyDefinition> Properties { get; private set; }
     }
 
@@ -149,8 +143,6 @@ namespace Autodesk.Gis.Fdo.Providers.Rdbms.Override.Oracle
         public OvGeometricPropertyDefinition(string name) { Name = name; }
         public string Name { get; set; }
         public OvGeometricColumn Column { get; set; }
-        public OvGeometricColumnType GeometricColumnType { get; set; }
-        public OvGeometricContentType GeometricContentType { get; set; }
     }
 
     public class OvObjectPropertyDefinition : IOvPropertyDefinition
@@ -169,7 +161,6 @@ namespace Autodesk.Gis.Fdo.Providers.Rdbms.Override.Oracle
     public class OvPropertyMappingConcrete : IOvPropertyMappingDefinition
     {
         public string Name { get; set; }
-        public OvClassDefinition InternalClass { get; set; }
     }
 }
 
@@ -186,7 +177,6 @@ namespace Autodesk.Gis.Fdo.Providers.Rdbms.Override.SQLServer
     public class OvClassDefinition : Override.OvClassDefinition
     {
         public OvClassDefinition() { Properties = new OvCollection<IOvPropertyDefinition>(PropertyList); }
-        public OvClassDefinition(string name) : this() { Name = name; }
         public new OvCollection<IOvPropertyDefinition> Properties { get; private set; }
         public bool IdentityIsGloballyUnique { get; set; }
         public int IdentitySeed { get; set; }
@@ -250,7 +240,6 @@ namespace Autodesk.Gis.Fdo.Providers.Rdbms.Override.SQLServer
     public class OvPropertyMappingConcrete : IOvPropertyMappingDefinition
     {
         public string Name { get; set; }
-        public OvClassDefinition InternalClass { get; set; }
     }
 
     public enum OvTextInRowOption { NoOverrideOption = 0, InRow = 1, OverrideOption = 2 }
@@ -269,7 +258,6 @@ namespace Autodesk.Gis.Fdo.Providers.Rdbms.Override.MySQL
     public class OvClassDefinition : Override.OvClassDefinition
     {
         public OvClassDefinition() { Properties = new OvCollection<IOvPropertyDefinition>(PropertyList); }
-        public OvClassDefinition(string name) : this() { Name = name; }
         public new OvCollection<IOvPropertyDefinition> Properties { get; private set; }
     }
 
@@ -328,7 +316,6 @@ namespace Autodesk.Gis.Fdo.Providers.Rdbms.Override.MySQL
     public class OvPropertyMappingConcrete : IOvPropertyMappingDefinition
     {
         public string Name { get; set; }
-        public OvClassDefinition InternalClass { get; set; }
     }
 
     public enum OvStorageEngineType { Unspecified = 0, MyISAM, ISAM, InnoDB, BDB, Merge, Memory, Federated, Archive, CSV, Example, NDB_Clustered }

@@ -12,7 +12,7 @@ namespace Autodesk.Gis.Fdo
     internal sealed class PropertyDef
     {
         public string Name, LocalizedName, Default = "";
-        public bool Required, Protected, Enumerable, FileName;
+        public bool Required, Protected, Enumerable;
         public string[] Values;
     }
 
@@ -60,11 +60,11 @@ namespace Autodesk.Gis.Fdo
             CommandType.CreateSpatialContext, CommandType.GetSpatialContexts,
         };
 
-        private static PropertyDef P(string name, bool required, string dflt = "", bool prot = false, bool file = false, params string[] values)
+        private static PropertyDef P(string name, bool required, string dflt = "", bool prot = false, params string[] values)
         {
             return new PropertyDef
             {
-                Name = name, LocalizedName = name, Required = required, Default = dflt, Protected = prot, FileName = file,
+                Name = name, LocalizedName = name, Required = required, Default = dflt, Protected = prot,
                 Enumerable = values.Length > 0 || name == "DataStore", Values = values.Length > 0 ? values : null,
             };
         }
@@ -75,7 +75,7 @@ namespace Autodesk.Gis.Fdo
             {
                 Name = name, DisplayName = display, Description = desc, Kind = StoreKind.Rdbms,
                 ConnectionProperties = new[] { P("Username", true), P("Password", true, "", true), P("Service", true), P("DataStore", false) },
-                DataStoreProperties = new[] { P("DataStore", true), P("Password", false, "", true), P("Description", false), P("LtMode", false, "NONE", false, false, "NONE", "FDO"), P("LockMode", false), P("TableSpace", false) },
+                DataStoreProperties = new[] { P("DataStore", true), P("Password", false, "", true), P("Description", false), P("LtMode", false, "NONE", false, "NONE", "FDO"), P("LockMode", false), P("TableSpace", false) },
                 Locking = lt, LongTransactions = lt, Inheritance = true, MultipleSchemas = true, ObjectProperties = true,
                 AssociationProperties = true, SchemaOverrides = overrides, ValueConstraints = true,
                 DataTypes = AllTypes, GeometryTypes = AllGeometryTypes,
@@ -105,8 +105,8 @@ namespace Autodesk.Gis.Fdo
             {
                 Name = "OSGeo.SDF.3.0", DisplayName = "OSGeo FDO Provider for SDF", Kind = StoreKind.File,
                 Description = "Read/write access to a single-file spatial data store (SDF file).",
-                ConnectionProperties = new[] { P("File", true, "", false, true), P("ReadOnly", false, "FALSE", false, false, "FALSE", "TRUE") },
-                DataStoreProperties = new[] { P("File", true, "", false, true) },
+                ConnectionProperties = new[] { P("File", true), P("ReadOnly", false, "FALSE", false, "FALSE", "TRUE") },
+                DataStoreProperties = new[] { P("File", true) },
                 Inheritance = true, ValueConstraints = true, DataTypes = AllTypes, GeometryTypes = LinearTypes,
                 Dimensionalities = (int)(GeometricDimension.Elevation | GeometricDimension.Measure),
                 Commands = Concat(FeatureCommands, CommandType.CreateDataStore, CommandType.DestroyDataStore),
@@ -115,7 +115,7 @@ namespace Autodesk.Gis.Fdo
             {
                 Name = "OSGeo.SHP.3.0", DisplayName = "OSGeo FDO Provider for SHP", Kind = StoreKind.Shp,
                 Description = "Read/write access to ESRI shapefiles (.shp/.shx/.dbf) in a folder.",
-                ConnectionProperties = new[] { P("DefaultFileLocation", true, "", false, true), P("TemporaryFileLocation", false, "", false, true) },
+                ConnectionProperties = new[] { P("DefaultFileLocation", true), P("TemporaryFileLocation", false) },
                 DataStoreProperties = new PropertyDef[0],
                 ClassTypes = new[] { ClassType.FeatureClass },
                 DataTypes = new[] { DataType.DataType_Boolean, DataType.DataType_DateTime, DataType.DataType_Decimal, DataType.DataType_Int32, DataType.DataType_String },
@@ -132,7 +132,7 @@ namespace Autodesk.Gis.Fdo
             {
                 Name = "OSGeo.ODBC.3.0", DisplayName = "OSGeo FDO Provider for ODBC", Kind = StoreKind.File,
                 Description = "Access to a data source named by an ODBC data source file.",
-                ConnectionProperties = new[] { P("DataSourceName", true, "", false, true), P("UserId", false), P("Password", false, "", true) },
+                ConnectionProperties = new[] { P("DataSourceName", true), P("UserId", false), P("Password", false, "", true) },
                 DataStoreProperties = new PropertyDef[0], SchemaModification = false,
                 DataTypes = AllTypes, GeometryTypes = new[] { GeometryType.Point }, Dimensionalities = (int)GeometricDimension.Elevation,
                 Commands = new[] { CommandType.Select, CommandType.Insert, CommandType.Update, CommandType.Delete, CommandType.DescribeSchema, CommandType.GetSpatialContexts },

@@ -87,12 +87,11 @@ namespace Autodesk.Gis.Fdo.Schema
     /// <summary>Outcome of checking schemas to import against a provider's capabilities.</summary>
     public enum ImportSchemasErrorCode { eOk = 0, eNoAllowMultipleSchemas = 1 }
 
-    /// <summary>Base of every schema object. UnmanagedObject is a GCHandle to the object, as ObjectFactory reads it.</summary>
+    /// <summary>Base of every schema object.</summary>
     public abstract class SchemaElement : IDisposable
     {
         private string _name;
         private string _description;
-        private GCHandle _handle;
 
         protected SchemaElement(string name, string description)
         {
@@ -120,25 +119,6 @@ namespace Autodesk.Gis.Fdo.Schema
         public virtual string QualifiedName
         {
             get { return Parent == null ? Name : Parent.QualifiedName + (Parent is FeatureSchema ? ":" : ".") + Name; }
-        }
-
-        public FeatureSchema FeatureSchema
-        {
-            get
-            {
-                SchemaElement e = this;
-                while (e != null && !(e is FeatureSchema)) e = e.Parent;
-                return (FeatureSchema)e;
-            }
-        }
-
-        public IntPtr UnmanagedObject
-        {
-            get
-            {
-                if (!_handle.IsAllocated) _handle = GCHandle.Alloc(this);
-                return GCHandle.ToIntPtr(_handle);
-            }
         }
 
         /// <summary>Marks the element for deletion; AcceptChanges removes it from its collection.</summary>
@@ -169,7 +149,7 @@ namespace Autodesk.Gis.Fdo.Schema
             ElementState = SchemaElementState.Unchanged;
         }
 
-        public void Dispose() { if (_handle.IsAllocated) _handle.Free(); }
+        public void Dispose() { }
 
         public override string ToString() { return Name; }
     }
@@ -187,18 +167,13 @@ namespace Autodesk.Gis.Fdo.Schema
             _ownsItems = ownsItems;
         }
 
-        internal SchemaElement Owner { get { return _owner; } }
-
         public int Count { get { return _items.Count; } }
 
         public T this[int index] { get { return _items[index]; } set { _items[index] = value; Adopt(value); } }
 
-        public T this[string name] { get { return FindItem(name); } }
-
         public T get_RealTypeItem(int index) { return _items[index]; }
         public T get_RealTypeItem(string name) { return FindItem(name); }
         public T GetItem(int index) { return _items[index]; }
-        public T GetItem(string name) { return FindItem(name); }
 
         public T FindItem(string name)
         {
@@ -214,18 +189,10 @@ namespace Autodesk.Gis.Fdo.Schema
             return _items.Count - 1;
         }
 
-        public void Insert(int index, T item)
-        {
-            _items.Insert(index, item);
-            Adopt(item);
-        }
-
         public void Remove(T item)
         {
             if (_items.Remove(item) && _owner != null) _owner.SetChanged();
         }
-
-        public void RemoveAt(int index) { Remove(_items[index]); }
 
         public bool Contains(T item) { return _items.Contains(item); }
 
@@ -289,8 +256,6 @@ namespace Autodesk.Gis.Fdo.Schema
 
     public class FeatureSchema : SchemaElement
     {
-        public FeatureSchema() : this("", "") { }
-
         public FeatureSchema(string name, string description) : base(name, description)
         {
             Classes = new ClassCollection(this);
@@ -320,11 +285,9 @@ namespace Autodesk.Gis.Fdo.Schema
 
     public class ClassCapabilities
     {
-        public ClassCapabilities(ClassDefinition owner) { Owner = owner; }
-        public ClassDefinition Owner { get; private set; }
+        public ClassCapabilities(ClassDefinition owner) { }
         public bool SupportsLocking { get; set; }
         public bool SupportsLongTransactions { get; set; }
-        public bool SupportsWrite { get; set; }
     }
 
     public abstract class ClassDefinition : SchemaElement
@@ -352,8 +315,6 @@ namespace Autodesk.Gis.Fdo.Schema
             get { return _isAbstract; }
             set { _isAbstract = value; SetChanged(); }
         }
-
-        public bool IsComputed { get; set; }
 
         public PropertyDefinitionCollection Properties { get; private set; }
 
@@ -399,7 +360,6 @@ namespace Autodesk.Gis.Fdo.Schema
 
     public class Class : ClassDefinition
     {
-        public Class() : this("", "") { }
         public Class(string name, string description) : base(name, description) { }
         public override ClassType ClassType { get { return ClassType.NonFeatureClass; } }
     }
@@ -408,7 +368,6 @@ namespace Autodesk.Gis.Fdo.Schema
     {
         private GeometricPropertyDefinition _geometry;
 
-        public FeatureClass() : this("", "") { }
         public FeatureClass(string name, string description) : base(name, description) { }
 
         public override ClassType ClassType { get { return ClassType.FeatureClass; } }
@@ -452,8 +411,6 @@ namespace Autodesk.Gis.Fdo.Schema
 
     public class DataPropertyDefinition : PropertyDefinition
     {
-        public DataPropertyDefinition() : this("", "") { }
-
         public DataPropertyDefinition(string name, string description) : base(name, description)
         {
             DataType = DataType.DataType_String;
@@ -484,8 +441,6 @@ namespace Autodesk.Gis.Fdo.Schema
 
     public class GeometricPropertyDefinition : PropertyDefinition
     {
-        public GeometricPropertyDefinition() : this("", "") { }
-
         public GeometricPropertyDefinition(string name, string description) : base(name, description)
         {
             GeometryTypes = (int)(GeometricType.Point | GeometricType.Curve | GeometricType.Surface);
@@ -508,7 +463,6 @@ namespace Autodesk.Gis.Fdo.Schema
 
     public class ObjectPropertyDefinition : PropertyDefinition
     {
-        public ObjectPropertyDefinition() : this("", "") { }
         public ObjectPropertyDefinition(string name, string description) : base(name, description) { }
 
         public override PropertyType PropertyType { get { return PropertyType.PropertyType_ObjectProperty; } }
@@ -524,8 +478,6 @@ namespace Autodesk.Gis.Fdo.Schema
 
     public class AssociationPropertyDefinition : PropertyDefinition
     {
-        public AssociationPropertyDefinition() : this("", "") { }
-
         public AssociationPropertyDefinition(string name, string description) : base(name, description)
         {
             IdentityProperties = new DataPropertyDefinitionCollection(null);
@@ -565,9 +517,7 @@ namespace Autodesk.Gis.Fdo.Schema
     {
         private readonly List<UniqueConstraint> _items = new List<UniqueConstraint>();
         public int Count { get { return _items.Count; } }
-        public UniqueConstraint this[int index] { get { return _items[index]; } }
         public int Add(UniqueConstraint item) { _items.Add(item); return _items.Count - 1; }
-        public void Remove(UniqueConstraint item) { _items.Remove(item); }
         public void Clear() { _items.Clear(); }
         public IEnumerator<UniqueConstraint> GetEnumerator() { return _items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return _items.GetEnumerator(); }

@@ -18,7 +18,7 @@ namespace Autodesk.Gis.Fdo
 
     internal sealed class LongTransactionData
     {
-        public string Name, Description = "", Parent = "";
+        public string Name, Parent = "";
     }
 
     /// <summary>A feature row: property name to value (string, numbers, bool, DateTime, byte[] for geometry and blobs), plus the long transaction it was written in.</summary>
@@ -34,7 +34,6 @@ namespace Autodesk.Gis.Fdo
         private static readonly CultureInfo C = CultureInfo.InvariantCulture;
 
         public string Path;
-        public string Description = "";
         public FeatureSchemaCollection Schemas = new FeatureSchemaCollection(null);
         public PhysicalSchemaMappingCollection Mappings = new PhysicalSchemaMappingCollection();
         public List<SpatialContextData> SpatialContexts = new List<SpatialContextData>();
@@ -42,13 +41,13 @@ namespace Autodesk.Gis.Fdo
         /// <summary>Rows per qualified class name "Schema:Class".</summary>
         public Dictionary<string, List<FeatureRow>> Rows = new Dictionary<string, List<FeatureRow>>();
 
-        public static StoreData CreateNew(string path, string description)
+        public static StoreData CreateNew(string path)
         {
             if (File.Exists(path))
                 throw new Autodesk.Gis.Common.Exception("Data store '" + path + "' already exists.");
             var dir = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(path));
             Directory.CreateDirectory(dir);
-            var s = new StoreData { Path = path, Description = description ?? "" };
+            var s = new StoreData { Path = path };
             s.LongTransactions.Add(new LongTransactionData { Name = RootLongTransaction });
             s.Save();
             return s;
@@ -64,7 +63,7 @@ namespace Autodesk.Gis.Fdo
             var root = doc.DocumentElement;
             if (root == null || root.Name != "FdoDataStore")
                 throw new Autodesk.Gis.Common.Exception("'" + path + "' is not a data store.");
-            var s = new StoreData { Path = path, Description = root.GetAttribute("description") };
+            var s = new StoreData { Path = path };
             var schemas = root.SelectSingleNode("FeatureSchemas") as XmlElement;
             if (schemas != null)
                 foreach (var fs in SchemaXml.Read(schemas, SchemaElementState.Unchanged)) s.Schemas.Add(fs);
@@ -79,7 +78,7 @@ namespace Autodesk.Gis.Fdo
                     Extent = e.HasAttribute("extent") ? Convert.FromBase64String(e.GetAttribute("extent")) : null,
                 });
             foreach (XmlElement e in root.SelectNodes("LongTransactions/LongTransaction"))
-                s.LongTransactions.Add(new LongTransactionData { Name = e.GetAttribute("name"), Description = e.GetAttribute("desc"), Parent = e.GetAttribute("parent") });
+                s.LongTransactions.Add(new LongTransactionData { Name = e.GetAttribute("name"), Parent = e.GetAttribute("parent") });
             foreach (XmlElement e in root.SelectNodes("Rows"))
             {
                 var list = new List<FeatureRow>();
@@ -107,7 +106,6 @@ namespace Autodesk.Gis.Fdo
             var doc = new XmlDocument();
             var root = doc.CreateElement("FdoDataStore");
             doc.AppendChild(root);
-            root.SetAttribute("description", Description ?? "");
             root.AppendChild(SchemaXml.Write(doc, Schemas));
             root.AppendChild(MappingXml.Write(doc, Mappings));
             var scs = root.AppendChild(doc.CreateElement("SpatialContexts"));
@@ -127,7 +125,6 @@ namespace Autodesk.Gis.Fdo
             {
                 var e = (XmlElement)lts.AppendChild(doc.CreateElement("LongTransaction"));
                 e.SetAttribute("name", lt.Name);
-                e.SetAttribute("desc", lt.Description ?? "");
                 e.SetAttribute("parent", lt.Parent ?? "");
             }
             foreach (var pair in Rows)

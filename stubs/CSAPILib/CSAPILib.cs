@@ -59,8 +59,6 @@ namespace CSAPILib
     {
         internal CsDictionary.Entry Entry;
 
-        public string CodeName { get { return Entry.Code; } }
-
         public void GetCoordsysDef(ref CsCoordsysDef def)
         {
             def = new CsCoordsysDef { Entry = Entry };

@@ -99,8 +99,6 @@ public unsafe struct FdoPropertyDefinition
 
     public sealed class Info
     {
-        public string Name;
-        public FdoDataType DataType;
         public bool IsGeometry;
         public bool ReadOnly;
         public bool IsIdentity;

@@ -116,7 +116,6 @@ namespace Gws
         List<Dictionary<string, object>> Select(ClassInfo cls);
         void Update(ClassInfo cls, object id, string property, object value);
         object Insert(ClassInfo cls, Dictionary<string, object> values);
-        void Delete(ClassInfo cls, object id);
     }
 
     public sealed class Feature
@@ -131,7 +130,7 @@ namespace Gws
 
     public sealed class FeatureSource
     {
-        public string Name, Provider, Connection;
+        public string Name;
         public IFeatureStore Store;
         public List<ClassInfo> Classes;
         public readonly Dictionary<ClassInfo, List<Feature>> Features = new Dictionary<ClassInfo, List<Feature>>();
@@ -141,13 +140,12 @@ namespace Gws
         }
     }
 
-    /// <summary>A query: one class of one source, with an optional filter and sort property.</summary>
+    /// <summary>A query: one class of one source, with an optional filter.</summary>
     public sealed class Query
     {
         public FeatureSource Source;
         public ClassInfo Class;
         public FdoFilter.Condition Filter;
-        public string OrderBy;
     }
 
     public sealed class FeatureIterator
@@ -197,12 +195,8 @@ namespace Gws
 
         public static Workspace From(IGWS* p) { return (Workspace)GisObjectHelper.Target(&p->m_base); }
         public static Feature From(IGWSFeature* p) { return (Feature)GisObjectHelper.Target(&p->m_base); }
-        public static Query From(IGWSQuery* p) { return (Query)GisObjectHelper.Target(&p->m_base); }
         public static FeatureIterator From(IGWSFeatureIterator* p) { return (FeatureIterator)GisObjectHelper.Target(&p->m_base); }
         public static FeatureSource From(IGWSFeatureSource* p) { return (FeatureSource)GisObjectHelper.Target(&p->m_base); }
-
-        public Database Database { get { return m_db; } }
-        public IGWS* Native { get { return m_self; } }
 
         public FeatureSource Find(string name) { return FeatureSources.Find(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase)); }
 
@@ -236,7 +230,7 @@ namespace Gws
         {
             if (Find(name) != null)
                 throw new InvalidOperationException("Feature source " + name + " is already connected.");
-            var fs = new FeatureSource { Name = name, Provider = provider, Connection = connection };
+            var fs = new FeatureSource { Name = name };
             fs.Store = OpenStore(provider, connection);
             fs.Classes = fs.Store.DescribeClasses();
             foreach (ClassInfo cls in fs.Classes)
@@ -263,12 +257,6 @@ namespace Gws
             FeatureSources.Remove(fs);
             fs.Store.Dispose();
             WithName(name, s => Raise((h, t) => { if (t.Disconnected != null) t.Disconnected((DGEventHandler*)h, m_self, (char*)s); }));
-        }
-
-        /// <summary>Tells the handlers a source's stored layer data is about to be deleted.</summary>
-        public void DeleteLayerStorage(string name)
-        {
-            WithName(name, s => Raise((h, t) => { if (t.LayerStorageDeleting != null) t.LayerStorageDeleting((DGEventHandler*)h, m_self, (char*)s); }));
         }
 
         /// <summary>Removes the layer of a feature class (named after the class): its drawn features go.</summary>
@@ -336,14 +324,6 @@ namespace Gws
             return f;
         }
 
-        public void Delete(Feature f)
-        {
-            RaiseFeature(f, t => (IntPtr)t.FeatureDeleting);
-            f.Source.Store.Delete(f.Class, f.Id);
-            f.Source.Features[f.Class].Remove(f);
-            if (!f.EntityId.IsNull) m_db.Erase(f.EntityId);
-        }
-
         /// <summary>Tells the handlers a drawing object changed (as the drawing database's reactor does).</summary>
         public void NotifyItemModified(ObjectId id)
         {
@@ -378,7 +358,7 @@ namespace Gws
             PropertyInfo g = f.Class.IsFeatureClass ? f.Class.Geometry : null;
             if (g != null)
             {
-                var e = new Entity { Layer = f.Class.Name, GeometricExtents = Extents(f[g.Name]) };
+                var e = new Entity { GeometricExtents = Extents(f[g.Name]) };
                 f.EntityId = m_db.Add(e);
             }
             return f;

@@ -108,16 +108,6 @@ namespace Gws
             }
         }
 
-        public void Delete(ClassInfo cls, object id)
-        {
-            using (var cmd = (IDelete)m_conn.CreateCommand(CommandType.Delete))
-            {
-                cmd.FeatureClassName = Qualified(cls);
-                cmd.Filter = IdFilter(cls, id);
-                cmd.Execute();
-            }
-        }
-
         public void Dispose() { m_conn.Close(); m_conn.Dispose(); }
     }
 }

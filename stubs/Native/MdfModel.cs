@@ -42,11 +42,6 @@ namespace MdfModel
             return p == null ? null : (MdfNode)GCHandle.FromIntPtr(*(IntPtr*)p).Target;
         }
 
-        public static T* New<T>(string kind) where T : unmanaged
-        {
-            return (T*)new MdfNode(kind).Native;
-        }
-
         public string Get(string name)
         {
             string v;
@@ -111,22 +106,16 @@ namespace MdfModel
     /// <summary>A native string: null-terminated UTF-16 characters.</summary>
     public unsafe struct MdfString { public char c0; }
 
-    public unsafe struct MdfObjectBase { public IntPtr m_handle; }
     public unsafe struct MapDefinition { public IntPtr m_handle; }
     public unsafe struct LayerDefinition { public IntPtr m_handle; }
     public unsafe struct VectorLayerDefinition { public IntPtr m_handle; }
     public unsafe struct DrawingLayerDefinition { public IntPtr m_handle; }
     public unsafe struct GridLayerDefinition { public IntPtr m_handle; }
     public unsafe struct VectorScaleRange { public IntPtr m_handle; }
-    public unsafe struct GridScaleRange { public IntPtr m_handle; }
     public unsafe struct FeatureTypeStyle { public IntPtr m_handle; }
     public unsafe struct Rule { public IntPtr m_handle; }
-    public unsafe struct Symbolization { public IntPtr m_handle; }
-    public unsafe struct Label { public IntPtr m_handle; }
     public unsafe struct Symbol { public IntPtr m_handle; }
     public unsafe struct FontSymbol { public IntPtr m_handle; }
-    public unsafe struct TextSymbol { public IntPtr m_handle; }
-    public unsafe struct NameStringPair { public IntPtr m_handle; }
     public unsafe struct GridColorStyle { public IntPtr m_handle; }
     public unsafe struct GridSurfaceStyle { public IntPtr m_handle; }
     public unsafe struct GridColorRule { public IntPtr m_handle; }

@@ -63,8 +63,6 @@ public static unsafe class Stylizer
         return p;
     }
 
-    public static string NativeStringText(NativeString* p) { return p->m_chars == IntPtr.Zero ? "" : Marshal.PtrToStringUni(p->m_chars); }
-
     public static void NativeStringDestroy(NativeString* p)
     {
         if (p->m_chars != IntPtr.Zero) Marshal.FreeHGlobal(p->m_chars);

@@ -157,14 +157,5 @@ namespace Autodesk.Gis.Map.DataGrid.UI
             }
             return AddSortedNode(m_DataTablesNode.Nodes, name.ToString());
         }
-
-        /// <summary>
-        /// Opens or closes the drop-down.
-        /// </summary>
-        public bool DroppedDown
-        {
-            get { return ComboTree.DroppedDown; }
-            set { ComboTree.DroppedDown = value; }
-        }
     }
 }

@@ -66,7 +66,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
             {
                 Gws.PropertyInfo p = cls.Properties[i];
                 names.Add(p.Name);
-                FdoPropertyDefinition* pdef = FdoPropertyDefinition.Create(new FdoPropertyDefinition.Info { Name = p.Name, DataType = p.DataType, IsGeometry = p.IsGeometry, ReadOnly = p.ReadOnly, IsIdentity = p.IsIdentity });
+                FdoPropertyDefinition* pdef = FdoPropertyDefinition.Create(new FdoPropertyDefinition.Info { IsGeometry = p.IsGeometry, ReadOnly = p.ReadOnly, IsIdentity = p.IsIdentity });
                 m_PropertyTypes.Add(p.Name, new PropertyDefItem((short)i, pdef));
                 Module1.ReleaseHandle((GisIDisposable*)pdef);
             }
@@ -144,7 +144,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
             ClearCache();
             if (m_pQuery != null)
                 Module1.ReleaseHandle((GisIDisposable*)m_pQuery);
-            Gws.Query query = new Gws.Query { Source = FeatureSource, Class = ClassInfo, Filter = FdoFilter.GetCondition(m_pFilter), OrderBy = m_OrderByProperty };
+            Gws.Query query = new Gws.Query { Source = FeatureSource, Class = ClassInfo, Filter = FdoFilter.GetCondition(m_pFilter) };
             m_pQuery = GisObjectHelper.Create<IGWSQuery>(query);
 
             IGWSFeatureIterator* iter = GisObjectHelper.Create<IGWSFeatureIterator>(new Gws.FeatureIterator(Workspace.Select(query)));

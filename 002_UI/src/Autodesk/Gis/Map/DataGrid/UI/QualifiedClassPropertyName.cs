@@ -33,7 +33,6 @@ namespace Autodesk.Gis.Map.DataGrid.UI
 
         public string FeatureSourceName { get { return m_FSName; } }
         public string ClassName { get { return m_ClassName; } }
-        public string PropertyName { get { return m_PropertyName; } }
 
         public override string ToString()
         {

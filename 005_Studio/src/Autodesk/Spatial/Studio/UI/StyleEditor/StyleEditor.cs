@@ -30,8 +30,6 @@ namespace Autodesk.Spatial.Studio.UI.StyleEditor
 			Controls.Add(m_cancel);
 		}
 
-		public MdfVectorLayerDefinition Layer { get { return m_layer; } }
-
 		/// <summary>The rows shown for the chosen scale range (one per rule).</summary>
 		public ListView.ListViewItemCollection Rules { get { return m_rules.Items; } }
 
