@@ -68,8 +68,16 @@ namespace Host
         {
             IConnection connection = FeatureAccessManager.GetConnectionManager().CreateConnection(ProviderName);
             DataConnectHelper.SetFdoConnectionProperties(connection, ConnectionParameters);
-            if (connection.Open() != ConnectionState.Open)
+            try
+            {
+                if (connection.Open() != ConnectionState.Open)
+                    return ConnectionState.Disconnected;
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("Cannot open the connection: " + e.Message);
                 return ConnectionState.Disconnected;
+            }
             CurrentMap.AddFeatureSource(strConnectionName, connection);
             return ConnectionState.Connected;
         }

@@ -43,7 +43,15 @@ namespace Host
                     Console.Error.WriteLine("  " + c.Key + " " + c.Value.Usage);
                 return 1;
             }
-            return command.Run(args.Skip(1).ToArray());
+            try
+            {
+                return command.Run(args.Skip(1).ToArray());
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(args[0] + ": " + e.Message);
+                return 1;
+            }
         }
     }
 }

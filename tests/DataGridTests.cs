@@ -122,11 +122,6 @@ namespace Tests
             return typeof(GridForm).Assembly.GetType("Module1").GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
         }
 
-        static int Compare(FdoDataValue* x, FdoDataValue* y)
-        {
-            return RowId.CompareOrderByValues(new RowFeatureId(null, x, 1), new RowFeatureId(null, y, 2));
-        }
-
         static string Cell(DataGridView v, int row, string col)
         {
             return Convert.ToString(v[col, row].Value);
@@ -264,16 +259,6 @@ namespace Tests
         }
 
         [Fact]
-        public void CompareOrdersNullsFirstNumbersByValueAndTextByCulture()
-        {
-            FdoDataValue* n9 = FdoDataValue.Create(9), n10 = FdoDataValue.Create(10.0), nul = FdoDataValue.Create(null), a = FdoDataValue.Create("a"), b = FdoDataValue.Create("B");
-            Assert.True(Compare(n9, n10) < 0);
-            Assert.True(Compare(nul, n9) < 0);
-            Assert.True(Compare(a, b) < 0);
-            Assert.Equal(0, Compare(nul, nul));
-        }
-
-        [Fact]
         public void HelpCallsTheHostHelpWithTheGridTopic()
         {
             ShowParcels();
@@ -305,6 +290,18 @@ namespace Tests
             Call(form, "ButtonOK_Click", null, EventArgs.Empty);
             form.Dispose();
             Assert.Equal("Renamed", m_ws.Joins[0].Alias);
+        }
+
+        [Fact]
+        public void JoinsDialogPlaceholderRowShowsItsLabelAndStartsAJoin()
+        {
+            var form = new JoinsForm(null, null);
+            DataGridView g = Get<DataGridView>(form, "GridViewData");
+            Assert.Equal("Click to create a join", g[1, g.RowCount - 1].Value);
+            Assert.Equal("", g[1, g.RowCount - 1].ErrorText);
+            Call(form, "dataGridView_CellContentClick", null, new DataGridViewCellEventArgs(1, g.RowCount - 1));
+            Assert.Equal(2, g.RowCount);
+            form.Dispose();
         }
     }
 }

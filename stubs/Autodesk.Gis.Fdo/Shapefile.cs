@@ -50,7 +50,10 @@ namespace Autodesk.Gis.Fdo
                     }
                 }
                 string prj = Path.ChangeExtension(shp, ".prj");
-                if (File.Exists(prj) && store.SpatialContexts.Count == 0)
+                if (!File.Exists(prj))
+                    continue;
+                geom.SpatialContextAssociation = "Default";
+                if (store.SpatialContexts.Count == 0)
                     store.SpatialContexts.Add(new SpatialContextData { Name = "Default", CoordinateSystemWkt = File.ReadAllText(prj).Trim() });
             }
             schema.AcceptChanges();

@@ -23,6 +23,10 @@ public unsafe partial class JoinsForm
 		InitializeComponent();
 		FinishInitialization();
 		PopulateGrid(null);
+		// Mono's grid keeps no values in its new row, so the placeholder row is an ordinary row.
+		GridViewData.AllowUserToAddRows = false;
+		GridViewData.Rows.Add();
+		AddDummyRow();
 	}
 
 	private static Gws.Workspace Workspace
@@ -137,7 +141,10 @@ public unsafe partial class JoinsForm
 	{
 		Gws.Join join = JoinOfRow(iRow);
 		QualifiedClassPropertyName name = new QualifiedClassPropertyName(Convert.ToString(GridViewData.Rows[iRow].Cells[iCol].Value));
-		if (join == null || !name.IsComplete)
+		// A row without a join (the placeholder row, whose label is written here too) has nothing to update.
+		if (join == null)
+			return;
+		if (!name.IsComplete)
 		{
 			SetErrorText("StringInvalidProperty", iRow, iCol);
 			return;
