@@ -359,7 +359,14 @@ public unsafe partial class JoinsForm: System.Windows.Forms.Form
 				offset = 0;
 			}
 			Rectangle iconRectangle = new Rectangle(cellDisplayRectangle.Right + (-2 - iconSize), cellDisplayRectangle.Top + offset, iconSize, iconSize);
-			this.GridViewData.CreateGraphics().DrawIcon(icon, iconRectangle);
+			using (Graphics graphics = this.GridViewData.CreateGraphics())
+			{
+				graphics.DrawIcon(icon, iconRectangle);
+			}
+			if (resourceName == null)
+			{
+				icon.Dispose();
+			}
 		}
 	}
 
