@@ -91,9 +91,9 @@ namespace Autodesk.Gis.MdfModel
     }
 
     /// <summary>
-    /// Once true the value is latched and the native parser is no longer asked.
+    /// The native parser is asked on every access and the latest value is kept.
     /// </summary>
-    unsafe public bool Succeeded { get { if( !m_bSucceeded ) m_bSucceeded = MdfModel.NativeMethods.SAX2Parser_getSucceeded( GetInternalParser() ); return m_bSucceeded; } }
+    unsafe public bool Succeeded { get { m_bSucceeded = MdfModel.NativeMethods.SAX2Parser_getSucceeded( GetInternalParser() ); return m_bSucceeded; } }
 
     #endregion
 
