@@ -3735,7 +3735,7 @@ internal unsafe partial class Module1
 		if (num != 0u)
 		{
 			IntPtr value = new IntPtr(num);
-			return (ValueType)GCHandle.FromIntPtr(value);
+			return (ValueType)GCHandle.FromIntPtr(value).Target;
 		}
 		return null;
 	}
