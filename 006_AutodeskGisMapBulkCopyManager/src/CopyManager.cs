@@ -485,8 +485,7 @@ namespace Autodesk.Gis.Map.BulkCopyManager
         }
 
         /// <summary>
-        /// Empty input does nothing, and activation errors are swallowed, so the caller cannot tell
-        /// whether the version changed.
+        /// Empty input does nothing, and activation errors are passed on to the caller.
         /// </summary>
         public static void ActiveVersion(IConnection connection, string name)
         {
@@ -502,7 +501,7 @@ namespace Autodesk.Gis.Map.BulkCopyManager
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
     }
