@@ -432,8 +432,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         }
 
         /// <summary>
-        /// GeometryColumn is not copied here, so a copy starts with an empty geometry column even
-        /// though == compares it.
+        /// GeometryColumn is copied here as well, since == compares it.
         /// </summary>
         public ClassPhysicalSettings4SqlServer(ClassPhysicalSettings4SqlServer value)
             : base(value)
@@ -446,6 +445,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             // result is the same.
             TextInRow = value.TextInRow;
             owner = value.owner;
+            geometryColumn = value.geometryColumn;
 
             globallyUnique = value.globallyUnique;
             identitySeed = value.identitySeed;
