@@ -17,11 +17,11 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         /// </summary>
         private static readonly string[] _ogcCS =
 		{
-			"COMPD_CS ",
-			"FITTED_CS ",
+			"COMPD_CS",
+			"FITTED_CS",
 			"GEOCCS",
 			"GEOGCS",
-			"LOCAL_CS ",
+			"LOCAL_CS",
 			"PROJCS",
 			"VERT_CS"
 		};
