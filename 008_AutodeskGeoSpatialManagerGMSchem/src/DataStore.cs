@@ -301,11 +301,12 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                             // For an object property with a referenced class and a column name,
                             // the column becomes prefixed unless RemovePrefix is set, e.g. class
                             // "Addr" and column "Street" give "Addr_Street". The settings object
-                            // itself changes, so running this again adds the prefix a second time.
+                            // itself changes, so a column that already carries the prefix is left as is.
                             if ((propertyPhysicalSettings.PropertyType == PropertyType.PropertyType_ObjectProperty) &&
                             (!propertyPhysicalSettings.RemovePrefix) &&
                             (propertyPhysicalSettings.ObjectReferencedClassName.Length > 0) &&
-                            (propertyPhysicalSettings.ColumnName.Length > 0))
+                            (propertyPhysicalSettings.ColumnName.Length > 0) &&
+                            (!propertyPhysicalSettings.ColumnName.StartsWith(propertyPhysicalSettings.ObjectReferencedClassName + "_", StringComparison.Ordinal)))
                             {
                                 // add prefix automatically for this case
                                 propertyPhysicalSettings.ColumnName = propertyPhysicalSettings.ObjectReferencedClassName + "_" + propertyPhysicalSettings.ColumnName;
