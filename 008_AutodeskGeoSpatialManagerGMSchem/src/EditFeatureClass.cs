@@ -965,12 +965,12 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         }
 
         /// <summary>
-        /// Copies the visible constraint view back into the stored node of that name. A null name,
-        /// or one that matches no single node, leaves the store as it is.
+        /// Copies the visible constraint view back into the stored node of that name. A null or
+        /// empty name, or one that matches no single node, leaves the store as it is.
         /// </summary>
         private void SyncConstraint(string constraintName)
         {
-            if (null == constraintName)
+            if (string.IsNullOrEmpty(constraintName))
                 return;
             System.Windows.Forms.TreeNode[] nodes = constraintTreeNode.Nodes.Find(constraintName, false);
             if (nodes.Length != 1)
