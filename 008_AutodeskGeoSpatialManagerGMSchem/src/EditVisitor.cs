@@ -26,11 +26,12 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
 		public IVisitor Clone()
 		{
-			// oldClass is not copied here, so undo of a class edit on a clone restores from null.
+			// Every saved snapshot is copied, so undo on a clone restores the same state.
 			EditVisitor clone = new EditVisitor();
 			clone.target = Target;
 			clone.oldSchema = this.oldSchema;
 			clone.oldDataStore = this.oldDataStore;
+			clone.oldClass = this.oldClass;
 			clone.oldProperty = this.oldProperty;
 			clone.oldService = this.oldService;
 			clone.oldFile = this.oldFile;
@@ -86,12 +87,17 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 				case OperatorMode.UNDO_FOREGROUND:
 					// Undo copies the snapshot back into the existing object instead of swapping
 					// objects, so tree references remain valid.
+					FeatureClass editedClass = (FeatureClass)feature.Clone(false);
 					feature.CopyFrom(oldClass);
+					oldClass = editedClass;
 					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("Visitor.DetachProperty"));
                     feature.IsModified = true;
 					break;
-				// Redo does not apply the edit again; it only sets the modified flag.
+				// Redo copies the edited state back in and keeps the undone state for a later undo.
 				case OperatorMode.REDO_FOREGROUND:
+					FeatureClass undoneClass = (FeatureClass)feature.Clone(false);
+					feature.CopyFrom(oldClass);
+					oldClass = undoneClass;
 					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("Visitor.AttachProperty"));
                     feature.IsModified = true;
 					break;
@@ -121,11 +127,16 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 					property.IsModified = false;
 					break;
 				case OperatorMode.UNDO_FOREGROUND:
+					Property editedProperty = property.Clone();
 					property.CopyFrom(oldProperty);
+					oldProperty = editedProperty;
 					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("VisitProperty.Undo"));
 					property.IsModified = true;
 					break;
 				case OperatorMode.REDO_FOREGROUND:
+					Property undoneProperty = property.Clone();
+					property.CopyFrom(oldProperty);
+					oldProperty = undoneProperty;
 					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("VisitProperty.Redo"));
 					property.IsModified = true;
 					break;
