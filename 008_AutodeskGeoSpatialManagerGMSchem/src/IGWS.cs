@@ -165,6 +165,10 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         /// </summary>
         public void Connect(IGWSConnectionParameters param)
         {
+            if (session != null)
+            {
+                session.Connection.Close();
+            }
             session = new IGWSFeatureSourceSession(provider, param.Name2ValueMap);
             isConnected = true;
         }
@@ -183,6 +187,10 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
         public void Disconnect()
         {
+            if (session != null)
+            {
+                session.Connection.Close();
+            }
             isConnected = false;
         }
 
