@@ -33,10 +33,10 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 				string path = (string)args[0];
 				// The log and the temporary file names are relative to the current working
 				// directory, so two imports running at once would overwrite each other's tmp.xml.
-				IoTextWriter log = new IoTextWriter("log.txt");
 				XmlReader xmiFile = new XmlReader(path);
 				XmlWriter xmlFile = new XmlWriter("tmp.xml", true);
-				XmiSchemaTransform.XmiToFdo(xmiFile, xmlFile, log);
+				using (IoTextWriter log = new IoTextWriter("log.txt"))
+					XmiSchemaTransform.XmiToFdo(xmiFile, xmlFile, log);
 				// The writer is disposed before reading so the temporary file is completely
 				// written and no longer locked.
 				xmlFile.Dispose();
