@@ -72,7 +72,8 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             get
             {
                 // The original display name serves as the lookup key for the translated string.
-                return LocalizedStrings.GetString(base.DisplayName);
+                string localized = LocalizedStrings.GetString(base.DisplayName);
+                return string.IsNullOrEmpty(localized) ? base.DisplayName : localized;
             }
         }
 
@@ -81,7 +82,8 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             get
             {
                 // The description is looked up the same way, keyed by the untranslated text.
-                return LocalizedStrings.GetString(base.Description);
+                string localized = LocalizedStrings.GetString(base.Description);
+                return string.IsNullOrEmpty(localized) ? base.Description : localized;
             }
         }
     }
