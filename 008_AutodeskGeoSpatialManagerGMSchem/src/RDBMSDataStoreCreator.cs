@@ -583,7 +583,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 return false;
             }
 
-            if (this.EditResolution.Text.Trim() != "" && (!this.ValidateDouble(this.EditResolution.Text)))
+            if (!this.ValidateDouble(this.EditResolution.Text))
             {
                 GMErrorHandler.Instance().HandleWarning(this,
                               LocalizedStrings.GetString("DSCreator.IncorrectResolutionFormat"));
