@@ -65,9 +65,6 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 FeatureSchema fdoSchema = (FeatureSchema)schema; // middle cast
 
                 cmd.FeatureSchema = fdoSchema;
-                // This writes a copy of the schema to a relative file in the current working
-                // directory before it is applied.
-                fdoSchema.WriteXml("nowork.XML");
                 cmd.Execute();
                 // The modified flags are cleared only after Execute succeeds, so a failed apply
                 // leaves the schema marked as modified.
