@@ -295,6 +295,16 @@ namespace Tests
             Assert.Equal("Street", Node(form, "Transport").Nodes[0].Text);
             Assert.Equal("Transport.Street", ((FeatureClass)Node(form, "Transport", "District").Item).BaseClass);
             Assert.Equal("Street", Class(form.CurrentSchemaCollection, "Transport", "District").BaseClass.Name);
+
+            // A class whose name only starts with the renamed one keeps the references to it.
+            form = Open(
+                "<FeatureSchemas><Schema name='S' desc=''><Class name='Road' desc='' kind='Class' abstract='False' />" +
+                "<Class name='RoadEdge' desc='' kind='Class' abstract='False' />" +
+                "<Class name='Lane' desc='' kind='Class' abstract='False' base='S:RoadEdge' /></Schema></FeatureSchemas>");
+            panel = Select(form, Node(form, "S", "Road"));
+            Find<TextBox>(panel, "EditName").Text = "Street";
+            Assert.True(panel.Commit());
+            Assert.Equal("S.RoadEdge", ((FeatureClass)Node(form, "S", "Lane").Item).BaseClass);
         }
     }
 }

@@ -444,9 +444,9 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                     FeatureClass cls = (FeatureClass)(clsItem);
 
                     string temp = cls.BaseClass;
-                    // This is a prefix test with no trailing dot, so a class named "schema.classX"
-                    // also loses the "schema.class" part and keeps "X".
-                    if (TestAndReplacePrefix(ref temp, schemaname + '.' + orgname, ""))
+                    // Only a reference to exactly "schema.class" is cleared, so a class named
+                    // "schema.classX" is left intact.
+                    if (temp.Equals(schemaname + '.' + orgname) && TestAndReplacePrefix(ref temp, schemaname + '.' + orgname, ""))
                     {
                         cls.BaseClass = temp;
                         cls.IsModified = true;
@@ -458,7 +458,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                         if (prop.PropertyType == PropertyType.PropertyType_ObjectProperty)
                         {
                             temp = prop.ObjectClass;
-                            if (TestAndReplacePrefix(ref temp, schemaname + '.' + orgname, ""))
+                            if (temp.Equals(schemaname + '.' + orgname) && TestAndReplacePrefix(ref temp, schemaname + '.' + orgname, ""))
                             {
                                 prop.ObjectClass = temp;
                                 ((ObjectPropertyAttributesCollection)prop.Properties).ClassName = temp;
@@ -493,9 +493,9 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                     FeatureClass cls = (FeatureClass)(clsItem);
 
                     string temp = cls.BaseClass;
-                    // This is a prefix match, so "S.Road" renamed to "S.Street" also changes
-                    // "S.RoadEdge" into "S.StreetEdge".
-                    if (TestAndReplacePrefix(ref temp, schemaname + '.' + orgname, schemaname + '.' + curname))
+                    // Only an exact match is renamed, so "S.Road" renamed to "S.Street" leaves
+                    // "S.RoadEdge" as it is.
+                    if (temp.Equals(schemaname + '.' + orgname) && TestAndReplacePrefix(ref temp, schemaname + '.' + orgname, schemaname + '.' + curname))
                     {
                         cls.BaseClass = temp;
                         cls.IsModified = true;
@@ -507,7 +507,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                         if (prop.PropertyType == PropertyType.PropertyType_ObjectProperty)
                         {
                             temp = prop.ObjectClass;
-                            if (TestAndReplacePrefix(ref temp, schemaname + '.' + orgname, schemaname + '.' + curname))
+                            if (temp.Equals(schemaname + '.' + orgname) && TestAndReplacePrefix(ref temp, schemaname + '.' + orgname, schemaname + '.' + curname))
                             {
                                 prop.ObjectClass = temp;
                                 ((ObjectPropertyAttributesCollection)prop.Properties).ClassName = temp;
