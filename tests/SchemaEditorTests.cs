@@ -269,6 +269,18 @@ namespace Tests
                 "<FeatureSchemas><Schema name='B' desc=''><Class name='Child' desc='' kind='Class' abstract='False' base='A:Parent' /></Schema>" +
                 "<Schema name='A' desc=''><Class name='Parent' desc='' kind='Class' abstract='False' /></Schema></FeatureSchemas>");
             Assert.Equal(new List<int> { 1, 0 }, form.ApplySchemaSequence);
+
+            // Deleted schemas go the other way: each one before the schemas it depends on, here A
+            // on B and C, and both of these on D.
+            form = Open(
+                "<FeatureSchemas><Schema name='D' desc=''><Class name='D1' desc='' kind='Class' abstract='False' /></Schema>" +
+                "<Schema name='B' desc=''><Class name='B1' desc='' kind='Class' abstract='False' base='D:D1' /></Schema>" +
+                "<Schema name='C' desc=''><Class name='C1' desc='' kind='Class' abstract='False' base='D:D1' /></Schema>" +
+                "<Schema name='A' desc=''><Class name='A1' desc='' kind='Class' abstract='False' base='B:B1' />" +
+                "<Class name='A2' desc='' kind='Class' abstract='False' base='C:C1' /></Schema></FeatureSchemas>");
+            foreach (FeatureSchema schema in form.CurrentSchemaCollection)
+                schema.Delete();
+            Assert.Equal(new List<int> { 3, 1, 2, 0 }, form.ApplySchemaSequence);
         }
 
         // Rule: classes that derive from each other form a cycle, which the OK check reports.

@@ -159,13 +159,14 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 }
                 if (preAddElementToRelaxSeq.Count > 0)
                 {
-                    // DPS records vertices in pre-order, parent before the vertices it reaches.
-                    // The trees are then appended from last to first.
-                    List<List<int>> seq = DPSTraverse(BuildSchemadependencies(relaxPreAdd));
+                    // DFS records vertices in post-order, the vertices it reaches before the parent.
+                    // The trees are then appended from last to first, each in reverse, so every
+                    // schema comes before the schemas it depends on.
+                    List<List<int>> seq = DFSTraverse(BuildSchemadependencies(relaxPreAdd));
                     for (int i = seq.Count - 1; i >= 0; i--)
                     {
-                        foreach (int t in seq[i])
-                            reverseTypeSeq.Add(preAddElementToRelaxSeq[t]);
+                        for (int k = seq[i].Count - 1; k >= 0; k--)
+                            reverseTypeSeq.Add(preAddElementToRelaxSeq[seq[i][k]]);
                     }
                 }
             }
