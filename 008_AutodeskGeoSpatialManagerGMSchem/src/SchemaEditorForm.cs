@@ -343,6 +343,8 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             {
                 // A null collection adds no root node, so the tree stays empty.
                 schemaCollection = new FeatureSchemaCollection(null);
+                InternalRootItem = null;
+                InternalRootNode = null;
             }
             else
             {
