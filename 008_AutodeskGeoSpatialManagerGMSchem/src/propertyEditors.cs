@@ -321,8 +321,8 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
         public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
         {
-            // value.GetType() throws when value is null.
-            if (customType != null && typeof(string) == destinationType && customType == value.GetType())
+            // A null value is left to the base conversion, which gives an empty string.
+            if (customType != null && typeof(string) == destinationType && value != null && customType == value.GetType())
             {
                 if (valueList == null)
                 {
