@@ -385,6 +385,7 @@ internal partial class Module1 {
     /// pointer, not duplicated.
     /// </summary>
     internal static unsafe ResourceManagement.kx* ResourceCollectionCopyConstruct(ResourceManagement.kx* h, ResourceManagement.kx* s) {
+        VectorBuy((std.lb*)((byte*)h + 4), 0u);
         VectorAssign((std.lb*)((byte*)h + 4), (std.lb*)((byte*)s + 4));
         return h;
     }
