@@ -120,7 +120,7 @@ internal partial class Module1
 
     #region References
     /// <summary>Adds a reference to a native object.</summary>
-    internal static unsafe void ReleaseInterface(GisIDisposable* p)
+    internal static unsafe void AddRefInterface(GisIDisposable* p)
     {
         if (p != null)
             GisObjectHelper.AddRef(p);
@@ -159,7 +159,7 @@ internal partial class Module1
     }
 
     /// <summary>Copies a native key value from one row to another.</summary>
-    internal static unsafe void bua(long pDest, long pSource)
+    internal static unsafe void CopyNativeKey(long pDest, long pSource)
     {
         if (pDest == 0 || pSource == 0)
             return;
@@ -174,13 +174,13 @@ internal partial class Module1
 internal partial class Module1
 {
     /// <summary>Number of joins defined in the workspace.</summary>
-    internal static int bki()
+    internal static int GetJoinCount()
     {
         unsafe { return Gws.Workspace.From(IGWS.Current).Joins.Count; }
     }
 
     /// <summary>Largest number of properties of a join (its to and and columns).</summary>
-    internal static unsafe int bkh()
+    internal static unsafe int GetMaxJoinPropertyCount()
     {
         int n = 0;
         foreach (Gws.Join j in Gws.Workspace.From(IGWS.Current).Joins)
@@ -189,13 +189,13 @@ internal partial class Module1
     }
 
     /// <summary>Whether a feature source is connected in the workspace.</summary>
-    internal static bool bkq(string fsname)
+    internal static bool IsFeatureSourceConnected(string fsname)
     {
         unsafe { return Gws.Workspace.From(IGWS.Current).Find(fsname) != null; }
     }
 
     /// <summary>The help file of the joins dialog, as a native string.</summary>
-    internal static unsafe char* bro()
+    internal static unsafe char* GetHelpFileName()
     {
         return Autodesk.Gis.Map.DataGrid.UI.DataGridModule.GetHelpFileName();
     }

@@ -423,7 +423,7 @@ internal partial class Module1
         *(int*)c = value;
         if (value != 0)
         {
-            ReleaseInterface((GisIDisposable*)value);
+            AddRefInterface((GisIDisposable*)value);
         }
         return c;
     }
@@ -468,7 +468,7 @@ internal partial class Module1
         *(int*)c = value;
         if (value != 0)
         {
-            ReleaseInterface((GisIDisposable*)value);
+            AddRefInterface((GisIDisposable*)value);
         }
         return c;
     }
@@ -493,7 +493,7 @@ internal partial class Module1
         *(int*)c = value;
         if (value != 0)
         {
-            ReleaseInterface((GisIDisposable*)value);
+            AddRefInterface((GisIDisposable*)value);
         }
         return c;
     }
@@ -506,7 +506,7 @@ internal partial class Module1
         *(int*)c = value;
         if (value != 0)
         {
-            ReleaseInterface((GisIDisposable*)value);
+            AddRefInterface((GisIDisposable*)value);
         }
         return c;
     }
@@ -594,7 +594,7 @@ internal partial class Module1
         *target = value;
         if (value != 0)
         {
-            ReleaseInterface((GisIDisposable*)value);
+            AddRefInterface((GisIDisposable*)value);
         }
         return c;
     }
@@ -637,7 +637,7 @@ internal partial class Module1
         *(int*)c = value;
         if (value != 0)
         {
-            ReleaseInterface((GisIDisposable*)value);
+            AddRefInterface((GisIDisposable*)value);
         }
         return c;
     }

@@ -175,7 +175,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
             GisStringCollection* temp = m_pPropertyNames;
             if (temp != null)
             {
-                Module1.ReleaseInterface((GisIDisposable*)temp);
+                Module1.AddRefInterface((GisIDisposable*)temp);
             }
             return m_pPropertyNames;
         }

@@ -37,7 +37,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
         {
             m_pFeatureSource = pFeatureSource;
             if (pFeatureSource != null)
-                Module1.ReleaseInterface((GisIDisposable*)pFeatureSource);
+                Module1.AddRefInterface((GisIDisposable*)pFeatureSource);
             m_SchemaName = rsSchemaName;
             m_ClassName = rsClassName;
         }

@@ -167,7 +167,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
     Module1.SetGcHandleTarget(slot, this);
    }
    m_pReactorGws = m_pDataStorage.Gws();
-   Module1.ReleaseInterface((GisIDisposable*)m_pReactorGws);
+   Module1.AddRefInterface((GisIDisposable*)m_pReactorGws);
    Gws.Workspace.From(m_pReactorGws).AddHandler(m_pEventReactor);
   }
 

@@ -53,7 +53,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
             // The single filter passed through gets one more reference before it is returned, so
             // the caller owns the one it gets back.
             if (result != null)
-                Module1.ReleaseInterface((GisIDisposable*)result);
+                Module1.AddRefInterface((GisIDisposable*)result);
             return result;
         }
 

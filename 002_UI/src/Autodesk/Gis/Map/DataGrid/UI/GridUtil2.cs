@@ -11,7 +11,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
         {
             IGWS* pGws = IGWS.Current;
             if (pGws != null)
-                Module1.ReleaseInterface((GisIDisposable*)pGws);
+                Module1.AddRefInterface((GisIDisposable*)pGws);
             return pGws;
         }
 

@@ -62,7 +62,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
             // the hold is given up at most once. A null order by value is allowed and is simply
             // not held.
             if (m_pOrderByValue != null)
-                Module1.ReleaseInterface((GisIDisposable*)m_pOrderByValue);
+                Module1.AddRefInterface((GisIDisposable*)m_pOrderByValue);
         }
         /// <summary>
         /// C++ destructor
@@ -213,7 +213,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
             // The item holds its own reference to the definition until Dispose or the finalizer
             // calls ReleaseHandle. A null definition is stored and never released.
             if (pdef != null)
-                Module1.ReleaseInterface((GisIDisposable*)pdef);
+                Module1.AddRefInterface((GisIDisposable*)pdef);
         }
         /// <summary>
         /// C++ destructor
@@ -242,7 +242,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
             // Every caller gets its own hold on the returned definition and is responsible for
             // giving it up; the item's own hold is not passed on.
             if(m_pDef != null)
-                Module1.ReleaseInterface((GisIDisposable*)m_pDef);
+                Module1.AddRefInterface((GisIDisposable*)m_pDef);
             return m_pDef;
         }
         /// <summary>

@@ -138,13 +138,13 @@ public unsafe partial class JoinsForm: System.Windows.Forms.Form
 	protected unsafe bool PopulateGrid(GWSQualifiedName* SelectedTable)
 	{
 		int colLen;
-		// With existing joins the column count is the value from Module1.bkh() plus 2. With none
+		// With existing joins the column count is the value from Module1.GetMaxJoinPropertyCount() plus 2. With none
 		// there are 4 columns: alias, join, to and one "and".
-		int numJoins = Module1.bki();
+		int numJoins = Module1.GetJoinCount();
 		this.m_numJoinsDefined = numJoins;
 		if (numJoins > 0)
 		{
-			colLen = Module1.bkh() + 2;
+			colLen = Module1.GetMaxJoinPropertyCount() + 2;
 		}
 		else
 		{
@@ -647,7 +647,7 @@ public unsafe partial class JoinsForm: System.Windows.Forms.Form
 							}
 							// A disconnected feature source clears the icon name, so DrawIcon
 							// falls back to the system exclamation icon.
-							if ((featureSource != null) && !Module1.bkq(featureSource))
+							if ((featureSource != null) && !Module1.IsFeatureSourceConnected(featureSource))
 							{
 								iconName = null;
 								cell.ToolTipText = manager.GetString("StringWarningFSDiconnected", CultureInfo.InvariantCulture);
@@ -819,7 +819,7 @@ public unsafe partial class JoinsForm: System.Windows.Forms.Form
 
 	private void ButtonHelp_Click(object sender, EventArgs e)
 	{
-		Autodesk.AutoCAD.ApplicationServices.Application.InvokeHelp(new string(Module1.bro()), "joins_dialog_box.htm");
+		Autodesk.AutoCAD.ApplicationServices.Application.InvokeHelp(new string(Module1.GetHelpFileName()), "joins_dialog_box.htm");
 	}
 
 	protected override void Dispose(bool disposing)

@@ -17,7 +17,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
 				{
 					// For composite or non-integer keys the field holds a native handle, so the
 					// key is copied through native code instead of sharing the pointer.
-					Module1.bua(m_pFeatureId, idSource.m_pFeatureId);
+					Module1.CopyNativeKey(m_pFeatureId, idSource.m_pFeatureId);
 				}
 				else
 				{
@@ -81,7 +81,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
 				{
 					// Native cleanup runs first; the finally still releases the base even if it
 					// throws.
-					bwf();
+					DisposeCore();
 				}
 				finally
 				{
@@ -92,7 +92,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
 			{
 				try
 				{
-					bwg();
+					FinalizeCore();
 				}
 				finally
 				{

@@ -32,16 +32,16 @@ namespace Autodesk.Gis.Map.DataGrid.UI
 		}
 
 		/// <summary>Releases a key kept as a native value.</summary>
-		private unsafe void bwf()
+		private unsafe void DisposeCore()
 		{
 			if (m_pFeatureId != 0 && IsGWSFeatureId())
 				Module1.ReleaseHandle((GisIDisposable*)m_pFeatureId);
 			m_pFeatureId = 0;
 		}
 
-		private void bwg()
+		private void FinalizeCore()
 		{
-			bwf();
+			DisposeCore();
 		}
 	}
 }
