@@ -83,10 +83,8 @@ partial class StyleUIStarter
 
     public void CancelButtonClicked(Object source, EventArgs args)
     {
-        bool bTrue = true;
-
         PaletteSet pPaletteSet = m_pallete;
-        if (pPaletteSet != null && pPaletteSet.Visible == bTrue)
+        if (pPaletteSet != null && pPaletteSet.Visible)
         {
             // Releases the editing context while the palette is still visible, before hiding it.
             ReleaseDialogContext();
@@ -100,17 +98,13 @@ partial class StyleUIStarter
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public bool IsStyleDialogActive()
     {
-        bool bTrue = true;
-
-        return m_pallete != null && m_pallete.Visible == bTrue;
+        return m_pallete != null && m_pallete.Visible;
     }
 
     public void CloseStyleDialog()
     {
-        bool bTrue = true;
-
         PaletteSet pPaletteSet = m_pallete;
-        if (pPaletteSet != null && pPaletteSet.Visible == bTrue)
+        if (pPaletteSet != null && pPaletteSet.Visible)
         {
             ReleaseDialogContext();
             m_pallete.Visible = false;
@@ -118,7 +112,7 @@ partial class StyleUIStarter
     }
 
 
-    public void gq()
+    public void Dispose()
     {
         GC.SuppressFinalize(this);
     }
