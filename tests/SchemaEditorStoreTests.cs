@@ -98,7 +98,7 @@ namespace Tests
             return mapping.Classes.get_RealTypeItem("Class1").Table.Name;
         }
 
-        // Issue 4 jobs 1 and 2: edit a store's schemas, with the class's table mapping; a second
+        // Edit a store's schemas, with the class's table mapping; a second
         // opening shows what the first applied.
         [Theory]
         [InlineData("Autodesk.Oracle.3.0")]
@@ -126,7 +126,7 @@ namespace Tests
             }
         }
 
-        // Issue 4 job 3: reverse engineering opens the store's schemas; OK applies them as they are.
+        // Reverse engineering opens the store's schemas; OK applies them as they are.
         [Fact]
         public void ReverseEngineerOpensStoreSchemas()
         {
@@ -171,7 +171,7 @@ namespace Tests
             }
         }
 
-        // Issue 4 job 4: the create-file dialog answers the file and the chosen system's WKT.
+        // The create-file dialog answers the file and the chosen system's WKT.
         [Fact]
         public void CreateFileDialogReturnsFileAndWkt()
         {
@@ -190,7 +190,7 @@ namespace Tests
             Assert.Equal("Create SHP File", dialog.Text);
         }
 
-        // Issue 4 job 5: the SQL Server dialog's values create the data store in the service.
+        // The SQL Server dialog's values create the data store in the service.
         [Fact]
         public void RdbmsCreatorCreatesDataStore()
         {

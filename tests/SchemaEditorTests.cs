@@ -113,7 +113,7 @@ namespace Tests
             return schemas.get_RealTypeItem(schemas.IndexOf(schema)).Classes.get_RealTypeItem(name);
         }
 
-        // J1/J2: opening builds the tree; the class panel commits its edit into the schemas.
+        // Opening builds the tree; the class panel commits its edit into the schemas.
         [Fact]
         public void EditClassPanelCommitsIntoSchemas()
         {
@@ -133,7 +133,7 @@ namespace Tests
             Assert.Equal("FeatId", road.IdentityProperties.Cast<DataPropertyDefinition>().Single().Name);
         }
 
-        // J2: Cancel puts the item's values back into the panel.
+        // Cancel puts the item's values back into the panel.
         [Fact]
         public void CancelledPanelShowsTheItemAgain()
         {
@@ -146,7 +146,7 @@ namespace Tests
             Assert.Equal("Transport", form.CurrentSchemaCollection.get_RealTypeItem(0).Name);
         }
 
-        // J3-J5: new schema, class and property; the property becomes a geometric one in its panel.
+        // New schema, class and property; the property becomes a geometric one in its panel.
         [Fact]
         public void NewSchemaClassAndPropertyAreAdded()
         {
@@ -168,7 +168,7 @@ namespace Tests
             Assert.IsType<GeometricPropertyDefinition>(cls.Properties.get_RealTypeItem(propertyName));
         }
 
-        // J6: deleting a property drops it and its identity entry; deleting a class drops the class.
+        // Deleting a property drops it and its identity entry; deleting a class drops the class.
         [Fact]
         public void DeleteRemovesPropertyAndClass()
         {
@@ -185,7 +185,7 @@ namespace Tests
             Assert.DoesNotContain(road.Properties, p => p.Name == "FeatId" && p.ElementState != SchemaElementState.Deleted);
         }
 
-        // J7: import from XML and XMI through the import action; the new schemas join the tree.
+        // Import from XML and XMI through the import action; the new schemas join the tree.
         [Fact]
         public void ImportXmlAndXmiAddSchemas()
         {
@@ -205,7 +205,7 @@ namespace Tests
             Assert.NotNull(Class(form.CurrentSchemaCollection, "Water", "Pipe").Properties.get_RealTypeItem("Material"));
         }
 
-        // J8: export writes a file the import reads back.
+        // Export writes a file the import reads back.
         [Fact]
         public void ExportWritesFileThatReadsBack()
         {
@@ -220,7 +220,7 @@ namespace Tests
             Assert.Equal("Road", Class(back, "Transport", "District").BaseClass.Name);
         }
 
-        // J9: OK closes with the schemas and the apply order; Cancel closes with Cancel.
+        // OK closes with the schemas and the apply order; Cancel closes with Cancel.
         [Fact]
         public void OkReturnsSchemasInApplyOrderAndCancelReturnsCancel()
         {
@@ -236,7 +236,7 @@ namespace Tests
             Assert.Equal(DialogResult.Cancel, form.DialogResult);
         }
 
-        // J11: Help hands the host's help the path from GetHelpPath.
+        // Help hands the host's help the path from GetHelpPath.
         [Fact]
         public void HelpCallsHostHelpWithHelpPath()
         {
