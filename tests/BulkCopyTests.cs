@@ -125,7 +125,7 @@ public class BulkCopyTests : IDisposable
         return name + "=Autodesk.Oracle.3.0:" + props + ";DataStore=" + name;
     }
 
-    /// <summary>Opens the connections and the dialog the way host/BulkCopy006.cs does, but modeless.</summary>
+    /// <summary>Opens the connections and the dialog the way host/BulkCopy.cs does, but modeless.</summary>
     private BulkCopyForm Open(params string[] args)
     {
         var names = new List<string>();

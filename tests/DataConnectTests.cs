@@ -19,7 +19,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>001 data-connect tools, joined as host/DataConnect001.cs joins them.</summary>
+    /// <summary>001 data-connect tools, joined as host/DataConnect.cs joins them.</summary>
     public class DataConnectTests : IDisposable
     {
         private const string Wgs84 = "GEOGCS[\"WGS 84\",DATUM[\"WGS_1984\",SPHEROID[\"WGS 84\",6378137,298.257223563]],PRIMEM[\"Greenwich\",0],UNIT[\"degree\",0.0174532925199433]]";

@@ -1,4 +1,4 @@
-// Stands in for the native types the style-preview and data-file module (005) uses through pointers: renderer (RS_*, LineBuffer),
+// Stands in for the native types the style-preview and data-file module uses through pointers: renderer (RS_*, LineBuffer),
 // data-access (Fdo*) and Gis* objects, its smart-pointer holder structs and slots, host colour/dimension types.
 // Each data-access and Gis object starts with the Gis object header; the others are opaque blocks.
 using System;
