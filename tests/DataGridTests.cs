@@ -274,7 +274,7 @@ namespace Tests
             join.Properties.Add("Land:Parcels.Id");
             join.Properties.Add("Land:Owners.OwnerId");
             m_ws.Joins.Add(join);
-            Assert.Equal(1, (int)M1("bki"));
+            Assert.Equal(1, (int)M1("GetJoinCount"));
 
             var form = new JoinsForm(null, null);
             DataGridView g = Get<DataGridView>(form, "GridViewData");
