@@ -1,5 +1,5 @@
 internal partial class Module1 {
-    internal static unsafe std.kr* InitCheckedIterator(std.kr* iterator, ResourceManagement.IMapResource** _Ptr, std._Container_base* _Pvector) {
+    internal static unsafe std.ResourceVectorConstIterator* InitCheckedIterator(std.ResourceVectorConstIterator* iterator, ResourceManagement.IMapResource** _Ptr, std._Container_base* _Pvector) {
         *(int*)iterator = 0;
 
         // The iterator is valid only if its pointer lies within the container's first-to-last
@@ -14,14 +14,14 @@ internal partial class Module1 {
         return iterator;
     }
 
-    internal static unsafe std.kp* InitIterator(std.kp* iterator) {
+    internal static unsafe std.ResourceVectorIterator* InitIterator(std.ResourceVectorIterator* iterator) {
         *(int*)iterator = 0;
         *(int*)((nint)iterator + 4) = 0;
         return iterator;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IteratorNotEqual(std.kp* iterator, std.kp* _Right) {
+    internal static unsafe bool IteratorNotEqual(std.ResourceVectorIterator* iterator, std.ResourceVectorIterator* _Right) {
         uint container = (uint)(*(int*)iterator);
         // Comparing iterators from different containers, or a detached iterator, reports an
         // invalid parameter before the positions are compared.
@@ -32,7 +32,7 @@ internal partial class Module1 {
         return *(int*)((nint)iterator + 4) != *(int*)((nint)_Right + 4);
     }
 
-    internal static unsafe std.le* ConstructList(std.le* list, std.ku* _Parg, std.lf* _Al) {
+    internal static unsafe std.le* ConstructList(std.le* list, std.WStringLess* _Parg, std.lf* _Al) {
         return list;
     }
 
@@ -43,22 +43,22 @@ internal partial class Module1 {
     }
 
     internal static unsafe std.ko.const_iterator* InitIterator(std.ko.const_iterator* iterator) {
-        axk(iterator);
+        ConstIteratorDec(iterator);
         return iterator;
     }
 
-    internal static unsafe std.lm* ConstructListValue(std.lm* value, std.ku _Parg) {
+    internal static unsafe std.lm* ConstructListValue(std.lm* value, std.WStringLess _Parg) {
         return value;
     }
 
-    internal static unsafe std.lv* ConstructFactoryPair(std.lv* pair, char* _Val1, ResourceManagement.IRMFactory* _Val2) {
+    internal static unsafe std.FactoryPair* ConstructFactoryPair(std.FactoryPair* pair, char* _Val1, ResourceManagement.IRMFactory* _Val2) {
         *(char**)pair = _Val1;
         *(ResourceManagement.IRMFactory**)((nint)pair + 4) = _Val2;
         return pair;
     }
 
     internal static unsafe void Distance(std.ko.iterator _First, std.ko.iterator _Last, uint* _Off) {
-        aye(_First, _Last, _Off, default(std.bidirectional_iterator_tag));
+        BidirectionalDistance(_First, _Last, _Off, default(std.bidirectional_iterator_tag));
     }
 
     internal static unsafe ResourceManagement.IMapResource** CopyRange(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest) {
@@ -73,7 +73,7 @@ internal partial class Module1 {
         return (ResourceManagement.IMapResource**)((nint)_Dest + bytes);
     }
 
-    internal static unsafe ResourceManagement.IMapResource** MoveIntoVector(std.lb* vector, ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Ptr) {
+    internal static unsafe ResourceManagement.IMapResource** MoveIntoVector(std.ResourceVector* vector, ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Ptr) {
         uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
         int bytes = (int)count * 4;
         if (count > 0u) {
@@ -83,7 +83,7 @@ internal partial class Module1 {
         return (ResourceManagement.IMapResource**)((nint)_Ptr + bytes);
     }
 
-    internal static unsafe void DestroyRange(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, std.lc* _Al) {
+    internal static unsafe void DestroyRange(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, std.ResourcePointerAllocator* _Al) {
     }
 
     internal static unsafe void SwapBytes(sbyte* _Left, sbyte* _Right) {
@@ -101,7 +101,7 @@ internal partial class Module1 {
 
     internal static unsafe void DestroyNodeValue(std.le._Node* _Ptr) {
         std.kw* value = (std.kw*)((nint)_Ptr + 12);
-        cjd((std.br*)value);
+        WStringDestruct((std.WString*)value);
     }
 
     internal static unsafe std.lq* ConstructValueAllocator(std.lq* allocator, std.lf* other) {
@@ -120,7 +120,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void* DeleteNode(std.le._Node* node, uint flags) {
         std.kw* value = (std.kw*)((nint)node + 12);
-        cjd((std.br*)value);
+        WStringDestruct((std.WString*)value);
         if ((flags & 1u) != 0u) {
             delete((void*)node);
         }
@@ -130,10 +130,10 @@ internal partial class Module1 {
 
     internal static unsafe void DestructNode(std.le._Node* node) {
         std.kw* value = (std.kw*)((nint)node + 12);
-        cjd((std.br*)value);
+        WStringDestruct((std.WString*)value);
     }
 
-    internal static unsafe std.lv* ConstructFactoryPair(std.lv* pair, char** _Val1, ResourceManagement.IRMFactory** _Val2) {
+    internal static unsafe std.FactoryPair* ConstructFactoryPair(std.FactoryPair* pair, char** _Val1, ResourceManagement.IRMFactory** _Val2) {
         *(int*)pair = *(int*)_Val1;
         *(int*)((nint)pair + 4) = *(int*)_Val2;
         return pair;
@@ -165,7 +165,7 @@ internal partial class Module1 {
         return (ResourceManagement.IMapResource**)((nint)_Dest + bytes);
     }
 
-    internal static unsafe ResourceManagement.IMapResource** UninitializedCopy(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.lc* _Al) {
+    internal static unsafe ResourceManagement.IMapResource** UninitializedCopy(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.ResourcePointerAllocator* _Al) {
         uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
         int bytes = (int)count * 4;
         if (count > 0u) {
@@ -175,18 +175,18 @@ internal partial class Module1 {
         return (ResourceManagement.IMapResource**)((nint)_Dest + bytes);
     }
 
-    internal static unsafe void DestroyRange(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, std.lc* _Al, std._Scalar_ptr_iterator_tag pointerTag) {
+    internal static unsafe void DestroyRange(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, std.ResourcePointerAllocator* _Al, std._Scalar_ptr_iterator_tag pointerTag) {
     }
 
-    internal static unsafe ResourceManagement.IMapResource** CheckedBase(std.kp* _It) {
+    internal static unsafe ResourceManagement.IMapResource** CheckedBase(std.ResourceVectorIterator* _It) {
         return *(ResourceManagement.IMapResource***)((nint)_It + 4);
     }
 
-    internal static unsafe std._Scalar_ptr_iterator_tag GetPointerCategory(std.kp* first, ResourceManagement.IMapResource*** second) {
+    internal static unsafe std._Scalar_ptr_iterator_tag GetPointerCategory(std.ResourceVectorIterator* first, ResourceManagement.IMapResource*** second) {
         return default(std._Scalar_ptr_iterator_tag);
     }
 
-    internal static unsafe ResourceManagement.IMapResource** UninitializedCopy(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.lc* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag) {
+    internal static unsafe ResourceManagement.IMapResource** UninitializedCopy(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.ResourcePointerAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag) {
         uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
         int bytes = (int)count * 4;
         if (count > 0u) {
@@ -200,7 +200,7 @@ internal partial class Module1 {
         return *_It;
     }
 
-    internal static unsafe ResourceManagement.IMapResource** UninitializedMove(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.lc* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag) {
+    internal static unsafe ResourceManagement.IMapResource** UninitializedMove(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.ResourcePointerAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag) {
         uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
         int bytes = (int)count * 4;
         if (count > 0u) {
@@ -210,11 +210,11 @@ internal partial class Module1 {
         return (ResourceManagement.IMapResource**)((nint)_Dest + bytes);
     }
 
-    internal static unsafe ResourceManagement.IMapResource** CheckedBase(std.kp* _It, std._Different_checked_iterator_base_type_tag baseTag) {
+    internal static unsafe ResourceManagement.IMapResource** CheckedBase(std.ResourceVectorIterator* _It, std._Different_checked_iterator_base_type_tag baseTag) {
         return *(ResourceManagement.IMapResource***)((nint)_It + 4);
     }
 
-    internal static unsafe ResourceManagement.IMapResource** IteratorPointer(std.kp* iterator) {
+    internal static unsafe ResourceManagement.IMapResource** IteratorPointer(std.ResourceVectorIterator* iterator) {
         return *(ResourceManagement.IMapResource***)((nint)iterator + 4);
     }
 
@@ -242,7 +242,7 @@ internal partial class Module1 {
             hresult = error & 65535u | 2147942400u;
         }
 
-        amj((int)hresult);
+        ThrowHResult((int)hresult);
     }
 
     internal static unsafe void RegisterExitHandler() {
@@ -281,19 +281,19 @@ internal partial class Module1 {
     }
 
     internal static unsafe ResourceManagement.mu* Assign(ResourceManagement.mu* target, ResourceManagement.mu* source) {
-        bft((std.nl*)((nint)target + 4), (std.nl*)((nint)source + 4));
+        VectorAssign((std.nl*)((nint)target + 4), (std.nl*)((nint)source + 4));
         return target;
     }
 
     internal static unsafe void DestroyString(std.mv* value) {
-        cjd((std.br*)value);
+        WStringDestruct((std.WString*)value);
     }
 
     internal static unsafe void DestroyString(std.mw* value) {
-        cjd((std.br*)value);
+        WStringDestruct((std.WString*)value);
     }
 
-    internal static unsafe ResourceManagement.lz* Assign(ResourceManagement.lz* target, ResourceManagement.lz* source) {
+    internal static unsafe ResourceManagement.IResourceEnumerator* Assign(ResourceManagement.IResourceEnumerator* target, ResourceManagement.IResourceEnumerator* source) {
         *(int*)((nint)target + 4) = *(int*)((nint)source + 4);
         return target;
     }
@@ -308,8 +308,8 @@ internal partial class Module1 {
     /// is never changed while it is being enumerated. Each copy keeps the predicate and object but
     /// carries the new subject.
     /// </summary>
-    internal static unsafe ResourceManagement.RMStatus ReplaceSubjectUri(ResourceManagement.ResourceManagerImp* manager, Redland.Model pModel, std.br* strOldUri, std.br* strNewUri) {
-        string oldUri = new string(cjo(strOldUri));
+    internal static unsafe ResourceManagement.RMStatus ReplaceSubjectUri(ResourceManagement.ResourceManagerImp* manager, Redland.Model pModel, std.WString* strOldUri, std.WString* strNewUri) {
+        string oldUri = new string(WStringCStr(strOldUri));
         System.Collections.IEnumerator statements = null;
         ResourceManagement.RMStatus status = FindStatements(ref statements, pModel, oldUri, null, null);
         // A failed lookup, or a lookup that yields no stream, leaves the store unchanged and
@@ -325,7 +325,7 @@ internal partial class Module1 {
                 continue;
             }
 
-            string newUri = new string(cjo(strNewUri));
+            string newUri = new string(WStringCStr(strNewUri));
             string predicateUri = statement.Predicate.Uri.ToString();
             Redland.Node currentObject = statement.Object;
             bool isLiteral = Redland.NodeType.Literal == currentObject.Type;
@@ -348,7 +348,7 @@ internal partial class Module1 {
         // Removal runs after the enumeration has finished and before the new statements are added.
         // If the order were reversed, a new URI equal to the old one would have its fresh
         // statements deleted.
-        status = RemoveStatements(pModel, new string(cjo(strOldUri)), null, null);
+        status = RemoveStatements(pModel, new string(WStringCStr(strOldUri)), null, null);
         foreach (Redland.Statement replacement in replacements) {
             pModel.AddStatement(replacement);
         }
@@ -356,7 +356,7 @@ internal partial class Module1 {
         return status;
     }
 
-    internal static unsafe ResourceManagement.RMStatus SaveModel(ResourceManagement.ResourceManagerImp* manager, std.br* rstrUrl, Redland.Model pModel) {
+    internal static unsafe ResourceManagement.RMStatus SaveModel(ResourceManagement.ResourceManagerImp* manager, std.WString* rstrUrl, Redland.Model pModel) {
         // The store is first written to a temporary file, and the target is replaced only after
         // that write returns. Any existing target is deleted before the move, because File.Move
         // fails when the destination exists.
@@ -364,7 +364,7 @@ internal partial class Module1 {
         string tempFile = System.IO.Path.GetTempFileName();
         serializer.SerializeModel(tempFile, new Redland.Uri(tempFile), pModel);
 
-        string targetFile = new string(cjo(rstrUrl));
+        string targetFile = new string(WStringCStr(rstrUrl));
         if (System.IO.File.Exists(targetFile)) {
             System.IO.File.Delete(targetFile);
         }
@@ -383,19 +383,19 @@ internal partial class Module1 {
         return target;
     }
 
-    internal static unsafe ResourceManagement.ma* Assign(ResourceManagement.ma* target, ResourceManagement.ma* source) {
-        bgx((std.np*)((nint)target + 4), (std.np*)((nint)source + 4));
+    internal static unsafe ResourceManagement.MetaDataCollection* Assign(ResourceManagement.MetaDataCollection* target, ResourceManagement.MetaDataCollection* source) {
+        VectorAssign((std.MetaDataVector*)((nint)target + 4), (std.MetaDataVector*)((nint)source + 4));
         return target;
     }
 
-    internal static unsafe ResourceManagement.RMStatus EnumerateAll(ResourceManagement.ResourceManagerImp* manager, ResourceManagement.lz** ppEnum, std.br* strUri) {
-        ni* modelHandle;
+    internal static unsafe ResourceManagement.RMStatus EnumerateAll(ResourceManagement.ResourceManagerImp* manager, ResourceManagement.IResourceEnumerator** ppEnum, std.WString* strUri) {
+        ModelHandle* modelHandle;
         // The flag byte at offset 92 picks the model handle at offset 96 over the one at offset 8.
         // The same test appears in UsesSecondaryModel.
         if (*(byte*)((nint)manager + 92) != 0) {
-            modelHandle = (ni*)((nint)manager + 96);
+            modelHandle = (ModelHandle*)((nint)manager + 96);
         } else {
-            modelHandle = (ni*)((nint)manager + 8);
+            modelHandle = (ModelHandle*)((nint)manager + 8);
         }
 
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)modelHandle);
@@ -405,12 +405,12 @@ internal partial class Module1 {
         return bcz(manager, ppEnum, strUri, model, true);
     }
 
-    internal static unsafe ResourceManagement.RMStatus EnumerateDirect(ResourceManagement.ResourceManagerImp* manager, ResourceManagement.lz** ppEnum, std.br* strUri) {
-        ni* modelHandle;
+    internal static unsafe ResourceManagement.RMStatus EnumerateDirect(ResourceManagement.ResourceManagerImp* manager, ResourceManagement.IResourceEnumerator** ppEnum, std.WString* strUri) {
+        ModelHandle* modelHandle;
         if (*(byte*)((nint)manager + 92) != 0) {
-            modelHandle = (ni*)((nint)manager + 96);
+            modelHandle = (ModelHandle*)((nint)manager + 96);
         } else {
-            modelHandle = (ni*)((nint)manager + 8);
+            modelHandle = (ModelHandle*)((nint)manager + 8);
         }
 
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)modelHandle);
@@ -427,7 +427,7 @@ internal partial class Module1 {
         // returned. A null handler is the only Failure case.
         int resolver = *(int*)((nint)manager + 4);
         if (0 != resolver) {
-            cbz(resolver, pHandler);
+            ResourceResolverRegisterSchemeHandler(resolver, pHandler);
         }
 
         return ResourceManagement.RMStatus.Success;
@@ -442,18 +442,18 @@ internal partial class Module1 {
         // still reports Success.
         int resolver = *(int*)((nint)manager + 4);
         if (0 != resolver) {
-            ccb(resolver, pHandler);
+            ResourceResolverUnregisterSchemeHandler(resolver, pHandler);
         }
 
         return ResourceManagement.RMStatus.Success;
     }
 
     internal static unsafe void DestroyString(std.mz* value) {
-        cjd((std.br*)value);
+        WStringDestruct((std.WString*)value);
     }
 
     internal static unsafe void DestroyString(std.na* value) {
-        cjd((std.br*)value);
+        WStringDestruct((std.WString*)value);
     }
 
     /// <summary>
@@ -512,13 +512,13 @@ internal partial class Module1 {
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ResourceExists(ResourceManagement.ResourceManagerImp* manager, Redland.Model pModel, std.br* strUri) {
-        string uri = new string(cjo(strUri));
+    internal static unsafe bool ResourceExists(ResourceManagement.ResourceManagerImp* manager, Redland.Model pModel, std.WString* strUri) {
+        string uri = new string(WStringCStr(strUri));
         System.Collections.IEnumerator statements = null;
         return ResourceManagement.RMStatus.Success == FindStatements(ref statements, pModel, uri, null, null) && statements != null && statements.MoveNext();
     }
 
-    internal static unsafe void FreeBuffer(ATL.dn* converter) {
+    internal static unsafe void FreeBuffer(ATL.WideToMultiByteConverter* converter) {
         sbyte* buffer = *(sbyte**)converter;
         // The buffer is freed only when it is not the inline storage at offset 4. Short
         // conversions live inside the converter and must not be passed to free.
@@ -527,7 +527,7 @@ internal partial class Module1 {
         }
     }
 
-    internal static unsafe sbyte* GetBuffer(ATL.dn* converter) {
+    internal static unsafe sbyte* GetBuffer(ATL.WideToMultiByteConverter* converter) {
         return *(sbyte**)converter;
     }
 
@@ -547,15 +547,15 @@ internal partial class Module1 {
         return (uint)(*(int*)((nint)list + 8));
     }
 
-    internal static unsafe std.md.iterator* End(std.md* list, std.md.iterator* iterator) {
+    internal static unsafe std.ResourceTypeMap.iterator* End(std.ResourceTypeMap* list, std.ResourceTypeMap.iterator* iterator) {
         *(int*)((nint)iterator + 4) = *(int*)((nint)list + 4);
-        *(std.md**)iterator = list;
+        *(std.ResourceTypeMap**)iterator = list;
         return iterator;
     }
 
-    internal static unsafe std.md.const_iterator* End(std.md* list, std.md.const_iterator* iterator) {
+    internal static unsafe std.ResourceTypeMap.const_iterator* End(std.ResourceTypeMap* list, std.ResourceTypeMap.const_iterator* iterator) {
         *(int*)((nint)iterator + 4) = *(int*)((nint)list + 4);
-        *(std.md**)iterator = list;
+        *(std.ResourceTypeMap**)iterator = list;
         return iterator;
     }
 
@@ -565,19 +565,19 @@ internal partial class Module1 {
         return iterator;
     }
 
-    internal static unsafe std.mj.iterator* End(std.mj* list, std.mj.iterator* iterator) {
+    internal static unsafe std.WStringSet.iterator* End(std.WStringSet* list, std.WStringSet.iterator* iterator) {
         *(int*)((nint)iterator + 4) = *(int*)((nint)list + 4);
-        *(std.mj**)iterator = list;
+        *(std.WStringSet**)iterator = list;
         return iterator;
     }
 
-    internal static unsafe std.mf.iterator* End(std.mf* list, std.mf.iterator* iterator) {
+    internal static unsafe std.ListenerSet.iterator* End(std.ListenerSet* list, std.ListenerSet.iterator* iterator) {
         *(int*)((nint)iterator + 4) = *(int*)((nint)list + 4);
-        *(std.mf**)iterator = list;
+        *(std.ListenerSet**)iterator = list;
         return iterator;
     }
 
-    internal static unsafe std.nh* ConstructPtr(std.nh* pointer, ResourceManagement.ResourceResolver* _Ptr) {
+    internal static unsafe std.ResourceResolverPtr* ConstructPtr(std.ResourceResolverPtr* pointer, ResourceManagement.ResourceResolver* _Ptr) {
         *(ResourceManagement.ResourceResolver**)pointer = _Ptr;
         return pointer;
     }
@@ -586,19 +586,19 @@ internal partial class Module1 {
     /// The resolver is owned here: destroying the holder also destroys and deletes the resolver it
     /// points to.
     /// </summary>
-    internal static unsafe void DestroyPtr(std.nh* pointer) {
+    internal static unsafe void DestroyPtr(std.ResourceResolverPtr* pointer) {
         ResourceManagement.ResourceResolver* resolver = *(ResourceManagement.ResourceResolver**)pointer;
         if (resolver != null) {
-            cbu(resolver);
+            ResourceResolverDestruct(resolver);
             delete((void*)resolver);
         }
     }
 
-    internal static unsafe ResourceManagement.ResourceResolver* GetPtr(std.nh* pointer) {
+    internal static unsafe ResourceManagement.ResourceResolver* GetPtr(std.ResourceResolverPtr* pointer) {
         return *(ResourceManagement.ResourceResolver**)pointer;
     }
 
-    internal static unsafe ResourceManagement.ResourceResolver* DereferencePtr(std.nh* pointer) {
+    internal static unsafe ResourceManagement.ResourceResolver* DereferencePtr(std.ResourceResolverPtr* pointer) {
         return *(ResourceManagement.ResourceResolver**)pointer;
     }
 
@@ -606,11 +606,11 @@ internal partial class Module1 {
     /// Resetting to the pointer already held does nothing, so the object is not destroyed and then
     /// kept. Any other old resolver is torn down and deleted first.
     /// </summary>
-    internal static unsafe void ResetPtr(std.nh* pointer, ResourceManagement.ResourceResolver* _Ptr) {
+    internal static unsafe void ResetPtr(std.ResourceResolverPtr* pointer, ResourceManagement.ResourceResolver* _Ptr) {
         ResourceManagement.ResourceResolver* current = *(ResourceManagement.ResourceResolver**)pointer;
         if (_Ptr != current) {
             if (current != null) {
-                cbu(current);
+                ResourceResolverDestruct(current);
                 delete((void*)current);
             }
         }
@@ -619,7 +619,7 @@ internal partial class Module1 {
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe ni* AllocModelHandle(ni* root) {
+    internal static unsafe ModelHandle* AllocModelHandle(ModelHandle* root) {
         // The handle starts out holding null. SetModel fills in its target later, and
         // FreeModelHandle must run exactly once to release it.
         System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
@@ -628,7 +628,7 @@ internal partial class Module1 {
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeModelHandle(ni* root) {
+    internal static unsafe void FreeModelHandle(ModelHandle* root) {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         // The slot is zeroed after Free, so a later read gives a null handle instead of a freed
@@ -638,27 +638,27 @@ internal partial class Module1 {
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe ni* SetModel(ni* root, Redland.Model model) {
+    internal static unsafe ModelHandle* SetModel(ModelHandle* root, Redland.Model model) {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         handle.Target = model;
         return root;
     }
 
-    internal static unsafe Redland.Model GetModel(ni* root) {
+    internal static unsafe Redland.Model GetModel(ModelHandle* root) {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         return (Redland.Model)handle.Target;
     }
 
-    internal static unsafe Redland.Model ToModel(ni* root) {
+    internal static unsafe Redland.Model ToModel(ModelHandle* root) {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         return (Redland.Model)handle.Target;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe nj* AllocHandlerMapHandle(nj* root) {
+    internal static unsafe HandlerMapHandle* AllocHandlerMapHandle(HandlerMapHandle* root) {
         // This works like AllocModelHandle but holds the handler dictionary. It pairs with
         // FreeHandlerMapHandle.
         System.IntPtr handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
@@ -667,7 +667,7 @@ internal partial class Module1 {
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeHandlerMapHandle(nj* root) {
+    internal static unsafe void FreeHandlerMapHandle(HandlerMapHandle* root) {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         // The slot is cleared after Free so the released handle is not used again.
@@ -676,14 +676,14 @@ internal partial class Module1 {
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe nj* SetHandlerMap(nj* root, System.Collections.Generic.Dictionary<ResourceManagement.MetaDataType, ResourceManagement.IMetaDataHandler> handlers) {
+    internal static unsafe HandlerMapHandle* SetHandlerMap(HandlerMapHandle* root, System.Collections.Generic.Dictionary<ResourceManagement.MetaDataType, ResourceManagement.IMetaDataHandler> handlers) {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         handle.Target = handlers;
         return root;
     }
 
-    internal static unsafe System.Collections.Generic.Dictionary<ResourceManagement.MetaDataType, ResourceManagement.IMetaDataHandler> GetHandlerMap(nj* root) {
+    internal static unsafe System.Collections.Generic.Dictionary<ResourceManagement.MetaDataType, ResourceManagement.IMetaDataHandler> GetHandlerMap(HandlerMapHandle* root) {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
         return (System.Collections.Generic.Dictionary<ResourceManagement.MetaDataType, ResourceManagement.IMetaDataHandler>)handle.Target;
@@ -707,7 +707,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void Clear(ResourceManagement.mu* list) {
-        bku((std.nl*)((nint)list + 4));
+        VectorClear((std.nl*)((nint)list + 4));
     }
 
     /// <summary>
@@ -749,14 +749,14 @@ internal partial class Module1 {
         *(sbyte*)((nint)enumerator + 20) = 1;
     }
 
-    internal static unsafe std.mj.iterator* InitIterator(std.mj.iterator* iterator) {
+    internal static unsafe std.WStringSet.iterator* InitIterator(std.WStringSet.iterator* iterator) {
         *(int*)iterator = 0;
         *(int*)((nint)iterator + 4) = 0;
         return iterator;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IteratorNotEqual(std.mj.const_iterator* iterator, std.mj.const_iterator* _Right) {
+    internal static unsafe bool IteratorNotEqual(std.WStringSet.const_iterator* iterator, std.WStringSet.const_iterator* _Right) {
         uint container = (uint)(*(int*)iterator);
         if (container == 0u || (int)container != *(int*)_Right) {
             _invalid_parameter_noinfo();
@@ -765,31 +765,31 @@ internal partial class Module1 {
         return *(int*)((nint)iterator + 4) != *(int*)((nint)_Right + 4);
     }
 
-    internal static unsafe ResourceManagement.nm* ConstructPtr(ResourceManagement.nm* pointer) {
+    internal static unsafe ResourceManagement.ResourceEnumeratorPtr* ConstructPtr(ResourceManagement.ResourceEnumeratorPtr* pointer) {
         *(int*)pointer = 0;
         return pointer;
     }
 
-    internal static unsafe ResourceManagement.nm* ConstructPtr(ResourceManagement.nm* pointer, ResourceManagement.lz* pT) {
-        *(ResourceManagement.lz**)pointer = pT;
+    internal static unsafe ResourceManagement.ResourceEnumeratorPtr* ConstructPtr(ResourceManagement.ResourceEnumeratorPtr* pointer, ResourceManagement.IResourceEnumerator* pT) {
+        *(ResourceManagement.IResourceEnumerator**)pointer = pT;
         return pointer;
     }
 
-    internal static unsafe ResourceManagement.lz* GetPtr(ResourceManagement.nm* pointer) {
-        return *(ResourceManagement.lz**)pointer;
+    internal static unsafe ResourceManagement.IResourceEnumerator* GetPtr(ResourceManagement.ResourceEnumeratorPtr* pointer) {
+        return *(ResourceManagement.IResourceEnumerator**)pointer;
     }
 
-    internal static unsafe ResourceManagement.lz** AddressOfPtr(ResourceManagement.nm* pointer) {
-        return (ResourceManagement.lz**)pointer;
+    internal static unsafe ResourceManagement.IResourceEnumerator** AddressOfPtr(ResourceManagement.ResourceEnumeratorPtr* pointer) {
+        return (ResourceManagement.IResourceEnumerator**)pointer;
     }
 
-    internal static unsafe std.mf.iterator* InitIterator(std.mf.iterator* iterator) {
-        bqv((std.mf.const_iterator*)iterator);
+    internal static unsafe std.ListenerSet.iterator* InitIterator(std.ListenerSet.iterator* iterator) {
+        bqv((std.ListenerSet.const_iterator*)iterator);
         return iterator;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IteratorNotEqual(std.mf.const_iterator* iterator, std.mf.const_iterator* _Right) {
+    internal static unsafe bool IteratorNotEqual(std.ListenerSet.const_iterator* iterator, std.ListenerSet.const_iterator* _Right) {
         uint container = (uint)(*(int*)iterator);
         if (container == 0u || (int)container != *(int*)_Right) {
             _invalid_parameter_noinfo();
@@ -798,16 +798,16 @@ internal partial class Module1 {
         return *(int*)((nint)iterator + 4) != *(int*)((nint)_Right + 4);
     }
 
-    internal static unsafe ResourceManagement.nn* ConstructPtr(ResourceManagement.nn* pointer, ResourceManagement.la* pT) {
-        *(ResourceManagement.la**)pointer = pT;
+    internal static unsafe ResourceManagement.CountedObjectPtr* ConstructPtr(ResourceManagement.CountedObjectPtr* pointer, ResourceManagement.CountedObject* pT) {
+        *(ResourceManagement.CountedObject**)pointer = pT;
         return pointer;
     }
 
-    internal static unsafe ResourceManagement.la* GetPtr(ResourceManagement.nn* pointer) {
-        return *(ResourceManagement.la**)pointer;
+    internal static unsafe ResourceManagement.CountedObject* GetPtr(ResourceManagement.CountedObjectPtr* pointer) {
+        return *(ResourceManagement.CountedObject**)pointer;
     }
 
-    internal static unsafe uint Count(ResourceManagement.ma* list) {
+    internal static unsafe uint Count(ResourceManagement.MetaDataCollection* list) {
         uint first = (uint)(*(int*)((nint)list + 4 + 4));
         int count;
         if (first == 0u) {

@@ -8,7 +8,7 @@ internal partial class Module1
     /// Frees the element buffer of a pointer vector and zeroes first, last and end-of-storage, so
     /// the vector reads as empty (size and capacity 0) afterwards.
     /// </summary>
-    internal unsafe static void bgw(np* h)
+    internal unsafe static void VectorDestruct(MetaDataVector* h)
     {
         uint ptr = (uint)(*(int*)((byte*)h + 4));
         if (ptr != 0U)
@@ -24,7 +24,7 @@ internal partial class Module1
     /// Assigns the contents of _Right into h; self-assignment returns h unchanged. Element counts
     /// are byte spans shifted right by 2, since each slot holds a 4-byte pointer.
     /// </summary>
-    internal unsafe static np* bgx(np* h, np* _Right)
+    internal unsafe static MetaDataVector* VectorAssign(MetaDataVector* h, MetaDataVector* _Right)
     {
         if (h != _Right)
         {
@@ -37,10 +37,10 @@ internal partial class Module1
                 // Count is (last - first) >> 2, e.g. a span of 12 bytes gives 3 elements.
                 rightCount = rightLast - (int)rightFirst >> 2;
             }
-            // An empty source only empties h through bma; the buffer of h is not freed here.
+            // An empty source only empties h through VectorClear; the buffer of h is not freed here.
             if (rightCount == 0)
             {
-                bma(h);
+                VectorClear(h);
                 return h;
             }
             uint first = (uint)(*(int*)((byte*)h + 4));
@@ -49,7 +49,7 @@ internal partial class Module1
             // ones and the end is moved back, so no allocation happens.
             if ((uint)rightCount <= (uint)size)
             {
-                bwe((ResourceManagement.MetaData**)rightFirst, (ResourceManagement.MetaData**)rightLast, (ResourceManagement.MetaData**)first);
+                CopyPointerRange((ResourceManagement.MetaData**)rightFirst, (ResourceManagement.MetaData**)rightLast, (ResourceManagement.MetaData**)first);
                 uint copiedFirst = (uint)(*(int*)((byte*)_Right + 4));
                 int copiedCount = copiedFirst == 0U ? 0 : *(int*)((byte*)_Right + 8) - (int)copiedFirst >> 2;
                 *(int*)((byte*)h + 8) = copiedCount * 4 + *(int*)((byte*)h + 4);
@@ -63,24 +63,24 @@ internal partial class Module1
                 {
                     // mid is the source element that lines up with the current end of h: the first
                     // size elements overwrite existing slots, and the rest are appended after them
-                    // through bwf.
-                    ResourceManagement.MetaData** mid = (ResourceManagement.MetaData**)(bly(h) * 4U + rightFirst);
-                    bwe((ResourceManagement.MetaData**)rightFirst, mid, (ResourceManagement.MetaData**)first);
-                    *(int*)((byte*)h + 8) = (int)bwf(h, mid, (ResourceManagement.MetaData**)(*(int*)((byte*)_Right + 8)), (ResourceManagement.MetaData**)(*(int*)((byte*)h + 8)));
+                    // through VectorUninitializedCopy.
+                    ResourceManagement.MetaData** mid = (ResourceManagement.MetaData**)(VectorSize(h) * 4U + rightFirst);
+                    CopyPointerRange((ResourceManagement.MetaData**)rightFirst, mid, (ResourceManagement.MetaData**)first);
+                    *(int*)((byte*)h + 8) = (int)VectorUninitializedCopy(h, mid, (ResourceManagement.MetaData**)(*(int*)((byte*)_Right + 8)), (ResourceManagement.MetaData**)(*(int*)((byte*)h + 8)));
                 }
                 else
                 {
-                    // The old buffer must be released before bmb, because bmb zeroes all three
+                    // The old buffer must be released before VectorBuy, because VectorBuy zeroes all three
                     // pointers and would otherwise lose it.
                     if (first != 0U)
                     {
                         delete((void*)first);
                     }
-                    // bmb returns false for a zero request, so the copy runs only when storage was
+                    // VectorBuy returns false for a zero request, so the copy runs only when storage was
                     // obtained; otherwise h stays empty.
-                    if (bmb(h, bly(_Right)))
+                    if (VectorBuy(h, VectorSize(_Right)))
                     {
-                        *(int*)((byte*)h + 8) = (int)bwf(h, (ResourceManagement.MetaData**)(*(int*)((byte*)_Right + 4)), (ResourceManagement.MetaData**)(*(int*)((byte*)_Right + 8)), (ResourceManagement.MetaData**)(*(int*)((byte*)h + 4)));
+                        *(int*)((byte*)h + 8) = (int)VectorUninitializedCopy(h, (ResourceManagement.MetaData**)(*(int*)((byte*)_Right + 4)), (ResourceManagement.MetaData**)(*(int*)((byte*)_Right + 8)), (ResourceManagement.MetaData**)(*(int*)((byte*)h + 4)));
                     }
                 }
             }
@@ -88,7 +88,7 @@ internal partial class Module1
         return h;
     }
 
-    internal unsafe static md.const_iterator* bgz(md.const_iterator* h)
+    internal unsafe static ResourceTypeMap.const_iterator* bgz(ResourceTypeMap.const_iterator* h)
     {
         bmj(h);
         return h;
@@ -99,7 +99,7 @@ internal partial class Module1
     /// non-null container, otherwise the invalid-parameter handler runs before the comparison.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bha(md.const_iterator* h, md.const_iterator* _Right)
+    internal unsafe static bool ConstIteratorNotEqual(ResourceTypeMap.const_iterator* h, ResourceTypeMap.const_iterator* _Right)
     {
         uint ptr = *(uint*)h;
         bool flag;
@@ -119,7 +119,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bhd(me.const_iterator* h, me.const_iterator* _Right)
+    internal unsafe static bool ConstIteratorNotEqual(me.const_iterator* h, me.const_iterator* _Right)
     {
         uint num = *(uint*)h;
         bool flag;
@@ -132,12 +132,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Runs the resolver's teardown through cbu, then frees its memory only when bit 0 of s is set;
+    /// Runs the resolver's teardown through ResourceResolverDestruct, then frees its memory only when bit 0 of s is set;
     /// the pointer is returned either way.
     /// </summary>
-    internal unsafe static void* bhe(ResourceManagement.ResourceResolver* h, uint s)
+    internal unsafe static void* ResourceResolverDeletingDestruct(ResourceManagement.ResourceResolver* h, uint s)
     {
-        cbu(h);
+        ResourceResolverDestruct(h);
         if ((s & 0x1U) != 0U)
         {
             delete((void*)h);
@@ -156,7 +156,7 @@ internal partial class Module1
     /// inline 128-byte area at offset 4 when that is large enough. A null input leaves a null
     /// buffer pointer.
     /// </summary>
-    internal unsafe static void bhl(ATL.dn* h, char* psz, uint nConvertCodePage)
+    internal unsafe static void ConvertWideToMultiByte(ATL.WideToMultiByteConverter* h, char* psz, uint nConvertCodePage)
     {
         if (psz == null)
         {
@@ -169,7 +169,7 @@ internal partial class Module1
             // The first guess allows 4 bytes per UTF-16 unit, e.g. 10 units with terminator give a
             // 40-byte buffer.
             int num2 = num3 << 2;
-            bwg((sbyte**)h, num2, (sbyte*)((byte*)h + 4), 128);
+            AllocateConversionBuffer((sbyte**)h, num2, (sbyte*)((byte*)h + 4), 128);
             if (WideCharToMultiByte(nConvertCodePage, 0U, psz, num3, (sbyte*)(*(int*)h), num2, null, null) == 0)
             {
                 // 122 is ERROR_INSUFFICIENT_BUFFER; only in that case is the exact size requested
@@ -180,7 +180,7 @@ internal partial class Module1
                     // With a null output buffer and size 0, WideCharToMultiByte returns the number
                     // of bytes needed.
                     num2 = WideCharToMultiByte(nConvertCodePage, 0U, psz, num3, null, 0, null, null);
-                    bwg((sbyte**)h, num2, (sbyte*)((byte*)h + 4), 128);
+                    AllocateConversionBuffer((sbyte**)h, num2, (sbyte*)((byte*)h + 4), 128);
                     if (WideCharToMultiByte(nConvertCodePage, 0U, psz, num3, (sbyte*)(*(int*)h), num2, null, null) != 0)
                     {
                         return;
@@ -196,27 +196,27 @@ internal partial class Module1
         return h;
     }
 
-    internal unsafe static sbyte* bhn(oc._Node* _Pnode)
+    internal unsafe static sbyte* NodeIsNil(oc._Node* _Pnode)
     {
         return (sbyte*)((byte*)_Pnode + 45);
     }
 
-    internal unsafe static br* bho(oc._Node* _Pnode)
+    internal unsafe static WString* NodeKey(oc._Node* _Pnode)
     {
-        return (br*)((byte*)_Pnode + 12);
+        return (WString*)((byte*)_Pnode + 12);
     }
 
-    internal unsafe static oc._Node** bhp(oc._Node* _Pnode)
+    internal unsafe static oc._Node** NodeLeft(oc._Node* _Pnode)
     {
         return (oc._Node**)_Pnode;
     }
 
-    internal unsafe static oc._Node** bhq(oc._Node* _Pnode)
+    internal unsafe static oc._Node** NodeRight(oc._Node* _Pnode)
     {
         return (oc._Node**)((byte*)_Pnode + 8);
     }
 
-    internal unsafe static mw* bhr(oc._Node* _Pnode)
+    internal unsafe static mw* NodeValue(oc._Node* _Pnode)
     {
         return (mw*)((byte*)_Pnode + 12);
     }
@@ -225,7 +225,7 @@ internal partial class Module1
     /// Looks up _Keyval through bnm and wraps the resulting node in an iterator owned by h. The
     /// node is stored before the owner check, and the owner is written only after it.
     /// </summary>
-    internal unsafe static mc.iterator* bht(mc* h, mc.iterator* s, br* _Keyval)
+    internal unsafe static mc.iterator* bht(mc* h, mc.iterator* s, WString* _Keyval)
     {
         oc._Node* ptr = bnm(h, _Keyval);
         *(int*)s = 0;
@@ -238,7 +238,7 @@ internal partial class Module1
         return s;
     }
 
-    internal unsafe static mc.const_iterator* bht(mc* h, mc.const_iterator* s, br* _Keyval)
+    internal unsafe static mc.const_iterator* bht(mc* h, mc.const_iterator* s, WString* _Keyval)
     {
         oc._Node* ptr = bnm(h, _Keyval);
         *(int*)s = 0;
@@ -257,7 +257,7 @@ internal partial class Module1
     /// follows right links only. The byte at offset 45 is set on the sentinel node, which ends the
     /// walk.
     /// </summary>
-    internal unsafe static void bhv(mc* h, oc._Node* _Rootnode)
+    internal unsafe static void TreeErase(mc* h, oc._Node* _Rootnode)
     {
         oc._Node* ptr = _Rootnode;
         if (*(sbyte*)((byte*)_Rootnode + 45) == 0)
@@ -265,11 +265,11 @@ internal partial class Module1
             mc* ptr2 = (mc*)((byte*)h + 1);
             do
             {
-                bhv(h, (oc._Node*)(*(int*)((byte*)ptr + 8)));
+                TreeErase(h, (oc._Node*)(*(int*)((byte*)ptr + 8)));
                 ptr = (oc._Node*)(*(int*)ptr);
-                // bnt is given h + 1 and the node and runs before the delete, while the node's
+                // NodeAllocatorDestroy is given h + 1 and the node and runs before the delete, while the node's
                 // storage is still valid.
-                bnt((qc*)ptr2, _Rootnode);
+                NodeAllocatorDestroy((qc*)ptr2, _Rootnode);
                 delete((void*)_Rootnode);
                 _Rootnode = ptr;
             } while (*(sbyte*)((byte*)ptr + 45) == 0);
@@ -278,26 +278,26 @@ internal partial class Module1
 
     /// <summary>
     /// The head (sentinel) node is stored at offset 4 of the container. Its first word is returned
-    /// here; offset 4 is used by bhz and offset 8 by bhy.
+    /// here; offset 4 is used by TreeRootSlot and offset 8 by TreeRightmostSlot.
     /// </summary>
-    internal unsafe static oc._Node** bhx(mc* h)
+    internal unsafe static oc._Node** TreeLeftmostSlot(mc* h)
     {
         return (oc._Node**)(*(int*)((byte*)h + 4));
     }
 
-    internal unsafe static oc._Node** bhy(mc* h)
+    internal unsafe static oc._Node** TreeRightmostSlot(mc* h)
     {
         return (oc._Node**)(*(int*)((byte*)h + 4) + 8);
     }
 
-    internal unsafe static oc._Node** bhz(mc* h)
+    internal unsafe static oc._Node** TreeRootSlot(mc* h)
     {
         return (oc._Node**)(*(int*)((byte*)h + 4) + 4);
     }
 
-    internal unsafe static br* bib(mw* _Val)
+    internal unsafe static WString* KeyOf(mw* _Val)
     {
-        return (br*)_Val;
+        return (WString*)_Val;
     }
 
     internal unsafe static od* bic(od* h)
@@ -305,32 +305,32 @@ internal partial class Module1
         return h;
     }
 
-    internal unsafe static sbyte* bid(om._Node* _Pnode)
+    internal unsafe static sbyte* NodeIsNil(om._Node* _Pnode)
     {
         return (sbyte*)((byte*)_Pnode + 21);
     }
 
-    internal unsafe static ResourceManagement.ResourceType* bie(om._Node* _Pnode)
+    internal unsafe static ResourceManagement.ResourceType* NodeKey(om._Node* _Pnode)
     {
         return (ResourceManagement.ResourceType*)((byte*)_Pnode + 12);
     }
 
-    internal unsafe static om._Node** bif(om._Node* _Pnode)
+    internal unsafe static om._Node** NodeLeft(om._Node* _Pnode)
     {
         return (om._Node**)_Pnode;
     }
 
-    internal unsafe static om._Node** big(om._Node* _Pnode)
+    internal unsafe static om._Node** NodeRight(om._Node* _Pnode)
     {
         return (om._Node**)((byte*)_Pnode + 8);
     }
 
-    internal unsafe static nd* bih(om._Node* _Pnode)
+    internal unsafe static nd* NodeValue(om._Node* _Pnode)
     {
         return (nd*)((byte*)_Pnode + 12);
     }
 
-    internal unsafe static md.iterator* bij(md* h, md.iterator* s, ResourceManagement.ResourceType* _Keyval)
+    internal unsafe static ResourceTypeMap.iterator* bij(ResourceTypeMap* h, ResourceTypeMap.iterator* s, ResourceManagement.ResourceType* _Keyval)
     {
         om._Node* ptr = boa(h, _Keyval);
         *(int*)s = 0;
@@ -343,7 +343,7 @@ internal partial class Module1
         return s;
     }
 
-    internal unsafe static md.const_iterator* bij(md* h, md.const_iterator* s, ResourceManagement.ResourceType* _Keyval)
+    internal unsafe static ResourceTypeMap.const_iterator* bij(ResourceTypeMap* h, ResourceTypeMap.const_iterator* s, ResourceManagement.ResourceType* _Keyval)
     {
         om._Node* ptr = boa(h, _Keyval);
         *(int*)s = 0;
@@ -357,17 +357,17 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same subtree teardown as bhv for the ResourceType-keyed tree. Here the sentinel flag sits at
+    /// Same subtree teardown as TreeErase for the ResourceType-keyed tree. Here the sentinel flag sits at
     /// offset 21 and no per-node step runs before the delete.
     /// </summary>
-    internal unsafe static void bil(md* h, om._Node* _Rootnode)
+    internal unsafe static void TreeErase(ResourceTypeMap* h, om._Node* _Rootnode)
     {
         om._Node* ptr = _Rootnode;
         if (*(sbyte*)((byte*)_Rootnode + 21) == 0)
         {
             do
             {
-                bil(h, (om._Node*)(*(int*)((byte*)ptr + 8)));
+                TreeErase(h, (om._Node*)(*(int*)((byte*)ptr + 8)));
                 ptr = (om._Node*)(*(int*)ptr);
                 delete((void*)_Rootnode);
                 _Rootnode = ptr;
@@ -375,22 +375,22 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static om._Node** bin(md* h)
+    internal unsafe static om._Node** TreeLeftmostSlot(ResourceTypeMap* h)
     {
         return (om._Node**)(*(int*)((byte*)h + 4));
     }
 
-    internal unsafe static om._Node** bio(md* h)
+    internal unsafe static om._Node** TreeRightmostSlot(ResourceTypeMap* h)
     {
         return (om._Node**)(*(int*)((byte*)h + 4) + 8);
     }
 
-    internal unsafe static om._Node** bip(md* h)
+    internal unsafe static om._Node** TreeRootSlot(ResourceTypeMap* h)
     {
         return (om._Node**)(*(int*)((byte*)h + 4) + 4);
     }
 
-    internal unsafe static ResourceManagement.ResourceType* bir(nd* _Val)
+    internal unsafe static ResourceManagement.ResourceType* KeyOf(nd* _Val)
     {
         return (ResourceManagement.ResourceType*)_Val;
     }
@@ -404,41 +404,41 @@ internal partial class Module1
     /// Orders ResourceType keys by their first 32-bit field as a signed value.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bit(mm* h, ResourceManagement.ResourceType* _Left, ResourceManagement.ResourceType* _Right)
+    internal unsafe static bool KeyLess(ResourceTypeLess* h, ResourceManagement.ResourceType* _Left, ResourceManagement.ResourceType* _Right)
     {
         return *(int*)_Left < *(int*)_Right;
     }
 
-    internal unsafe static sbyte* biu(ox._Node* _Pnode)
+    internal unsafe static sbyte* NodeIsNil(ox._Node* _Pnode)
     {
         return (sbyte*)((byte*)_Pnode + 45);
     }
 
-    internal unsafe static br* biv(ox._Node* _Pnode)
+    internal unsafe static WString* NodeKey(ox._Node* _Pnode)
     {
-        return (br*)((byte*)_Pnode + 12);
+        return (WString*)((byte*)_Pnode + 12);
     }
 
-    internal unsafe static ox._Node** biw(ox._Node* _Pnode)
+    internal unsafe static ox._Node** NodeLeft(ox._Node* _Pnode)
     {
         return (ox._Node**)_Pnode;
     }
 
-    internal unsafe static ox._Node** bix(ox._Node* _Pnode)
+    internal unsafe static ox._Node** NodeRight(ox._Node* _Pnode)
     {
         return (ox._Node**)((byte*)_Pnode + 8);
     }
 
-    internal unsafe static na* biy(ox._Node* _Pnode)
+    internal unsafe static na* NodeValue(ox._Node* _Pnode)
     {
         return (na*)((byte*)_Pnode + 12);
     }
 
     /// <summary>
-    /// Same subtree teardown for the tree whose sentinel flag is at offset 45. bov runs on each
+    /// Same subtree teardown for the tree whose sentinel flag is at offset 45. NodeAllocatorDestroy runs on each
     /// node before it is freed.
     /// </summary>
-    internal unsafe static void bjb(me* h, ox._Node* _Rootnode)
+    internal unsafe static void TreeErase(me* h, ox._Node* _Rootnode)
     {
         ox._Node* ptr = _Rootnode;
         if (*(sbyte*)((byte*)_Rootnode + 45) == 0)
@@ -446,33 +446,33 @@ internal partial class Module1
             me* ptr2 = (me*)((byte*)h + 1);
             do
             {
-                bjb(h, (ox._Node*)(*(int*)((byte*)ptr + 8)));
+                TreeErase(h, (ox._Node*)(*(int*)((byte*)ptr + 8)));
                 ptr = (ox._Node*)(*(int*)ptr);
-                bov((qi*)ptr2, _Rootnode);
+                NodeAllocatorDestroy((qi*)ptr2, _Rootnode);
                 delete((void*)_Rootnode);
                 _Rootnode = ptr;
             } while (*(sbyte*)((byte*)ptr + 45) == 0);
         }
     }
 
-    internal unsafe static ox._Node** bjd(me* h)
+    internal unsafe static ox._Node** TreeLeftmostSlot(me* h)
     {
         return (ox._Node**)(*(int*)((byte*)h + 4));
     }
 
-    internal unsafe static ox._Node** bje(me* h)
+    internal unsafe static ox._Node** TreeRightmostSlot(me* h)
     {
         return (ox._Node**)(*(int*)((byte*)h + 4) + 8);
     }
 
-    internal unsafe static ox._Node** bjf(me* h)
+    internal unsafe static ox._Node** TreeRootSlot(me* h)
     {
         return (ox._Node**)(*(int*)((byte*)h + 4) + 4);
     }
 
-    internal unsafe static br* bjh(na* _Val)
+    internal unsafe static WString* KeyOf(na* _Val)
     {
-        return (br*)_Val;
+        return (WString*)_Val;
     }
 
     internal unsafe static oy* bji(oy* h)
@@ -480,27 +480,27 @@ internal partial class Module1
         return h;
     }
 
-    internal unsafe static sbyte* bjj(pg._Node* _Pnode)
+    internal unsafe static sbyte* NodeIsNil(pg._Node* _Pnode)
     {
         return (sbyte*)((byte*)_Pnode + 41);
     }
 
-    internal unsafe static br* bjk(pg._Node* _Pnode)
+    internal unsafe static WString* NodeKey(pg._Node* _Pnode)
     {
-        return (br*)((byte*)_Pnode + 12);
+        return (WString*)((byte*)_Pnode + 12);
     }
 
-    internal unsafe static pg._Node** bjl(pg._Node* _Pnode)
+    internal unsafe static pg._Node** NodeLeft(pg._Node* _Pnode)
     {
         return (pg._Node**)_Pnode;
     }
 
-    internal unsafe static pg._Node** bjm(pg._Node* _Pnode)
+    internal unsafe static pg._Node** NodeRight(pg._Node* _Pnode)
     {
         return (pg._Node**)((byte*)_Pnode + 8);
     }
 
-    internal unsafe static mj.iterator* bjp(mj* h, mj.iterator* s, br* _Keyval)
+    internal unsafe static WStringSet.iterator* bjp(WStringSet* h, WStringSet.iterator* s, WString* _Keyval)
     {
         pg._Node* ptr = bpd(h, _Keyval);
         *(int*)s = 0;
@@ -513,12 +513,12 @@ internal partial class Module1
         return s;
     }
 
-    internal unsafe static pg._Node** bjr(mj* h)
+    internal unsafe static pg._Node** TreeRootSlot(WStringSet* h)
     {
         return (pg._Node**)(*(int*)((byte*)h + 4) + 4);
     }
 
-    internal unsafe static br* bjt(br* _Val)
+    internal unsafe static WString* KeyOf(WString* _Val)
     {
         return _Val;
     }
@@ -528,37 +528,37 @@ internal partial class Module1
         return h;
     }
 
-    internal unsafe static sbyte* bjx(po._Node* _Pnode)
+    internal unsafe static sbyte* NodeIsNil(po._Node* _Pnode)
     {
         return (sbyte*)((byte*)_Pnode + 17);
     }
 
-    internal unsafe static ResourceManagement.IResourceManagerEventListener** bjy(po._Node* _Pnode)
+    internal unsafe static ResourceManagement.IResourceManagerEventListener** NodeKey(po._Node* _Pnode)
     {
         return (ResourceManagement.IResourceManagerEventListener**)((byte*)_Pnode + 12);
     }
 
-    internal unsafe static po._Node** bjz(po._Node* _Pnode)
+    internal unsafe static po._Node** NodeLeft(po._Node* _Pnode)
     {
         return (po._Node**)_Pnode;
     }
 
-    internal unsafe static po._Node** bka(po._Node* _Pnode)
+    internal unsafe static po._Node** NodeRight(po._Node* _Pnode)
     {
         return (po._Node**)((byte*)_Pnode + 8);
     }
 
-    internal unsafe static po._Node** bke(mf* h)
+    internal unsafe static po._Node** TreeLeftmostSlot(ListenerSet* h)
     {
         return (po._Node**)(*(int*)((byte*)h + 4));
     }
 
-    internal unsafe static po._Node** bkf(mf* h)
+    internal unsafe static po._Node** TreeRootSlot(ListenerSet* h)
     {
         return (po._Node**)(*(int*)((byte*)h + 4) + 4);
     }
 
-    internal unsafe static ResourceManagement.IResourceManagerEventListener** bkh(ResourceManagement.IResourceManagerEventListener** _Val)
+    internal unsafe static ResourceManagement.IResourceManagerEventListener** KeyOf(ResourceManagement.IResourceManagerEventListener** _Val)
     {
         return _Val;
     }
@@ -572,28 +572,28 @@ internal partial class Module1
     /// Orders listener pointers by address, compared unsigned, so the set holds each listener once.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bkj(mn* h, ResourceManagement.IResourceManagerEventListener** _Left, ResourceManagement.IResourceManagerEventListener** _Right)
+    internal unsafe static bool KeyLess(ListenerLess* h, ResourceManagement.IResourceManagerEventListener** _Left, ResourceManagement.IResourceManagerEventListener** _Right)
     {
         return (uint)(*(int*)_Left) < (uint)(*(int*)_Right);
     }
 
     [SpecialName]
-    internal unsafe static nq* bkk(nq* h, nq* s)
+    internal unsafe static nq* PointerAllocatorCopyConstruct(nq* h, nq* s)
     {
         return h;
     }
 
-    internal unsafe static void bkl(nq* h, ResourceManagement.IMapResource** _Ptr, uint __unnamed001)
+    internal unsafe static void PointerAllocatorDeallocate(nq* h, ResourceManagement.IMapResource** _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
 
-    internal unsafe static ResourceManagement.ResourceResolver* bkm(nh* h)
+    internal unsafe static ResourceManagement.ResourceResolver* bkm(ResourceResolverPtr* h)
     {
         return (ResourceManagement.ResourceResolver*)(*(int*)h);
     }
 
-    internal unsafe static nl* bfr(nl* h)
+    internal unsafe static nl* VectorConstruct(nl* h)
     {
         *(int*)((byte*)h + 4) = 0;
         *(int*)((byte*)h + 8) = 0;
@@ -604,7 +604,7 @@ internal partial class Module1
     /// <summary>
     /// Capacity in elements, (end-of-storage - first) &gt;&gt; 2; 0 when no buffer exists.
     /// </summary>
-    internal unsafe static uint bkn(nl* h)
+    internal unsafe static uint VectorCapacity(nl* h)
     {
         uint num = (uint)(*(int*)((byte*)h + 4));
         int result;
@@ -622,7 +622,7 @@ internal partial class Module1
     /// <summary>
     /// Begin iterator. first must not lie past last, or the invalid-parameter handler runs.
     /// </summary>
-    internal unsafe static mg* bko(nl* h, mg* s)
+    internal unsafe static mg* VectorBegin(nl* h, mg* s)
     {
         ResourceManagement.IMapResource** ptr = (ResourceManagement.IMapResource**)(*(int*)((byte*)h + 4));
         *(int*)s = 0;
@@ -635,7 +635,7 @@ internal partial class Module1
         return s;
     }
 
-    internal unsafe static mh* bko(nl* h, mh* s)
+    internal unsafe static mh* VectorBegin(nl* h, mh* s)
     {
         ResourceManagement.IMapResource** ptr = (ResourceManagement.IMapResource**)(*(int*)((byte*)h + 4));
         *(int*)s = 0;
@@ -651,7 +651,7 @@ internal partial class Module1
     /// <summary>
     /// End iterator, positioned at last.
     /// </summary>
-    internal unsafe static mg* bkp(nl* h, mg* s)
+    internal unsafe static mg* VectorEnd(nl* h, mg* s)
     {
         ResourceManagement.IMapResource** ptr = (ResourceManagement.IMapResource**)(*(int*)((byte*)h + 8));
         *(int*)s = 0;
@@ -664,7 +664,7 @@ internal partial class Module1
         return s;
     }
 
-    internal unsafe static mh* bkp(nl* h, mh* s)
+    internal unsafe static mh* VectorEnd(nl* h, mh* s)
     {
         ResourceManagement.IMapResource** ptr = (ResourceManagement.IMapResource**)(*(int*)((byte*)h + 8));
         *(int*)s = 0;
@@ -680,7 +680,7 @@ internal partial class Module1
     /// <summary>
     /// Size in elements, (last - first) &gt;&gt; 2.
     /// </summary>
-    internal unsafe static uint bkq(nl* h)
+    internal unsafe static uint VectorSize(nl* h)
     {
         uint num = (uint)(*(int*)((byte*)h + 4));
         int result;
@@ -699,7 +699,7 @@ internal partial class Module1
     /// Bounds-checked element access. An unallocated vector or _Pos &gt;= size goes to the
     /// invalid-parameter handler; otherwise the slot is at first + _Pos * 4.
     /// </summary>
-    internal unsafe static ResourceManagement.IMapResource** bkr(nl* h, uint _Pos)
+    internal unsafe static ResourceManagement.IMapResource** VectorSubscript(nl* h, uint _Pos)
     {
         uint ptr = (uint)(*(int*)((byte*)h + 4));
         if (ptr == 0U || _Pos >= (uint)(*(int*)((byte*)h + 8) - (int)ptr >> 2))
@@ -714,7 +714,7 @@ internal partial class Module1
     /// zero without allocating.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bkv(nl* h, uint _Capacity)
+    internal unsafe static bool VectorBuy(nl* h, uint _Capacity)
     {
         *(int*)((byte*)h + 4) = 0;
         *(int*)((byte*)h + 8) = 0;
@@ -729,14 +729,14 @@ internal partial class Module1
         {
             bqp();
         }
-        ResourceManagement.IMapResource** ptr = bql((nq*)h, _Capacity);
+        ResourceManagement.IMapResource** ptr = PointerAllocatorAllocate((nq*)h, _Capacity);
         *(int*)((byte*)h + 4) = (int)ptr;
         *(int*)((byte*)h + 8) = (int)ptr;
         *(int*)((byte*)h + 12) = (int)_Capacity * 4 + (int)ptr;
         return true;
     }
 
-    internal unsafe static void bkw(nl* h, ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last)
+    internal unsafe static void VectorDestroyRange(nl* h, ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last)
     {
     }
 
@@ -744,7 +744,7 @@ internal partial class Module1
     /// Frees the buffer and leaves the vector empty. The pointed-to resources themselves are not
     /// released here.
     /// </summary>
-    internal unsafe static void bkx(nl* h)
+    internal unsafe static void VectorTidy(nl* h)
     {
         uint num = (uint)(*(int*)((byte*)h + 4));
         if (num != 0U)
@@ -756,7 +756,7 @@ internal partial class Module1
         *(int*)((byte*)h + 12) = 0;
     }
 
-    internal unsafe static pw* bky(pw* h, nq* _Al)
+    internal unsafe static pw* VectorValConstruct(pw* h, nq* _Al)
     {
         return h;
     }
@@ -764,7 +764,7 @@ internal partial class Module1
     /// <summary>
     /// Builds an iterator on _Pnode. The owner slot stays 0 until _Plist is found to be non-null.
     /// </summary>
-    internal unsafe static mc.iterator* bla(mc.iterator* h, oc._Node* _Pnode, mc* _Plist)
+    internal unsafe static mc.iterator* IteratorConstruct(mc.iterator* h, oc._Node* _Pnode, mc* _Plist)
     {
         *(int*)h = 0;
         *(int*)((byte*)h + 4) = (int)_Pnode;
@@ -782,7 +782,7 @@ internal partial class Module1
         return h;
     }
 
-    internal unsafe static mc.const_iterator* bld(mc.const_iterator* h, oc._Node* _Pnode, mc* _Plist)
+    internal unsafe static mc.const_iterator* ConstIteratorConstruct(mc.const_iterator* h, oc._Node* _Pnode, mc* _Plist)
     {
         *(int*)h = 0;
         *(int*)((byte*)h + 4) = (int)_Pnode;
@@ -799,7 +799,7 @@ internal partial class Module1
     /// node.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ble(mc.const_iterator* h, mc.const_iterator* _Right)
+    internal unsafe static bool ConstIteratorEqual(mc.const_iterator* h, mc.const_iterator* _Right)
     {
         uint ptr = *(uint*)h;
         bool flag;
@@ -811,12 +811,12 @@ internal partial class Module1
         return flag;
     }
 
-    internal unsafe static oc._Node* blg(mc.const_iterator* h)
+    internal unsafe static oc._Node* ConstIteratorNode(mc.const_iterator* h)
     {
         return (oc._Node*)(*(int*)((byte*)h + 4));
     }
 
-    internal unsafe static mg* blh(mg* h)
+    internal unsafe static mg* InitIterator(mg* h)
     {
         *(int*)h = 0;
         *(int*)((byte*)h + 4) = 0;
@@ -824,7 +824,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bli(mh* h, mh* _Right)
+    internal unsafe static bool VectorIteratorEqual(mh* h, mh* _Right)
     {
         uint ptr = *(uint*)h;
         bool flag;
@@ -837,7 +837,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool blj(mh* h, mh* _Right)
+    internal unsafe static bool IteratorNotEqual(mh* h, mh* _Right)
     {
         uint num = *(uint*)h;
         bool flag;
@@ -849,7 +849,7 @@ internal partial class Module1
         return !flag;
     }
 
-    internal unsafe static mj.iterator* bgf(mj.iterator* h, pg._Node* _Pnode, mj* _Plist)
+    internal unsafe static WStringSet.iterator* IteratorConstruct(WStringSet.iterator* h, pg._Node* _Pnode, WStringSet* _Plist)
     {
         *(int*)h = 0;
         *(int*)((byte*)h + 4) = (int)_Pnode;
@@ -861,13 +861,13 @@ internal partial class Module1
         return h;
     }
 
-    internal unsafe static mj.iterator* blk(mj.iterator* h)
+    internal unsafe static WStringSet.iterator* blk(WStringSet.iterator* h)
     {
-        bti((mj.const_iterator*)h);
+        bti((WStringSet.const_iterator*)h);
         return h;
     }
 
-    internal unsafe static mj.const_iterator* bll(mj.const_iterator* h)
+    internal unsafe static WStringSet.const_iterator* InitIterator(WStringSet.const_iterator* h)
     {
         *(int*)h = 0;
         *(int*)((byte*)h + 4) = 0;
@@ -875,7 +875,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool blm(mj.const_iterator* h, mj.const_iterator* _Right)
+    internal unsafe static bool ConstIteratorEqual(WStringSet.const_iterator* h, WStringSet.const_iterator* _Right)
     {
         uint num = *(uint*)h;
         bool flag;
@@ -887,12 +887,12 @@ internal partial class Module1
         return flag;
     }
 
-    internal unsafe static pg._Node* bln(mj.const_iterator* h)
+    internal unsafe static pg._Node* ConstIteratorNode(WStringSet.const_iterator* h)
     {
         return (pg._Node*)(*(int*)((byte*)h + 4));
     }
 
-    internal unsafe static mf.iterator* blp(mf.iterator* h, po._Node* _Pnode, mf* _Plist)
+    internal unsafe static ListenerSet.iterator* IteratorConstruct(ListenerSet.iterator* h, po._Node* _Pnode, ListenerSet* _Plist)
     {
         *(int*)h = 0;
         *(int*)((byte*)h + 4) = (int)_Pnode;
@@ -904,20 +904,20 @@ internal partial class Module1
         return h;
     }
 
-    internal unsafe static mf.iterator* blq(mf.iterator* h)
+    internal unsafe static ListenerSet.iterator* blq(ListenerSet.iterator* h)
     {
-        btj((mf.const_iterator*)h);
+        btj((ListenerSet.const_iterator*)h);
         return h;
     }
 
-    internal unsafe static mf.const_iterator* bls(mf.const_iterator* h)
+    internal unsafe static ListenerSet.const_iterator* bls(ListenerSet.const_iterator* h)
     {
         bqv(h);
         return h;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool blt(mf.const_iterator* h, mf.const_iterator* _Right)
+    internal unsafe static bool ConstIteratorEqual(ListenerSet.const_iterator* h, ListenerSet.const_iterator* _Right)
     {
         uint num = *(uint*)h;
         bool flag;
@@ -929,12 +929,12 @@ internal partial class Module1
         return flag;
     }
 
-    internal unsafe static po._Node* blu(mf.const_iterator* h)
+    internal unsafe static po._Node* ConstIteratorNode(ListenerSet.const_iterator* h)
     {
         return (po._Node*)(*(int*)((byte*)h + 4));
     }
 
-    internal unsafe static uint blv(np* h)
+    internal unsafe static uint VectorCapacity(MetaDataVector* h)
     {
         uint num = (uint)(*(int*)((byte*)h + 4));
         int result;
@@ -949,7 +949,7 @@ internal partial class Module1
         return (uint)result;
     }
 
-    internal unsafe static mi* blw(np* h, mi* s)
+    internal unsafe static MetaDataVectorIterator* VectorBegin(MetaDataVector* h, MetaDataVectorIterator* s)
     {
         ResourceManagement.MetaData** ptr = (ResourceManagement.MetaData**)(*(int*)((byte*)h + 4));
         *(int*)s = 0;
@@ -962,7 +962,7 @@ internal partial class Module1
         return s;
     }
 
-    internal unsafe static mi* blx(np* h, mi* s)
+    internal unsafe static MetaDataVectorIterator* VectorEnd(MetaDataVector* h, MetaDataVectorIterator* s)
     {
         ResourceManagement.MetaData** ptr = (ResourceManagement.MetaData**)(*(int*)((byte*)h + 8));
         *(int*)s = 0;
@@ -978,7 +978,7 @@ internal partial class Module1
     /// <summary>
     /// Size in elements of the MetaData vector, (last - first) &gt;&gt; 2; 0 when unallocated.
     /// </summary>
-    internal unsafe static uint bly(np* h)
+    internal unsafe static uint VectorSize(MetaDataVector* h)
     {
         uint num = (uint)(*(int*)((byte*)h + 4));
         int result;
@@ -994,9 +994,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Bounds-checked access, same rule as bkr: _Pos must be below the size.
+    /// Bounds-checked access, same rule as VectorSubscript: _Pos must be below the size.
     /// </summary>
-    internal unsafe static ResourceManagement.MetaData** blz(np* h, uint _Pos)
+    internal unsafe static ResourceManagement.MetaData** VectorSubscript(MetaDataVector* h, uint _Pos)
     {
         uint ptr = (uint)(*(int*)((byte*)h + 4));
         if (ptr == 0U || _Pos >= (uint)(*(int*)((byte*)h + 8) - (int)ptr >> 2))
@@ -1007,11 +1007,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same allocation rule as bkv: zero gives false and an empty vector, and more than 1073741823
-    /// elements goes to bqy.
+    /// Same allocation rule as VectorBuy: zero gives false and an empty vector, and more than 1073741823
+    /// elements goes to ThrowMetaDataVectorLengthError.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bmb(np* h, uint _Capacity)
+    internal unsafe static bool VectorBuy(MetaDataVector* h, uint _Capacity)
     {
         *(int*)((byte*)h + 4) = 0;
         *(int*)((byte*)h + 8) = 0;
@@ -1022,23 +1022,23 @@ internal partial class Module1
         }
         if (1073741823u < _Capacity)
         {
-            bqy();
+            ThrowMetaDataVectorLengthError();
         }
-        ResourceManagement.MetaData** ptr = bqz((nv*)h, _Capacity);
+        ResourceManagement.MetaData** ptr = PointerAllocatorAllocate((MetaDataPointerAllocator*)h, _Capacity);
         *(int*)((byte*)h + 4) = (int)ptr;
         *(int*)((byte*)h + 8) = (int)ptr;
         *(int*)((byte*)h + 12) = (int)_Capacity * 4 + (int)ptr;
         return true;
     }
 
-    internal unsafe static void bmc(np* h, ResourceManagement.MetaData** _First, ResourceManagement.MetaData** _Last)
+    internal unsafe static void VectorDestroyRange(MetaDataVector* h, ResourceManagement.MetaData** _First, ResourceManagement.MetaData** _Last)
     {
     }
 
     /// <summary>
     /// Frees the buffer and zeroes the three pointers; the MetaData objects are not freed.
     /// </summary>
-    internal unsafe static void bmd(np* h)
+    internal unsafe static void VectorTidy(MetaDataVector* h)
     {
         uint num = (uint)(*(int*)((byte*)h + 4));
         if (num != 0U)
@@ -1050,23 +1050,23 @@ internal partial class Module1
         *(int*)((byte*)h + 12) = 0;
     }
 
-    internal unsafe static px* bme(px* h, nv* _Al)
+    internal unsafe static px* VectorValConstruct(px* h, MetaDataPointerAllocator* _Al)
     {
         return h;
     }
 
     [SpecialName]
-    internal unsafe static nv* bmf(nv* h, nv* s)
+    internal unsafe static MetaDataPointerAllocator* PointerAllocatorCopyConstruct(MetaDataPointerAllocator* h, MetaDataPointerAllocator* s)
     {
         return h;
     }
 
-    internal unsafe static void bmg(nv* h, ResourceManagement.MetaData** _Ptr, uint __unnamed001)
+    internal unsafe static void PointerAllocatorDeallocate(MetaDataPointerAllocator* h, ResourceManagement.MetaData** _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
 
-    internal unsafe static md.const_iterator* bmh(md.const_iterator* h, om._Node* _Pnode, md* _Plist)
+    internal unsafe static ResourceTypeMap.const_iterator* ConstIteratorConstruct(ResourceTypeMap.const_iterator* h, om._Node* _Pnode, ResourceTypeMap* _Plist)
     {
         *(int*)h = 0;
         *(int*)((byte*)h + 4) = (int)_Pnode;
@@ -1079,7 +1079,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bmi(md.const_iterator* h, md.const_iterator* _Right)
+    internal unsafe static bool ConstIteratorEqual(ResourceTypeMap.const_iterator* h, ResourceTypeMap.const_iterator* _Right)
     {
         uint ptr = *(uint*)h;
         bool flag;
@@ -1091,12 +1091,12 @@ internal partial class Module1
         return flag;
     }
 
-    internal unsafe static om._Node* bmk(md.const_iterator* h)
+    internal unsafe static om._Node* ConstIteratorNode(ResourceTypeMap.const_iterator* h)
     {
         return (om._Node*)(*(int*)((byte*)h + 4));
     }
 
-    internal unsafe static md.iterator* bml(md.iterator* h, om._Node* _Pnode, md* _Plist)
+    internal unsafe static ResourceTypeMap.iterator* IteratorConstruct(ResourceTypeMap.iterator* h, om._Node* _Pnode, ResourceTypeMap* _Plist)
     {
         *(int*)h = 0;
         *(int*)((byte*)h + 4) = (int)_Pnode;
@@ -1108,13 +1108,13 @@ internal partial class Module1
         return h;
     }
 
-    internal unsafe static md.iterator* bmm(md.iterator* h)
+    internal unsafe static ResourceTypeMap.iterator* bmm(ResourceTypeMap.iterator* h)
     {
-        btl((md.const_iterator*)h);
+        btl((ResourceTypeMap.const_iterator*)h);
         return h;
     }
 
-    internal unsafe static me.iterator* bmp(me.iterator* h, ox._Node* _Pnode, me* _Plist)
+    internal unsafe static me.iterator* IteratorConstruct(me.iterator* h, ox._Node* _Pnode, me* _Plist)
     {
         *(int*)h = 0;
         *(int*)((byte*)h + 4) = (int)_Pnode;
@@ -1133,7 +1133,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bmr(me.const_iterator* h, me.const_iterator* _Right)
+    internal unsafe static bool ConstIteratorEqual(me.const_iterator* h, me.const_iterator* _Right)
     {
         uint ptr = *(uint*)h;
         bool flag;
@@ -1145,7 +1145,7 @@ internal partial class Module1
         return flag;
     }
 
-    internal unsafe static ox._Node* bmt(me.const_iterator* h)
+    internal unsafe static ox._Node* ConstIteratorNode(me.const_iterator* h)
     {
         return (ox._Node*)(*(int*)((byte*)h + 4));
     }
@@ -1154,7 +1154,7 @@ internal partial class Module1
     /// Reads the byte at offset 4 of the sentry, which holds its ok state.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bmx(ce.sentry* h)
+    internal unsafe static bool SentryIsOk(OutputStream.sentry* h)
     {
         return *((byte*)h + 4) != 0;
     }
@@ -1162,24 +1162,24 @@ internal partial class Module1
     /// <summary>
     /// Sets the byte flag at offset 20 of the enumerator to 1.
     /// </summary>
-    internal unsafe static void bnc(ResourceManagement.ma.ResourceEnumerator* h)
+    internal unsafe static void ResourceEnumeratorMarkDone(ResourceManagement.MetaDataCollection.ResourceEnumerator* h)
     {
         *(sbyte*)((byte*)h + 20) = 1;
     }
 
-    internal unsafe static py* bnd(py* h)
+    internal unsafe static py* ZeroInitialize(py* h)
     {
         *(int*)h = 0;
         return h;
     }
 
-    internal unsafe static pz* bne(pz* h)
+    internal unsafe static pz* ZeroInitialize(pz* h)
     {
         *(int*)h = 0;
         return h;
     }
 
-    internal unsafe static qa* bnf(qa* h)
+    internal unsafe static qa* ZeroInitialize(qa* h)
     {
         *(int*)h = 0;
         return h;
@@ -1194,7 +1194,7 @@ internal partial class Module1
     /// <summary>
     /// Byte at offset 44 of the node, just before the sentinel flag read at offset 45.
     /// </summary>
-    internal unsafe static sbyte* bnh(oc._Node* _Pnode)
+    internal unsafe static sbyte* NodeColor(oc._Node* _Pnode)
     {
         return (sbyte*)((byte*)_Pnode + 44);
     }

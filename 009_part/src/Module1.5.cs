@@ -5,22 +5,22 @@ internal partial class Module1
 	/// <summary>
 	/// Points *ppBuff at a buffer of at least nLength bytes. It reuses the caller's fixed buffer
 	/// when nLength fits in it, and uses heap memory otherwise. On return *ppBuff is never null:
-	/// allocation failure goes through amj. A heap block is never left alive when switching back to
+	/// allocation failure goes through ThrowHResult. A heap block is never left alive when switching back to
 	/// the fixed buffer.
 	/// </summary>
-	internal static unsafe void bwg(sbyte** ppBuff, int nLength, sbyte* pszFixedBuffer, int nFixedBufferLength)
+	internal static unsafe void AllocateConversionBuffer(sbyte** ppBuff, int nLength, sbyte* pszFixedBuffer, int nFixedBufferLength)
 	{
 		if (ppBuff == null)
 		{
-			amj(-2147024809);
+			ThrowHResult(-2147024809);
 		}
 		if (nLength < 0)
 		{
-			amj(-2147024809);
+			ThrowHResult(-2147024809);
 		}
 		if (pszFixedBuffer == null)
 		{
-			amj(-2147024809);
+			ThrowHResult(-2147024809);
 		}
 		sbyte* currentBuffer = *ppBuff;
 		// *ppBuff already holds a heap block from an earlier call, so that block is either grown
@@ -34,7 +34,7 @@ internal partial class Module1
 				sbyte* grownBuffer = (sbyte*)_recalloc((void*)currentBuffer, (uint)nLength, 1u);
 				if (grownBuffer == null)
 				{
-					amj(-2147024882);
+					ThrowHResult(-2147024882);
 				}
 				*ppBuff = grownBuffer;
 			}
@@ -57,58 +57,58 @@ internal partial class Module1
 		// Catches a failed calloc on the path from the fixed buffer to a new heap block.
 		if (*ppBuff == null)
 		{
-			amj(-2147024882);
+			ThrowHResult(-2147024882);
 		}
 	}
 
-	internal static unsafe void bwh(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, std.nq* _Al)
+	internal static unsafe void DestroyRange(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, std.nq* _Al)
 	{
 	}
 
-	internal static unsafe void bwi(ResourceManagement.MetaData** _First, ResourceManagement.MetaData** _Last, std.nv* _Al)
+	internal static unsafe void DestroyRange(ResourceManagement.MetaData** _First, ResourceManagement.MetaData** _Last, std.MetaDataPointerAllocator* _Al)
 	{
 	}
 
 	/// <summary>
 	/// Destroys only the value stored at offset 12. The node memory stays allocated.
 	/// </summary>
-	internal static unsafe void bwj(std.oc._Node* _Ptr)
+	internal static unsafe void DestroyNodeValue(std.oc._Node* _Ptr)
 	{
 		std.mw* value = (std.mw*)((byte*)_Ptr + 12);
-		cjd((std.br*)value);
+		WStringDestruct((std.WString*)value);
 	}
 
-	internal static unsafe void bwk(std.oc._Node** _Ptr)
+	internal static unsafe void DestroyNodePointer(std.oc._Node** _Ptr)
 	{
 	}
 
-	internal static unsafe void bwl(std.om._Node* _Ptr)
+	internal static unsafe void DestroyNodeValue(std.om._Node* _Ptr)
 	{
 	}
 
-	internal static unsafe void bwm(std.om._Node** _Ptr)
+	internal static unsafe void DestroyNodePointer(std.om._Node** _Ptr)
 	{
 	}
 
-	internal static unsafe void bwn(std.ox._Node* _Ptr)
+	internal static unsafe void DestroyNodeValue(std.ox._Node* _Ptr)
 	{
 		std.na* value = (std.na*)((byte*)_Ptr + 12);
-		cjd((std.br*)value);
+		WStringDestruct((std.WString*)value);
 	}
 
-	internal static unsafe void bwo(std.ox._Node** _Ptr)
+	internal static unsafe void DestroyNodePointer(std.ox._Node** _Ptr)
 	{
 	}
 
-	internal static unsafe void bwp(std.pg._Node** _Ptr)
+	internal static unsafe void DestroyNodePointer(std.pg._Node** _Ptr)
 	{
 	}
 
-	internal static unsafe void bwq(std.qn._Node** _Ptr)
+	internal static unsafe void DestroyNodePointer(std.qn._Node** _Ptr)
 	{
 	}
 
-	internal static unsafe void bwr(std.po._Node** _Ptr)
+	internal static unsafe void DestroyNodePointer(std.po._Node** _Ptr)
 	{
 	}
 
@@ -116,7 +116,7 @@ internal partial class Module1
 	/// Writes *_Val into _Count consecutive slots. A count of zero writes nothing. The value is
 	/// read again on each pass, so _Val must not point into the range if it should stay fixed.
 	/// </summary>
-	internal static unsafe void bwt(ResourceManagement.IMapResource** _First, uint _Count, ResourceManagement.IMapResource** _Val, std.nq* _Al)
+	internal static unsafe void UninitializedFillN(ResourceManagement.IMapResource** _First, uint _Count, ResourceManagement.IMapResource** _Val, std.nq* _Al)
 	{
 		ResourceManagement.IMapResource** target = _First;
 		uint remaining = _Count;
@@ -162,7 +162,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void bxg(std.po._Node* _Ptr)
+	internal static unsafe void DestroyNodeValue(std.po._Node* _Ptr)
 	{
 	}
 
@@ -184,7 +184,7 @@ internal partial class Module1
 	/// <summary>
 	/// Fills [_First, _Last) with *_Val. An empty range writes nothing.
 	/// </summary>
-	internal static unsafe void bxi(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Val)
+	internal static unsafe void Fill(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Val)
 	{
 		ResourceManagement.IMapResource** target = _First;
 		if (_First != _Last)
@@ -202,7 +202,7 @@ internal partial class Module1
 	/// Backward copy: the range ends at _Dest and starts count slots before it. Example: 4 pointers
 	/// with _Dest = p give a start of p - 4, which is returned.
 	/// </summary>
-	internal static unsafe ResourceManagement.IMapResource** bxj(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest)
+	internal static unsafe ResourceManagement.IMapResource** CopyBackward(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest)
 	{
 		int count = (int)(_Last - _First);
 		int byteCount = count * sizeof(ResourceManagement.IMapResource*);
@@ -222,7 +222,7 @@ internal partial class Module1
 	/// <summary>
 	/// A null destination is skipped silently, so nothing is written.
 	/// </summary>
-	internal static unsafe void bxl(std.oc._Node** _Ptr, std.oc._Node** _Val)
+	internal static unsafe void ConstructNodePointer(std.oc._Node** _Ptr, std.oc._Node** _Val)
 	{
 		if (_Ptr != null)
 		{
@@ -235,7 +235,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void bxn(std.om._Node** _Ptr, std.om._Node** _Val)
+	internal static unsafe void ConstructNodePointer(std.om._Node** _Ptr, std.om._Node** _Val)
 	{
 		if (_Ptr != null)
 		{
@@ -248,7 +248,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void bxp(std.ox._Node** _Ptr, std.ox._Node** _Val)
+	internal static unsafe void ConstructNodePointer(std.ox._Node** _Ptr, std.ox._Node** _Val)
 	{
 		if (_Ptr != null)
 		{
@@ -261,12 +261,12 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void bxr(std.pg._Node* _Ptr)
+	internal static unsafe void DestroyNodeValue(std.pg._Node* _Ptr)
 	{
-		cjd((std.br*)((byte*)_Ptr + 12));
+		WStringDestruct((std.WString*)((byte*)_Ptr + 12));
 	}
 
-	internal static unsafe void bxs(std.pg._Node** _Ptr, std.pg._Node** _Val)
+	internal static unsafe void ConstructNodePointer(std.pg._Node** _Ptr, std.pg._Node** _Val)
 	{
 		if (_Ptr != null)
 		{
@@ -279,7 +279,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void bxw(std.qn._Node** _Ptr, std.qn._Node** _Val)
+	internal static unsafe void ConstructNodePointer(std.qn._Node** _Ptr, std.qn._Node** _Val)
 	{
 		if (_Ptr != null)
 		{
@@ -292,7 +292,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void bxy(std.po._Node** _Ptr, std.po._Node** _Val)
+	internal static unsafe void ConstructNodePointer(std.po._Node** _Ptr, std.po._Node** _Val)
 	{
 		if (_Ptr != null)
 		{
@@ -304,10 +304,10 @@ internal partial class Module1
 	/// Destroys the value at offset 12. Bit 0 of flags also frees the node itself. The pointer is
 	/// returned either way, so after a delete it must not be dereferenced.
 	/// </summary>
-	internal static unsafe void* bxz(std.oc._Node* self, uint flags)
+	internal static unsafe void* DeleteNode(std.oc._Node* self, uint flags)
 	{
 		std.mw* value = (std.mw*)((byte*)self + 12);
-		cjd((std.br*)value);
+		WStringDestruct((std.WString*)value);
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)self);
@@ -315,10 +315,10 @@ internal partial class Module1
 		return (void*)self;
 	}
 
-	internal static unsafe void* bya(std.ox._Node* self, uint flags)
+	internal static unsafe void* DeleteNode(std.ox._Node* self, uint flags)
 	{
 		std.na* value = (std.na*)((byte*)self + 12);
-		cjd((std.br*)value);
+		WStringDestruct((std.WString*)value);
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)self);
@@ -326,9 +326,9 @@ internal partial class Module1
 		return (void*)self;
 	}
 
-	internal static unsafe void* byb(std.pg._Node* self, uint flags)
+	internal static unsafe void* DeleteNode(std.pg._Node* self, uint flags)
 	{
-		cjd((std.br*)((byte*)self + 12));
+		WStringDestruct((std.WString*)((byte*)self + 12));
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)self);
@@ -336,49 +336,49 @@ internal partial class Module1
 		return (void*)self;
 	}
 
-	internal static unsafe void byd(std.oc._Node* self)
+	internal static unsafe void DestructNode(std.oc._Node* self)
 	{
 		std.mw* value = (std.mw*)((byte*)self + 12);
-		cjd((std.br*)value);
+		WStringDestruct((std.WString*)value);
 	}
 
-	internal static unsafe void bye(std.ox._Node* self)
+	internal static unsafe void DestructNode(std.ox._Node* self)
 	{
 		std.na* value = (std.na*)((byte*)self + 12);
-		cjd((std.br*)value);
+		WStringDestruct((std.WString*)value);
 	}
 
-	internal static unsafe void byf(std.pg._Node* self)
+	internal static unsafe void DestructNode(std.pg._Node* self)
 	{
-		cjd((std.br*)((byte*)self + 12));
+		WStringDestruct((std.WString*)((byte*)self + 12));
 	}
 
 	/// <summary>
 	/// Packs the resource type into the first 4 bytes and the service pointer at offset 4.
 	/// </summary>
-	internal static unsafe std.rg* byj(std.rg* self, ResourceManagement.ResourceType* _Val1, ResourceManagement.IMapResourceService** _Val2)
+	internal static unsafe std.ResourceServicePair* ConstructResourceServicePair(std.ResourceServicePair* self, ResourceManagement.ResourceType* _Val1, ResourceManagement.IMapResourceService** _Val2)
 	{
 		*(int*)self = *(int*)_Val1;
 		*(ResourceManagement.IMapResourceService**)((byte*)self + 4) = *_Val2;
 		return self;
 	}
 
-	internal static unsafe std.bidirectional_iterator_tag* byl(std.bidirectional_iterator_tag* self, std.mc.iterator* other)
+	internal static unsafe std.bidirectional_iterator_tag* GetIteratorCategory(std.bidirectional_iterator_tag* self, std.mc.iterator* other)
 	{
 		return self;
 	}
 
-	internal static unsafe std.bidirectional_iterator_tag* byn(std.bidirectional_iterator_tag* self, std.md.iterator* other)
+	internal static unsafe std.bidirectional_iterator_tag* GetIteratorCategory(std.bidirectional_iterator_tag* self, std.ResourceTypeMap.iterator* other)
 	{
 		return self;
 	}
 
-	internal static unsafe std.bidirectional_iterator_tag* byp(std.bidirectional_iterator_tag* self, std.me.iterator* other)
+	internal static unsafe std.bidirectional_iterator_tag* GetIteratorCategory(std.bidirectional_iterator_tag* self, std.me.iterator* other)
 	{
 		return self;
 	}
 
-	internal static unsafe std.bidirectional_iterator_tag* byr(std.bidirectional_iterator_tag* self, std.mf.iterator* other)
+	internal static unsafe std.bidirectional_iterator_tag* GetIteratorCategory(std.bidirectional_iterator_tag* self, std.ListenerSet.iterator* other)
 	{
 		return self;
 	}
@@ -386,7 +386,7 @@ internal partial class Module1
 	/// <summary>
 	/// A checked iterator keeps its raw element pointer at offset 4. Offset 0 is left alone here.
 	/// </summary>
-	internal static unsafe ResourceManagement.IMapResource** byt(std.mg* _It)
+	internal static unsafe ResourceManagement.IMapResource** CheckedBase(std.mg* _It)
 	{
 		return *(ResourceManagement.IMapResource***)((byte*)_It + 4);
 	}
@@ -395,7 +395,7 @@ internal partial class Module1
 	/// Linear search by pointer identity. It returns the first slot equal to *_Val, or _Last when
 	/// none matches or the range is empty.
 	/// </summary>
-	internal static unsafe ResourceManagement.IMapResource** byu(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Val)
+	internal static unsafe ResourceManagement.IMapResource** Find(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Val)
 	{
 		if (_First != _Last)
 		{
@@ -458,22 +458,22 @@ internal partial class Module1
 		return _Dest + count;
 	}
 
-	internal static unsafe ResourceManagement.MetaData** bzd(ResourceManagement.MetaData*** _It)
+	internal static unsafe ResourceManagement.MetaData** CheckedBase(ResourceManagement.MetaData*** _It)
 	{
 		return *_It;
 	}
 
-	internal static unsafe std.random_access_iterator_tag* bze(std.random_access_iterator_tag* self, ResourceManagement.MetaData*** first, ResourceManagement.MetaData*** second)
+	internal static unsafe std.random_access_iterator_tag* GetIteratorCategory(std.random_access_iterator_tag* self, ResourceManagement.MetaData*** first, ResourceManagement.MetaData*** second)
 	{
 		return self;
 	}
 
-	internal static unsafe std._Scalar_ptr_iterator_tag bzf(ResourceManagement.MetaData*** first, ResourceManagement.MetaData*** second)
+	internal static unsafe std._Scalar_ptr_iterator_tag GetPointerCategory(ResourceManagement.MetaData*** first, ResourceManagement.MetaData*** second)
 	{
 		return default(std._Scalar_ptr_iterator_tag);
 	}
 
-	internal static unsafe ResourceManagement.MetaData** bzg(ResourceManagement.MetaData** _First, ResourceManagement.MetaData** _Last, ResourceManagement.MetaData** _Dest, std.random_access_iterator_tag iteratorCategory, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
+	internal static unsafe ResourceManagement.MetaData** CopyRange(ResourceManagement.MetaData** _First, ResourceManagement.MetaData** _Last, ResourceManagement.MetaData** _Dest, std.random_access_iterator_tag iteratorCategory, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		int count = (int)(_Last - _First);
 		int byteCount = count * sizeof(ResourceManagement.MetaData*);
@@ -484,7 +484,7 @@ internal partial class Module1
 		return _Dest + count;
 	}
 
-	internal static unsafe ResourceManagement.MetaData** bzh(ResourceManagement.MetaData** _First, ResourceManagement.MetaData** _Last, ResourceManagement.MetaData** _Dest, std.nv* _Al)
+	internal static unsafe ResourceManagement.MetaData** UninitializedCopy(ResourceManagement.MetaData** _First, ResourceManagement.MetaData** _Last, ResourceManagement.MetaData** _Dest, std.MetaDataPointerAllocator* _Al)
 	{
 		uint count = (uint)(_Last - _First);
 		int byteCount = (int)count * sizeof(ResourceManagement.MetaData*);
@@ -495,15 +495,15 @@ internal partial class Module1
 		return _Dest + count;
 	}
 
-	internal static unsafe void bwh(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, std.nq* _Al, std._Scalar_ptr_iterator_tag pointerCategory)
+	internal static unsafe void DestroyRange(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, std.nq* _Al, std._Scalar_ptr_iterator_tag pointerCategory)
 	{
 	}
 
-	internal static unsafe void bwi(ResourceManagement.MetaData** _First, ResourceManagement.MetaData** _Last, std.nv* _Al, std._Scalar_ptr_iterator_tag pointerCategory)
+	internal static unsafe void DestroyRange(ResourceManagement.MetaData** _First, ResourceManagement.MetaData** _Last, std.MetaDataPointerAllocator* _Al, std._Scalar_ptr_iterator_tag pointerCategory)
 	{
 	}
 
-	internal static unsafe void bzi(ResourceManagement.IMapResource** _First, uint _Count, ResourceManagement.IMapResource** _Val, std.nq* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
+	internal static unsafe void UninitializedFillN(ResourceManagement.IMapResource** _First, uint _Count, ResourceManagement.IMapResource** _Val, std.nq* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		ResourceManagement.IMapResource** target = _First;
 		uint remaining = _Count;
@@ -543,15 +543,15 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std._Undefined_move_tag bzl(ResourceManagement.IMapResource*** iterator)
+	internal static unsafe std._Undefined_move_tag GetMoveCategory(ResourceManagement.IMapResource*** iterator)
 	{
 		return default(std._Undefined_move_tag);
 	}
 
 	/// <summary>
-	/// Same backward placement as bxj. The returned pointer is the new start, not the end.
+	/// Same backward placement as CopyBackward. The returned pointer is the new start, not the end.
 	/// </summary>
-	internal static unsafe ResourceManagement.IMapResource** bzm(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.random_access_iterator_tag _First_dest_cat, std._Undefined_move_tag moveCategory, std._Range_checked_iterator_tag rangeChecked)
+	internal static unsafe ResourceManagement.IMapResource** MoveBackward(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.random_access_iterator_tag _First_dest_cat, std._Undefined_move_tag moveCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		int count = (int)(_Last - _First);
 		int byteCount = count * sizeof(ResourceManagement.IMapResource*);
@@ -571,22 +571,22 @@ internal partial class Module1
 		*(ResourceManagement.IMapResource***)((byte*)self + 4) = _Base;
 	}
 
-	internal static unsafe ResourceManagement.IMapResource** bzo(std.mg* _It, std._Different_checked_iterator_base_type_tag baseCategory)
+	internal static unsafe ResourceManagement.IMapResource** CheckedBase(std.mg* _It, std._Different_checked_iterator_base_type_tag baseCategory)
 	{
 		return *(ResourceManagement.IMapResource***)((byte*)_It + 4);
 	}
 
-	internal static unsafe ResourceManagement.IMapResource** bzp(std.mh* _It)
+	internal static unsafe ResourceManagement.IMapResource** CheckedBase(std.mh* _It)
 	{
 		return *(ResourceManagement.IMapResource***)((byte*)_It + 4);
 	}
 
-	internal static unsafe std._Scalar_ptr_iterator_tag bzq(std.mh* first, ResourceManagement.IMapResource*** second)
+	internal static unsafe std._Scalar_ptr_iterator_tag GetPointerCategory(std.mh* first, ResourceManagement.IMapResource*** second)
 	{
 		return default(std._Scalar_ptr_iterator_tag);
 	}
 
-	internal static unsafe ResourceManagement.IMapResource** bzr(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.nq* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
+	internal static unsafe ResourceManagement.IMapResource** UninitializedCopy(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.nq* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		uint count = (uint)(_Last - _First);
 		int byteCount = (int)count * sizeof(ResourceManagement.IMapResource*);
@@ -602,7 +602,7 @@ internal partial class Module1
 		return *_It;
 	}
 
-	internal static unsafe ResourceManagement.IMapResource** bzs(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.nq* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
+	internal static unsafe ResourceManagement.IMapResource** UninitializedMove(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.nq* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		uint count = (uint)(_Last - _First);
 		int byteCount = (int)count * sizeof(ResourceManagement.IMapResource*);
@@ -613,17 +613,17 @@ internal partial class Module1
 		return _Dest + count;
 	}
 
-	internal static unsafe ResourceManagement.MetaData** bzt(std.mi* _It)
+	internal static unsafe ResourceManagement.MetaData** CheckedBase(std.MetaDataVectorIterator* _It)
 	{
 		return *(ResourceManagement.MetaData***)((byte*)_It + 4);
 	}
 
-	internal static unsafe std._Scalar_ptr_iterator_tag bzu(std.mi* first, ResourceManagement.MetaData*** second)
+	internal static unsafe std._Scalar_ptr_iterator_tag GetPointerCategory(std.MetaDataVectorIterator* first, ResourceManagement.MetaData*** second)
 	{
 		return default(std._Scalar_ptr_iterator_tag);
 	}
 
-	internal static unsafe ResourceManagement.MetaData** bzv(ResourceManagement.MetaData** _First, ResourceManagement.MetaData** _Last, ResourceManagement.MetaData** _Dest, std.nv* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
+	internal static unsafe ResourceManagement.MetaData** UninitializedCopy(ResourceManagement.MetaData** _First, ResourceManagement.MetaData** _Last, ResourceManagement.MetaData** _Dest, std.MetaDataPointerAllocator* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		uint count = (uint)(_Last - _First);
 		int byteCount = (int)count * sizeof(ResourceManagement.MetaData*);
@@ -634,12 +634,12 @@ internal partial class Module1
 		return _Dest + count;
 	}
 
-	internal static unsafe ResourceManagement.MetaData** bzd(ResourceManagement.MetaData*** _It, std._Unchanged_checked_iterator_base_type_tag baseCategory)
+	internal static unsafe ResourceManagement.MetaData** CheckedBase(ResourceManagement.MetaData*** _It, std._Unchanged_checked_iterator_base_type_tag baseCategory)
 	{
 		return *_It;
 	}
 
-	internal static unsafe ResourceManagement.MetaData** bzw(ResourceManagement.MetaData** _First, ResourceManagement.MetaData** _Last, ResourceManagement.MetaData** _Dest, std.nv* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
+	internal static unsafe ResourceManagement.MetaData** UninitializedMove(ResourceManagement.MetaData** _First, ResourceManagement.MetaData** _Last, ResourceManagement.MetaData** _Dest, std.MetaDataPointerAllocator* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		uint count = (uint)(_Last - _First);
 		int byteCount = (int)count * sizeof(ResourceManagement.MetaData*);
@@ -650,7 +650,7 @@ internal partial class Module1
 		return _Dest + count;
 	}
 
-	internal static unsafe void bzx(ResourceManagement.IMapResource** _First, uint _Count, ResourceManagement.IMapResource** _Val)
+	internal static unsafe void FillN(ResourceManagement.IMapResource** _First, uint _Count, ResourceManagement.IMapResource** _Val)
 	{
 		ResourceManagement.IMapResource** target = _First;
 		uint remaining = _Count;
@@ -666,7 +666,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe ResourceManagement.IMapResource** bzy(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.nq* _Al, std._Undefined_move_tag moveCategory, std._Range_checked_iterator_tag rangeChecked)
+	internal static unsafe ResourceManagement.IMapResource** UninitializedMove(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.nq* _Al, std._Undefined_move_tag moveCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		uint count = (uint)(_Last - _First);
 		int byteCount = (int)count * sizeof(ResourceManagement.IMapResource*);
@@ -680,7 +680,7 @@ internal partial class Module1
 	/// <summary>
 	/// Same backward placement. With count 0 it returns _Dest and copies nothing.
 	/// </summary>
-	internal static unsafe ResourceManagement.IMapResource** bzz(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.random_access_iterator_tag iteratorCategory, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
+	internal static unsafe ResourceManagement.IMapResource** CopyBackward(ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last, ResourceManagement.IMapResource** _Dest, std.random_access_iterator_tag iteratorCategory, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		int count = (int)(_Last - _First);
 		int byteCount = count * sizeof(ResourceManagement.IMapResource*);
@@ -692,27 +692,27 @@ internal partial class Module1
 		return start;
 	}
 
-	internal static unsafe ResourceManagement.IMapResource** caa(std.mg* self)
+	internal static unsafe ResourceManagement.IMapResource** IteratorPointer(std.mg* self)
 	{
 		return *(ResourceManagement.IMapResource***)((byte*)self + 4);
 	}
 
-	internal static unsafe ResourceManagement.IMapResource** cab(std.mh* _It, std._Different_checked_iterator_base_type_tag baseCategory)
+	internal static unsafe ResourceManagement.IMapResource** CheckedBase(std.mh* _It, std._Different_checked_iterator_base_type_tag baseCategory)
 	{
 		return *(ResourceManagement.IMapResource***)((byte*)_It + 4);
 	}
 
-	internal static unsafe ResourceManagement.MetaData** cac(std.mi* _It, std._Different_checked_iterator_base_type_tag baseCategory)
+	internal static unsafe ResourceManagement.MetaData** CheckedBase(std.MetaDataVectorIterator* _It, std._Different_checked_iterator_base_type_tag baseCategory)
 	{
 		return *(ResourceManagement.MetaData***)((byte*)_It + 4);
 	}
 
-	internal static unsafe std.random_access_iterator_tag* cad(std.random_access_iterator_tag* self, ResourceManagement.IMapResource*** iterator)
+	internal static unsafe std.random_access_iterator_tag* GetIteratorCategory(std.random_access_iterator_tag* self, ResourceManagement.IMapResource*** iterator)
 	{
 		return self;
 	}
 
-	internal static unsafe void cae(ResourceManagement.IMapResource** _First, uint _Count, ResourceManagement.IMapResource** _Val, std.random_access_iterator_tag iteratorCategory, std._Range_checked_iterator_tag rangeChecked)
+	internal static unsafe void FillN(ResourceManagement.IMapResource** _First, uint _Count, ResourceManagement.IMapResource** _Val, std.random_access_iterator_tag iteratorCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		ResourceManagement.IMapResource** target = _First;
 		uint remaining = _Count;
@@ -728,17 +728,17 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe ResourceManagement.IMapResource** caf(std.mh* self)
+	internal static unsafe ResourceManagement.IMapResource** IteratorPointer(std.mh* self)
 	{
 		return *(ResourceManagement.IMapResource***)((byte*)self + 4);
 	}
 
-	internal static unsafe ResourceManagement.MetaData** cag(std.mi* self)
+	internal static unsafe ResourceManagement.MetaData** IteratorPointer(std.MetaDataVectorIterator* self)
 	{
 		return *(ResourceManagement.MetaData***)((byte*)self + 4);
 	}
 
-	internal static unsafe void cae(ResourceManagement.IMapResource** _First, uint _Count, ResourceManagement.IMapResource** _Val, std._Range_checked_iterator_tag rangeChecked)
+	internal static unsafe void FillN(ResourceManagement.IMapResource** _First, uint _Count, ResourceManagement.IMapResource** _Val, std._Range_checked_iterator_tag rangeChecked)
 	{
 		if (0u < _Count)
 		{
@@ -761,50 +761,50 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Fills strLocalFile from strURL through cje and reports success unconditionally. No error
+	/// Fills strLocalFile from strURL through WStringCopy and reports success unconditionally. No error
 	/// from the copy is turned into a status here.
 	/// </summary>
-	internal static unsafe ResourceManagement.RMStatus cbq(ResourceManagement.FileSchemeHandler* self, std.br* strLocalFile, std.br* strURL)
+	internal static unsafe ResourceManagement.RMStatus cbq(ResourceManagement.FileSchemeHandler* self, std.WString* strLocalFile, std.WString* strURL)
 	{
-		cje(strLocalFile, strURL);
+		WStringCopy(strLocalFile, strURL);
 		return ResourceManagement.RMStatus.Success;
 	}
 
-	internal static unsafe void cbw(std.rv* self)
+	internal static unsafe void DestroyString(std.rv* self)
 	{
-		cjd((std.br*)self);
+		WStringDestruct((std.WString*)self);
 	}
 
-	internal static unsafe void cbx(std.rw* self)
+	internal static unsafe void DestroyString(std.rw* self)
 	{
-		cjd((std.br*)self);
+		WStringDestruct((std.WString*)self);
 	}
 
-	internal static unsafe void cca(std.rx* self)
+	internal static unsafe void DestroyString(std.rx* self)
 	{
-		cjd((std.br*)self);
+		WStringDestruct((std.WString*)self);
 	}
 
 	/// <summary>
 	/// Copies the head node pointer (offset 4) into the result and binds it to this list. For a
 	/// list with no elements this gives the end position.
 	/// </summary>
-	internal static unsafe std.rt.iterator* cce(std.rt* self, std.rt.iterator* result)
+	internal static unsafe std.rt.iterator* End(std.rt* self, std.rt.iterator* result)
 	{
 		*(std.sa._Node**)((byte*)result + 4) = *(std.sa._Node**)((byte*)self + 4);
 		*(std.rt**)result = self;
 		return result;
 	}
 
-	internal static unsafe uint ccf(std.rt* self)
+	internal static unsafe uint Size(std.rt* self)
 	{
 		return *(uint*)((byte*)self + 8);
 	}
 
 	/// <summary>
-	/// Stores the handler pointer. This holder now owns it and deletes it through cck or ccn.
+	/// Stores the handler pointer. This holder now owns it and deletes it through DestroyPtr or ResetPtr.
 	/// </summary>
-	internal static unsafe std.rz* ccj(std.rz* self, ResourceManagement.FileSchemeHandler* _Ptr)
+	internal static unsafe std.FileSchemeHandlerPtr* ConstructPtr(std.FileSchemeHandlerPtr* self, ResourceManagement.FileSchemeHandler* _Ptr)
 	{
 		*(ResourceManagement.FileSchemeHandler**)self = _Ptr;
 		return self;
@@ -814,17 +814,17 @@ internal partial class Module1
 	/// Deletes the owned handler. The slot is not cleared here, so the holder must not be used
 	/// afterwards.
 	/// </summary>
-	internal static unsafe void cck(std.rz* self)
+	internal static unsafe void DestroyPtr(std.FileSchemeHandlerPtr* self)
 	{
 		delete((void*)*(ResourceManagement.FileSchemeHandler**)self);
 	}
 
-	internal static unsafe ResourceManagement.FileSchemeHandler* ccl(std.rz* self)
+	internal static unsafe ResourceManagement.FileSchemeHandler* GetPtr(std.FileSchemeHandlerPtr* self)
 	{
 		return *(ResourceManagement.FileSchemeHandler**)self;
 	}
 
-	internal static unsafe ResourceManagement.FileSchemeHandler* ccm(std.rz* self)
+	internal static unsafe ResourceManagement.FileSchemeHandler* DereferencePtr(std.FileSchemeHandlerPtr* self)
 	{
 		return *(ResourceManagement.FileSchemeHandler**)self;
 	}
@@ -833,7 +833,7 @@ internal partial class Module1
 	/// Takes ownership of _Ptr. The old handler is deleted only when it differs, so resetting to
 	/// the same pointer does not delete the handler it keeps.
 	/// </summary>
-	internal static unsafe void ccn(std.rz* self, ResourceManagement.FileSchemeHandler* _Ptr)
+	internal static unsafe void ResetPtr(std.FileSchemeHandlerPtr* self, ResourceManagement.FileSchemeHandler* _Ptr)
 	{
 		ResourceManagement.FileSchemeHandler* current = *(ResourceManagement.FileSchemeHandler**)self;
 		if (_Ptr != current)
@@ -844,7 +844,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool ccp(std.rt.const_iterator* self, std.rt.const_iterator* _Right)
+	internal static unsafe bool ConstIteratorNotEqual(std.rt.const_iterator* self, std.rt.const_iterator* _Right)
 	{
 		// Two iterators can be compared only when both belong to the same non-null list. Otherwise
 		// the invalid-parameter handler runs before the node pointers are compared.
@@ -860,37 +860,37 @@ internal partial class Module1
 	/// Node layout: links at 0, 4 and 8, value at 12, a byte at 44, and the sentinel marker byte at
 	/// 45.
 	/// </summary>
-	internal static unsafe sbyte* ccq(std.sa._Node* _Pnode)
+	internal static unsafe sbyte* NodeColor(std.sa._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 44);
 	}
 
-	internal static unsafe sbyte* ccr(std.sa._Node* _Pnode)
+	internal static unsafe sbyte* NodeIsNil(std.sa._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 45);
 	}
 
-	internal static unsafe std.br* ccs(std.sa._Node* _Pnode)
+	internal static unsafe std.WString* NodeKey(std.sa._Node* _Pnode)
 	{
-		return (std.br*)((byte*)_Pnode + 12);
+		return (std.WString*)((byte*)_Pnode + 12);
 	}
 
-	internal static unsafe std.sa._Node** cct(std.sa._Node* _Pnode)
+	internal static unsafe std.sa._Node** NodeLeft(std.sa._Node* _Pnode)
 	{
 		return (std.sa._Node**)_Pnode;
 	}
 
-	internal static unsafe std.sa._Node** ccu(std.sa._Node* _Pnode)
+	internal static unsafe std.sa._Node** NodeParent(std.sa._Node* _Pnode)
 	{
 		return (std.sa._Node**)((byte*)_Pnode + 4);
 	}
 
-	internal static unsafe std.sa._Node** ccv(std.sa._Node* _Pnode)
+	internal static unsafe std.sa._Node** NodeRight(std.sa._Node* _Pnode)
 	{
 		return (std.sa._Node**)((byte*)_Pnode + 8);
 	}
 
-	internal static unsafe std.rw* ccw(std.sa._Node* _Pnode)
+	internal static unsafe std.rw* NodeValue(std.sa._Node* _Pnode)
 	{
 		return (std.rw*)((byte*)_Pnode + 12);
 	}
@@ -899,7 +899,7 @@ internal partial class Module1
 	/// The container pointer is written last, after the null check, so an iterator for a null list
 	/// never records a container.
 	/// </summary>
-	internal static unsafe std.rt.iterator* ccz(std.rt* self, std.rt.iterator* result, std.br* _Keyval)
+	internal static unsafe std.rt.iterator* ccz(std.rt* self, std.rt.iterator* result, std.WString* _Keyval)
 	{
 		std.sa._Node* node = cdw(self, _Keyval);
 		*(std.rt**)result = null;
@@ -916,24 +916,24 @@ internal partial class Module1
 	/// The head node lives at offset 4 of the list. Its left, parent and right links sit at offsets
 	/// 0, 4 and 8.
 	/// </summary>
-	internal static unsafe std.sa._Node** cdb(std.rt* self)
+	internal static unsafe std.sa._Node** TreeLeftmostSlot(std.rt* self)
 	{
 		return (std.sa._Node**)*(byte**)((byte*)self + 4);
 	}
 
-	internal static unsafe std.sa._Node** cdf(std.rt* self)
+	internal static unsafe std.sa._Node** TreeRightmostSlot(std.rt* self)
 	{
 		return (std.sa._Node**)(*(byte**)((byte*)self + 4) + 8);
 	}
 
-	internal static unsafe std.sa._Node** cdg(std.rt* self)
+	internal static unsafe std.sa._Node** TreeRootSlot(std.rt* self)
 	{
 		return (std.sa._Node**)(*(byte**)((byte*)self + 4) + 4);
 	}
 
-	internal static unsafe std.br* cdj(std.rw* _Val)
+	internal static unsafe std.WString* KeyOf(std.rw* _Val)
 	{
-		return (std.br*)_Val;
+		return (std.WString*)_Val;
 	}
 
 	internal static unsafe std.sb* cdk(std.sb* self)
@@ -944,18 +944,18 @@ internal partial class Module1
 	/// <summary>
 	/// The count is not used. Each node is freed on its own.
 	/// </summary>
-	internal static unsafe void cdl(std.si* self, std.sa._Node* _Ptr, uint count)
+	internal static unsafe void NodeAllocatorDeallocate(std.si* self, std.sa._Node* _Ptr, uint count)
 	{
 		delete((void*)_Ptr);
 	}
 
-	internal static unsafe void cdm(std.si* self, std.sa._Node* _Ptr)
+	internal static unsafe void NodeAllocatorDestroy(std.si* self, std.sa._Node* _Ptr)
 	{
 		std.rw* value = (std.rw*)((byte*)_Ptr + 12);
-		cjd((std.br*)value);
+		WStringDestruct((std.WString*)value);
 	}
 
-	internal static unsafe ResourceManagement.FileSchemeHandler* cdn(std.rz* self)
+	internal static unsafe ResourceManagement.FileSchemeHandler* cdn(std.FileSchemeHandlerPtr* self)
 	{
 		return *(ResourceManagement.FileSchemeHandler**)self;
 	}
@@ -963,7 +963,7 @@ internal partial class Module1
 	/// <summary>
 	/// Same order as ccz: the node is stored first, and the owner is set only after the null check.
 	/// </summary>
-	internal static unsafe std.rt.iterator* cdp(std.rt.iterator* self, std.sa._Node* _Pnode, std.rt* _Plist)
+	internal static unsafe std.rt.iterator* IteratorConstruct(std.rt.iterator* self, std.sa._Node* _Pnode, std.rt* _Plist)
 	{
 		*(std.rt**)self = null;
 		*(std.sa._Node**)((byte*)self + 4) = _Pnode;
@@ -991,7 +991,7 @@ internal partial class Module1
 	/// Equality of two iterators of the same list is equality of their node pointers at offset 4.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool cds(std.rt.const_iterator* self, std.rt.const_iterator* _Right)
+	internal static unsafe bool ConstIteratorEqual(std.rt.const_iterator* self, std.rt.const_iterator* _Right)
 	{
 		std.rt* container = *(std.rt**)self;
 		if (container == null || container != *(std.rt**)_Right)
@@ -1001,7 +1001,7 @@ internal partial class Module1
 		return *(std.sa._Node**)((byte*)self + 4) == *(std.sa._Node**)((byte*)_Right + 4);
 	}
 
-	internal static unsafe std.sa._Node* cdt(std.rt.const_iterator* self)
+	internal static unsafe std.sa._Node* ConstIteratorNode(std.rt.const_iterator* self)
 	{
 		return *(std.sa._Node**)((byte*)self + 4);
 	}
@@ -1010,12 +1010,12 @@ internal partial class Module1
 	/// Fixed upper bound on element count. Size checks compare against this, not against available
 	/// memory.
 	/// </summary>
-	internal static unsafe uint cdu(std.rt* self)
+	internal static unsafe uint TreeMaxSize(std.rt* self)
 	{
 		return 134217727u;
 	}
 
-	internal static unsafe std.sj* cdy(std.sj* self, std.ku* _Parg, std.sb* _Al)
+	internal static unsafe std.sj* cdy(std.sj* self, std.WStringLess* _Parg, std.sb* _Al)
 	{
 		return self;
 	}
@@ -1026,14 +1026,14 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void cdz(std.sk* self, std.sa._Node** _Ptr)
+	internal static unsafe void NodePointerAllocatorDestroy(std.sk* self, std.sa._Node** _Ptr)
 	{
 	}
 
 	/// <summary>
-	/// Const counterpart of cdp. It has the same layout, owner at offset 0 and node at offset 4.
+	/// Const counterpart of IteratorConstruct. It has the same layout, owner at offset 0 and node at offset 4.
 	/// </summary>
-	internal static unsafe std.rt.const_iterator* cea(std.rt.const_iterator* self, std.sa._Node* _Pnode, std.rt* _Plist)
+	internal static unsafe std.rt.const_iterator* ConstIteratorConstruct(std.rt.const_iterator* self, std.sa._Node* _Pnode, std.rt* _Plist)
 	{
 		*(std.rt**)self = null;
 		*(std.sa._Node**)((byte*)self + 4) = _Pnode;
@@ -1066,12 +1066,12 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe std.sm* cef(std.sm* self, std.ku* _Parg, std.sb* _Al)
+	internal static unsafe std.sm* cef(std.sm* self, std.WStringLess* _Parg, std.sb* _Al)
 	{
 		return self;
 	}
 
-	internal static unsafe uint ceg(std.sb* self)
+	internal static unsafe uint NodeAllocatorMaxSize(std.sb* self)
 	{
 		return 134217727u;
 	}
@@ -1081,7 +1081,7 @@ internal partial class Module1
 	/// follows right-branch depth only. The byte at offset 45 marks the sentinel head node, and
 	/// reaching it ends the walk. On entry with the sentinel itself, nothing is freed.
 	/// </summary>
-	internal static unsafe void cem(std.rt* self, std.sa._Node* _Rootnode)
+	internal static unsafe void TreeErase(std.rt* self, std.sa._Node* _Rootnode)
 	{
 		std.sa._Node* node = _Rootnode;
 		if (*((sbyte*)_Rootnode + 45) == 0)
@@ -1091,12 +1091,12 @@ internal partial class Module1
 			{
 				// Clears the right subtree (offset 8) before this node is freed, because its
 				// pointer is read from the node.
-				cem(self, *(std.sa._Node**)((byte*)node + 8));
+				TreeErase(self, *(std.sa._Node**)((byte*)node + 8));
 				// Reads the left child (offset 0) before the node is destroyed and deleted.
 				// Afterwards its memory can no longer be read.
 				node = *(std.sa._Node**)node;
 				// Destroys the stored value (offset 12) first, then releases the node memory.
-				cdm(allocator, _Rootnode);
+				NodeAllocatorDestroy(allocator, _Rootnode);
 				delete((void*)_Rootnode);
 				_Rootnode = node;
 			}
@@ -1104,7 +1104,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.sa* cen(std.sa* self, std.ku* _Parg, std.sb* _Al)
+	internal static unsafe std.sa* cen(std.sa* self, std.WStringLess* _Parg, std.sb* _Al)
 	{
 		return self;
 	}

@@ -15,70 +15,70 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal const string CrtLibrary = "msvcrt.dll";
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="amj", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void amj(int p0);
+	public static extern void ThrowHResult(int p0);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="aoi", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void aoi();
+	public static extern void ReleaseManagedClassFactoriesCleanup();
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ary();
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="avd", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void avd(std.lb* p0);
+	public static extern void VectorClear(std.ResourceVector* p0);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="avx", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern std.le._Node* avx(std.ko* p0, std.br* p1);
+	public static extern std.le._Node* TreeLowerBoundNode(std.ko* p0, std.WString* p1);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="awl", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void awl();
+	public static extern void ThrowVectorLengthError();
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="awm", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.IMapResource** awm(std.lc* p0, uint p1);
+	public static extern ResourceManagement.IMapResource** PointerAllocatorAllocate(std.ResourcePointerAllocator* p0, uint p1);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="aww", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern std.le._Node* aww(std.ko* p0, std.br* p1);
+	public static extern std.le._Node* TreeUpperBoundNode(std.ko* p0, std.WString* p1);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="axb", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void axb(std.ko.const_iterator* p0);
+	public static extern void ConstIteratorInc(std.ko.const_iterator* p0);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="axk", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void axk(std.ko.const_iterator* p0);
+	public static extern void ConstIteratorDec(std.ko.const_iterator* p0);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="axp", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.IMapResource** axp(ResourceManagement.IMapResource** p0, ResourceManagement.IMapResource** p1, ResourceManagement.IMapResource** p2);
+	public static extern ResourceManagement.IMapResource** CopyPointerRange(ResourceManagement.IMapResource** p0, ResourceManagement.IMapResource** p1, ResourceManagement.IMapResource** p2);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="axq", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.IMapResource** axq(std.lb* p0, ResourceManagement.IMapResource** p1, ResourceManagement.IMapResource** p2, ResourceManagement.IMapResource** p3);
+	public static extern ResourceManagement.IMapResource** VectorUninitializedCopy(std.ResourceVector* p0, ResourceManagement.IMapResource** p1, ResourceManagement.IMapResource** p2, ResourceManagement.IMapResource** p3);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="aye", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void aye(std.ko.iterator p0, std.ko.iterator p1, uint* p2, std.bidirectional_iterator_tag p3);
+	public static extern void BidirectionalDistance(std.ko.iterator p0, std.ko.iterator p1, uint* p2, std.bidirectional_iterator_tag p3);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -90,168 +90,168 @@ internal unsafe partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void bab();
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="baj", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.ResourceManagerImp* baj(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.ResourceManager* p1);
+	public static extern ResourceManagement.ResourceManagerImp* ResourceManagerImpConstruct(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.ResourceManager* p1);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bar", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bar(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.lz** p1, std.br* p2);
+	public static extern ResourceManagement.RMStatus ResourceManagerImpGetEnumerator(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IResourceEnumerator** p1, std.WString* p2);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bbf", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool bbf(ResourceManagement.ResourceManagerImp* p0);
+	public static extern bool ResourceManagerImpIsReady(ResourceManagement.ResourceManagerImp* p0);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bbo", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bbo(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.lz** p1);
+	public static extern ResourceManagement.RMStatus ResourceManagerImpGetResources(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IResourceEnumerator** p1);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bbp", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bbp(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResource* p1, std.br* p2);
+	public static extern ResourceManagement.RMStatus ResourceManagerImpSave(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResource* p1, std.WString* p2);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bbp", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bbp(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.kx* p1, std.br* p2);
+	public static extern ResourceManagement.RMStatus ResourceManagerImpSave(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.ResourceCollection* p1, std.WString* p2);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bbp", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bbp(ResourceManagement.ResourceManagerImp* p0, std.br* p1);
+	public static extern ResourceManagement.RMStatus ResourceManagerImpSave(ResourceManagement.ResourceManagerImp* p0, std.WString* p1);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool bbt(ResourceManagement.ResourceManagerImp* p0, std.br* p1);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern uint bbu(ResourceManagement.ResourceManagerImp* p0);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bbt", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool bbv(ResourceManagement.ResourceManagerImp* p0, std.br* p1);
+	public static extern bool ResourceManagerImpContains(ResourceManagement.ResourceManagerImp* p0, std.WString* p1);
+
+	[DllImport(NativeLibrary, EntryPoint="bbu", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern uint ResourceManagerImpGetCount(ResourceManagement.ResourceManagerImp* p0);
+
+	[DllImport(NativeLibrary, EntryPoint="bbv", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static extern bool ResourceManagerImpCanHandleUri(ResourceManagement.ResourceManagerImp* p0, std.WString* p1);
+
+	[DllImport(NativeLibrary, EntryPoint="bbx", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpAddResource(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResource* p1, ResourceManagement.MetaDataCollection* p2);
+
+	[DllImport(NativeLibrary, EntryPoint="bcf", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpRemoveResource(ResourceManagement.ResourceManagerImp* p0, std.WString* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+
+	[DllImport(NativeLibrary, EntryPoint="bcg", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpUpdateResource(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResource* p1, ResourceManagement.MetaDataCollection* p2);
+
+	[DllImport(NativeLibrary, EntryPoint="bci", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpGetMetaData(ResourceManagement.ResourceManagerImp* p0, std.WString* p1, ResourceManagement.MetaDataCollection* p2);
+
+	[DllImport(NativeLibrary, EntryPoint="bcj", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpGetResource(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResource** p1, std.WString* p2);
+
+	[DllImport(NativeLibrary, EntryPoint="bck", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpGetChildren(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IResourceEnumerator** p1, std.WString* p2);
+
+	[DllImport(NativeLibrary, EntryPoint="bcl", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpGetParents(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IResourceEnumerator** p1, std.WString* p2);
+
+	[DllImport(NativeLibrary, EntryPoint="bcm", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpRegisterSchemeHandler(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IUriSchemeHandler* p1);
+
+	[DllImport(NativeLibrary, EntryPoint="bcn", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpUnregisterSchemeHandler(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IUriSchemeHandler* p1);
+
+	[DllImport(NativeLibrary, EntryPoint="bco", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpRegisterService(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResourceService* p1);
+
+	[DllImport(NativeLibrary, EntryPoint="bcr", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpUnregisterService(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResourceService* p1);
+
+	[DllImport(NativeLibrary, EntryPoint="bcs", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpGetService(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResourceService** p1, ResourceManagement.ResourceType p2);
+
+	[DllImport(NativeLibrary, EntryPoint="bct", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpAddListener(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IResourceManagerEventListener* p1);
+
+	[DllImport(NativeLibrary, EntryPoint="bcu", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpRemoveListener(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IResourceManagerEventListener* p1);
+
+	[DllImport(NativeLibrary, EntryPoint="bcv", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern ResourceManagement.RMStatus ResourceManagerImpRegisterClone(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResource* p1);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bbx(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResource* p1, ResourceManagement.ma* p2);
+	public static extern ResourceManagement.RMStatus bcz(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IResourceEnumerator** p1, std.WString* p2, Redland.Model p3, [MarshalAs(UnmanagedType.U1)] bool p4);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bdh", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bcf(ResourceManagement.ResourceManagerImp* p0, std.br* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+	public static extern void ResourceManagerImpDump(ResourceManagement.ResourceManagerImp* p0, std.OutputStream* p1);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bft", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bcg(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResource* p1, ResourceManagement.ma* p2);
+	public static extern void VectorAssign(std.nl* p0, std.nl* p1);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bku", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bci(ResourceManagement.ResourceManagerImp* p0, std.br* p1, ResourceManagement.ma* p2);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bcj(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResource** p1, std.br* p2);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bck(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.lz** p1, std.br* p2);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bcl(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.lz** p1, std.br* p2);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bcm(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IUriSchemeHandler* p1);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bcn(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IUriSchemeHandler* p1);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bco(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResourceService* p1);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bcr(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResourceService* p1);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bcs(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResourceService** p1, ResourceManagement.ResourceType p2);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bct(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IResourceManagerEventListener* p1);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bcu(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IResourceManagerEventListener* p1);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bcv(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.IMapResource* p1);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.RMStatus bcz(ResourceManagement.ResourceManagerImp* p0, ResourceManagement.lz** p1, std.br* p2, Redland.Model p3, [MarshalAs(UnmanagedType.U1)] bool p4);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern void bdh(ResourceManagement.ResourceManagerImp* p0, std.ce* p1);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern void bft(std.nl* p0, std.nl* p1);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern void bku(std.nl* p0);
+	public static extern void VectorClear(std.nl* p0);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void blf(std.mc.const_iterator* p0);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bma", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void bma(std.np* p0);
+	public static extern void VectorClear(std.MetaDataVector* p0);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void bmj(std.md.const_iterator* p0);
+	public static extern void bmj(std.ResourceTypeMap.const_iterator* p0);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -261,32 +261,32 @@ internal unsafe partial class Module1
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern std.oc._Node* bnm(std.mc* p0, std.br* p1);
+	public static extern std.oc._Node* bnm(std.mc* p0, std.WString* p1);
+
+	[DllImport(NativeLibrary, EntryPoint="bnt", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void NodeAllocatorDestroy(std.qc* p0, std.oc._Node* p1);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void bnt(std.qc* p0, std.oc._Node* p1);
+	public static extern std.om._Node* boa(std.ResourceTypeMap* p0, ResourceManagement.ResourceType* p1);
+
+	[DllImport(NativeLibrary, EntryPoint="bov", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void NodeAllocatorDestroy(std.qi* p0, std.ox._Node* p1);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern std.om._Node* boa(std.md* p0, ResourceManagement.ResourceType* p1);
+	public static extern std.pg._Node* bpd(std.WStringSet* p0, std.WString* p1);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bql", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void bov(std.qi* p0, std.ox._Node* p1);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern std.pg._Node* bpd(std.mj* p0, std.br* p1);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.IMapResource** bql(std.nq* p0, uint p1);
+	public static extern ResourceManagement.IMapResource** PointerAllocatorAllocate(std.nq* p0, uint p1);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -296,17 +296,17 @@ internal unsafe partial class Module1
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void bqv(std.mf.const_iterator* p0);
+	public static extern void bqv(std.ListenerSet.const_iterator* p0);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bqy", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void bqy();
+	public static extern void ThrowMetaDataVectorLengthError();
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bqz", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.MetaData** bqz(std.nv* p0, uint p1);
+	public static extern ResourceManagement.MetaData** PointerAllocatorAllocate(std.MetaDataPointerAllocator* p0, uint p1);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -316,57 +316,57 @@ internal unsafe partial class Module1
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void bti(std.mj.const_iterator* p0);
+	public static extern void bti(std.WStringSet.const_iterator* p0);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void btj(std.mf.const_iterator* p0);
+	public static extern void btj(std.ListenerSet.const_iterator* p0);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void btl(std.md.const_iterator* p0);
+	public static extern void btl(std.ResourceTypeMap.const_iterator* p0);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void btm(std.me.const_iterator* p0);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bwe", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.MetaData** bwe(ResourceManagement.MetaData** p0, ResourceManagement.MetaData** p1, ResourceManagement.MetaData** p2);
+	public static extern ResourceManagement.MetaData** CopyPointerRange(ResourceManagement.MetaData** p0, ResourceManagement.MetaData** p1, ResourceManagement.MetaData** p2);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="bwf", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ResourceManagement.MetaData** bwf(std.np* p0, ResourceManagement.MetaData** p1, ResourceManagement.MetaData** p2, ResourceManagement.MetaData** p3);
+	public static extern ResourceManagement.MetaData** VectorUninitializedCopy(std.MetaDataVector* p0, ResourceManagement.MetaData** p1, ResourceManagement.MetaData** p2, ResourceManagement.MetaData** p3);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void cbo();
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="cbu", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void cbu(ResourceManagement.ResourceResolver* p0);
+	public static extern void ResourceResolverDestruct(ResourceManagement.ResourceResolver* p0);
+
+	[DllImport(NativeLibrary, EntryPoint="cbz", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void ResourceResolverRegisterSchemeHandler(int p0, ResourceManagement.IUriSchemeHandler* p1);
+
+	[DllImport(NativeLibrary, EntryPoint="ccb", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void ResourceResolverUnregisterSchemeHandler(int p0, ResourceManagement.IUriSchemeHandler* p1);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void cbz(int p0, ResourceManagement.IUriSchemeHandler* p1);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern void ccb(int p0, ResourceManagement.IUriSchemeHandler* p1);
-
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern std.sa._Node* cdw(std.rt* p0, std.br* p1);
+	public static extern std.sa._Node* cdw(std.rt* p0, std.WString* p1);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -378,31 +378,31 @@ internal unsafe partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void cej(std.rt.const_iterator* p0);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="cjb", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern sbyte* cjb(std.av* p0);
+	public static extern sbyte* CharStringCStr(std.CharString* p0);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="cjd", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void cjd(std.br* p0);
+	public static extern void WStringDestruct(std.WString* p0);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="cje", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void cje(std.br* p0, std.br* p1);
+	public static extern void WStringCopy(std.WString* p0, std.WString* p1);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="cjk", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool cjk(std.br* p0, std.br* p1);
+	public static extern bool WStringLessThan(std.WString* p0, std.WString* p1);
 
-	[DllImport(NativeLibrary, CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+	[DllImport(NativeLibrary, EntryPoint="cjo", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern char* cjo(std.br* p0);
+	public static extern char* WStringCStr(std.WString* p0);
 
 	[DllImport(NativeLibrary, CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]

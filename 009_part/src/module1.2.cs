@@ -1,14 +1,14 @@
 internal partial class Module1 {
     /// <summary>
     /// Both exception readers take the message holder at byte offset 12 of the exception object and
-    /// hand it to cjb, so the layout of logic_error and runtime_error must keep that field there.
+    /// hand it to CharStringCStr, so the layout of logic_error and runtime_error must keep that field there.
     /// </summary>
     internal static unsafe sbyte* LogicErrorWhat(std.logic_error* h) {
-        return cjb((std.av*)((byte*)h + 12));
+        return CharStringCStr((std.CharString*)((byte*)h + 12));
     }
 
     internal static unsafe sbyte* RuntimeErrorWhat(std.runtime_error* h) {
-        return cjb((std.av*)((byte*)h + 12));
+        return CharStringCStr((std.CharString*)((byte*)h + 12));
     }
 
     /// <summary>
@@ -26,7 +26,7 @@ internal partial class Module1 {
 
     /// <summary>
     /// A null source yields a null copy without raising an error. A non-null source whose
-    /// allocation fails raises E_OUTOFMEMORY (-2147024882, 0x8007000E) through amj, after the null
+    /// allocation fails raises E_OUTOFMEMORY (-2147024882, 0x8007000E) through ThrowHResult, after the null
     /// has already been stored in the target.
     /// </summary>
     internal static unsafe ATL.CComBSTR* CComBSTRCopyConstruct(ATL.CComBSTR* h, ATL.CComBSTR* src) {
@@ -36,7 +36,7 @@ internal partial class Module1 {
         char* copy = source == null ? null : SysAllocStringByteLen((sbyte*)source, SysStringByteLen(source));
         *(char**)h = copy;
         if (source != null && copy == null) {
-            amj(-2147024882);
+            ThrowHResult(-2147024882);
         }
         return h;
     }
@@ -65,12 +65,12 @@ internal partial class Module1 {
         *(short*)h = 0;
         int hr = VariantCopy((tagVARIANT*)h, (tagVARIANT*)varSrc);
         // On failure the target becomes VT_ERROR (10) carrying the failing HRESULT at offset 8,
-        // and amj then raises it. A caller that catches the error still holds a well-formed
+        // and ThrowHResult then raises it. A caller that catches the error still holds a well-formed
         // variant.
         if (hr < 0) {
             *(short*)h = 10;
             *(int*)((byte*)h + 8) = hr;
-            amj(hr);
+            ThrowHResult(hr);
         }
         return h;
     }
@@ -92,7 +92,7 @@ internal partial class Module1 {
         if (hr < 0) {
             *(short*)h = 10;
             *(int*)((byte*)h + 8) = hr;
-            amj(hr);
+            ThrowHResult(hr);
         }
     }
 
@@ -129,11 +129,11 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// The cleanup routine aoi runs at process exit through the managed atexit list, after managed
+    /// The cleanup routine ReleaseManagedClassFactoriesCleanup runs at process exit through the managed atexit list, after managed
     /// code shuts down.
     /// </summary>
     internal static unsafe void RegisterReleaseManagedClassFactoriesAtExit() {
-        _atexit_m((delegate*<void>)(&aoi));
+        _atexit_m((delegate*<void>)(&ReleaseManagedClassFactoriesCleanup));
     }
 
     /// <summary>
@@ -181,8 +181,8 @@ internal partial class Module1 {
     /// MetaData layout: a string at 0, a string at 28, and an int at 56.
     /// </summary>
     internal static unsafe ResourceManagement.MetaData* MetaDataCopyConstruct(ResourceManagement.MetaData* h, ResourceManagement.MetaData* s) {
-        cje((std.br*)h, (std.br*)s);
-        cje((std.br*)((byte*)h + 28), (std.br*)((byte*)s + 28));
+        WStringCopy((std.WString*)h, (std.WString*)s);
+        WStringCopy((std.WString*)((byte*)h + 28), (std.WString*)((byte*)s + 28));
         *(int*)((byte*)h + 56) = *(int*)((byte*)s + 56);
         return h;
     }
@@ -224,9 +224,9 @@ internal partial class Module1 {
     internal static unsafe ResourceManagement.MapResource* MapResourceCopyConstruct(ResourceManagement.MapResource* h, ResourceManagement.MapResource* s) {
         *(int*)((byte*)h + 4) = *(int*)((byte*)s + 4);
         *(int*)((byte*)h + 8) = *(int*)((byte*)s + 8);
-        cje((std.br*)((byte*)h + 12), (std.br*)((byte*)s + 12));
-        cje((std.br*)((byte*)h + 40), (std.br*)((byte*)s + 40));
-        cje((std.br*)((byte*)h + 68), (std.br*)((byte*)s + 68));
+        WStringCopy((std.WString*)((byte*)h + 12), (std.WString*)((byte*)s + 12));
+        WStringCopy((std.WString*)((byte*)h + 40), (std.WString*)((byte*)s + 40));
+        WStringCopy((std.WString*)((byte*)h + 68), (std.WString*)((byte*)s + 68));
         *((byte*)h + 96) = *((byte*)s + 96);
         *((byte*)h + 97) = *((byte*)s + 97);
         return h;
@@ -255,28 +255,28 @@ internal partial class Module1 {
         return *(ResourceManagement.ResourceType*)((byte*)h + 8);
     }
 
-    internal static unsafe std.br* MapResourceGetUri(ResourceManagement.MapResource* h) {
-        return (std.br*)((byte*)h + 12);
+    internal static unsafe std.WString* MapResourceGetUri(ResourceManagement.MapResource* h) {
+        return (std.WString*)((byte*)h + 12);
     }
 
-    internal static unsafe void MapResourceSetUri(ResourceManagement.MapResource* h, std.br* strUri) {
-        cje((std.br*)((byte*)h + 12), strUri);
+    internal static unsafe void MapResourceSetUri(ResourceManagement.MapResource* h, std.WString* strUri) {
+        WStringCopy((std.WString*)((byte*)h + 12), strUri);
     }
 
-    internal static unsafe std.br* MapResourceGetName(ResourceManagement.MapResource* h) {
-        return (std.br*)((byte*)h + 40);
+    internal static unsafe std.WString* MapResourceGetName(ResourceManagement.MapResource* h) {
+        return (std.WString*)((byte*)h + 40);
     }
 
-    internal static unsafe void MapResourceSetName(ResourceManagement.MapResource* h, std.br* name) {
-        cje((std.br*)((byte*)h + 40), name);
+    internal static unsafe void MapResourceSetName(ResourceManagement.MapResource* h, std.WString* name) {
+        WStringCopy((std.WString*)((byte*)h + 40), name);
     }
 
-    internal static unsafe std.br* MapResourceGetDescription(ResourceManagement.MapResource* h) {
-        return (std.br*)((byte*)h + 68);
+    internal static unsafe std.WString* MapResourceGetDescription(ResourceManagement.MapResource* h) {
+        return (std.WString*)((byte*)h + 68);
     }
 
-    internal static unsafe void MapResourceSetDescription(ResourceManagement.MapResource* h, std.br* strDesc) {
-        cje((std.br*)((byte*)h + 68), strDesc);
+    internal static unsafe void MapResourceSetDescription(ResourceManagement.MapResource* h, std.WString* strDesc) {
+        WStringCopy((std.WString*)((byte*)h + 68), strDesc);
     }
 
     internal static unsafe bool MapResourceIsUrl(ResourceManagement.MapResource* h) {
@@ -317,7 +317,7 @@ internal partial class Module1 {
     /// <summary>
     /// Always succeeds without changing the resource.
     /// </summary>
-    internal static unsafe ResourceManagement.RMStatus MapResourceApplyRelation(ResourceManagement.MapResource* h, ResourceManagement.ResourceType relationType, std.br* strNewUri) {
+    internal static unsafe ResourceManagement.RMStatus MapResourceApplyRelation(ResourceManagement.MapResource* h, ResourceManagement.ResourceType relationType, std.WString* strNewUri) {
         return ResourceManagement.RMStatus.Success;
     }
 
@@ -337,7 +337,7 @@ internal partial class Module1 {
         try {
             // A null allocation leaves the implementation pointer null rather than failing here.
             // Every forwarding method below then passes that null on.
-            implementation = memory != null ? baj(memory, h) : null;
+            implementation = memory != null ? ResourceManagerImpConstruct(memory, h) : null;
             constructed = true;
         } finally {
             if (!constructed) {
@@ -349,34 +349,34 @@ internal partial class Module1 {
     }
 
     internal static unsafe void KeyDestruct(std.kw* h) {
-        cjd((std.br*)h);
+        WStringDestruct((std.WString*)h);
     }
 
     /// <summary>
     /// Every public ResourceManager method from here on forwards to the implementation pointer
     /// stored in the manager's first field.
     /// </summary>
-    internal static unsafe ResourceManagement.RMStatus ResourceManagerGetEnumerator(ResourceManagement.ResourceManager* h, ResourceManagement.lz** ppEnumerator, std.br* rstrUri) {
-        return bar(*(ResourceManagement.ResourceManagerImp**)h, ppEnumerator, rstrUri);
+    internal static unsafe ResourceManagement.RMStatus ResourceManagerGetEnumerator(ResourceManagement.ResourceManager* h, ResourceManagement.IResourceEnumerator** ppEnumerator, std.WString* rstrUri) {
+        return ResourceManagerImpGetEnumerator(*(ResourceManagement.ResourceManagerImp**)h, ppEnumerator, rstrUri);
     }
 
     internal static unsafe bool ResourceManagerIsReady(ResourceManagement.ResourceManager* h) {
-        return bbf(*(ResourceManagement.ResourceManagerImp**)h);
+        return ResourceManagerImpIsReady(*(ResourceManagement.ResourceManagerImp**)h);
     }
 
-    internal static unsafe ResourceManagement.RMStatus ResourceManagerGetResources(ResourceManagement.ResourceManager* h, ResourceManagement.lz** ppEnum) {
-        return bbo(*(ResourceManagement.ResourceManagerImp**)h, ppEnum);
+    internal static unsafe ResourceManagement.RMStatus ResourceManagerGetResources(ResourceManagement.ResourceManager* h, ResourceManagement.IResourceEnumerator** ppEnum) {
+        return ResourceManagerImpGetResources(*(ResourceManagement.ResourceManagerImp**)h, ppEnum);
     }
 
-    internal static unsafe ResourceManagement.RMStatus ResourceManagerSave(ResourceManagement.ResourceManager* h, ResourceManagement.IMapResource* pResource, std.br* rstrUrl) {
-        return bbp(*(ResourceManagement.ResourceManagerImp**)h, pResource, rstrUrl);
+    internal static unsafe ResourceManagement.RMStatus ResourceManagerSave(ResourceManagement.ResourceManager* h, ResourceManagement.IMapResource* pResource, std.WString* rstrUrl) {
+        return ResourceManagerImpSave(*(ResourceManagement.ResourceManagerImp**)h, pResource, rstrUrl);
     }
 
-    internal static unsafe ResourceManagement.RMStatus ResourceManagerSave(ResourceManagement.ResourceManager* h, ResourceManagement.kx* colResources, std.br* strUrl) {
-        return bbp(*(ResourceManagement.ResourceManagerImp**)h, colResources, strUrl);
+    internal static unsafe ResourceManagement.RMStatus ResourceManagerSave(ResourceManagement.ResourceManager* h, ResourceManagement.ResourceCollection* colResources, std.WString* strUrl) {
+        return ResourceManagerImpSave(*(ResourceManagement.ResourceManagerImp**)h, colResources, strUrl);
     }
 
-    internal static unsafe ResourceManagement.ky* ResourceCollectionInterfaceCopyConstruct(ResourceManagement.ky* h, ResourceManagement.ky* s) {
+    internal static unsafe ResourceManagement.IResourceCollection* ResourceCollectionInterfaceCopyConstruct(ResourceManagement.IResourceCollection* h, ResourceManagement.IResourceCollection* s) {
         return h;
     }
 
@@ -384,90 +384,90 @@ internal partial class Module1 {
     /// Only the pointer vector at offset 4 is copied. The resources themselves are shared by
     /// pointer, not duplicated.
     /// </summary>
-    internal static unsafe ResourceManagement.kx* ResourceCollectionCopyConstruct(ResourceManagement.kx* h, ResourceManagement.kx* s) {
-        VectorBuy((std.lb*)((byte*)h + 4), 0u);
-        VectorAssign((std.lb*)((byte*)h + 4), (std.lb*)((byte*)s + 4));
+    internal static unsafe ResourceManagement.ResourceCollection* ResourceCollectionCopyConstruct(ResourceManagement.ResourceCollection* h, ResourceManagement.ResourceCollection* s) {
+        VectorBuy((std.ResourceVector*)((byte*)h + 4), 0u);
+        VectorAssign((std.ResourceVector*)((byte*)h + 4), (std.ResourceVector*)((byte*)s + 4));
         return h;
     }
 
-    internal static unsafe ResourceManagement.RMStatus ResourceManagerSave(ResourceManagement.ResourceManager* h, std.br* rstrUrl) {
-        return bbp(*(ResourceManagement.ResourceManagerImp**)h, rstrUrl);
+    internal static unsafe ResourceManagement.RMStatus ResourceManagerSave(ResourceManagement.ResourceManager* h, std.WString* rstrUrl) {
+        return ResourceManagerImpSave(*(ResourceManagement.ResourceManagerImp**)h, rstrUrl);
     }
 
-    internal static unsafe bool ResourceManagerContains(ResourceManagement.ResourceManager* h, std.br* rstrUriRef) {
-        return bbt(*(ResourceManagement.ResourceManagerImp**)h, rstrUriRef);
+    internal static unsafe bool ResourceManagerContains(ResourceManagement.ResourceManager* h, std.WString* rstrUriRef) {
+        return ResourceManagerImpContains(*(ResourceManagement.ResourceManagerImp**)h, rstrUriRef);
     }
 
     internal static unsafe uint ResourceManagerGetCount(ResourceManagement.ResourceManager* h) {
-        return bbu(*(ResourceManagement.ResourceManagerImp**)h);
+        return ResourceManagerImpGetCount(*(ResourceManagement.ResourceManagerImp**)h);
     }
 
-    internal static unsafe bool ResourceManagerCanHandleUri(ResourceManagement.ResourceManager* h, std.br* strUri) {
-        return bbv(*(ResourceManagement.ResourceManagerImp**)h, strUri);
+    internal static unsafe bool ResourceManagerCanHandleUri(ResourceManagement.ResourceManager* h, std.WString* strUri) {
+        return ResourceManagerImpCanHandleUri(*(ResourceManagement.ResourceManagerImp**)h, strUri);
     }
 
-    internal static unsafe ResourceManagement.RMStatus ResourceManagerAddResource(ResourceManagement.ResourceManager* h, ResourceManagement.IMapResource* pResource, ResourceManagement.ma* colMetaData) {
-        return bbx(*(ResourceManagement.ResourceManagerImp**)h, pResource, colMetaData);
+    internal static unsafe ResourceManagement.RMStatus ResourceManagerAddResource(ResourceManagement.ResourceManager* h, ResourceManagement.IMapResource* pResource, ResourceManagement.MetaDataCollection* colMetaData) {
+        return ResourceManagerImpAddResource(*(ResourceManagement.ResourceManagerImp**)h, pResource, colMetaData);
     }
 
-    internal static unsafe ResourceManagement.RMStatus ResourceManagerRemoveResource(ResourceManagement.ResourceManager* h, std.br* strUri, bool bForceRemoval) {
-        return bcf(*(ResourceManagement.ResourceManagerImp**)h, strUri, bForceRemoval);
+    internal static unsafe ResourceManagement.RMStatus ResourceManagerRemoveResource(ResourceManagement.ResourceManager* h, std.WString* strUri, bool bForceRemoval) {
+        return ResourceManagerImpRemoveResource(*(ResourceManagement.ResourceManagerImp**)h, strUri, bForceRemoval);
     }
 
-    internal static unsafe ResourceManagement.RMStatus ResourceManagerUpdateResource(ResourceManagement.ResourceManager* h, ResourceManagement.IMapResource* pResource, ResourceManagement.ma* colMetaData) {
-        return bcg(*(ResourceManagement.ResourceManagerImp**)h, pResource, colMetaData);
+    internal static unsafe ResourceManagement.RMStatus ResourceManagerUpdateResource(ResourceManagement.ResourceManager* h, ResourceManagement.IMapResource* pResource, ResourceManagement.MetaDataCollection* colMetaData) {
+        return ResourceManagerImpUpdateResource(*(ResourceManagement.ResourceManagerImp**)h, pResource, colMetaData);
     }
 
-    internal static unsafe ResourceManagement.RMStatus ResourceManagerGetMetaData(ResourceManagement.ResourceManager* h, std.br* rstrUriRef, ResourceManagement.ma* colMetaData) {
-        return bci(*(ResourceManagement.ResourceManagerImp**)h, rstrUriRef, colMetaData);
+    internal static unsafe ResourceManagement.RMStatus ResourceManagerGetMetaData(ResourceManagement.ResourceManager* h, std.WString* rstrUriRef, ResourceManagement.MetaDataCollection* colMetaData) {
+        return ResourceManagerImpGetMetaData(*(ResourceManagement.ResourceManagerImp**)h, rstrUriRef, colMetaData);
     }
 
-    internal static unsafe ResourceManagement.RMStatus ResourceManagerGetResource(ResourceManagement.ResourceManager* h, ResourceManagement.IMapResource** rpResource, std.br* rstrUriRef) {
-        return bcj(*(ResourceManagement.ResourceManagerImp**)h, rpResource, rstrUriRef);
+    internal static unsafe ResourceManagement.RMStatus ResourceManagerGetResource(ResourceManagement.ResourceManager* h, ResourceManagement.IMapResource** rpResource, std.WString* rstrUriRef) {
+        return ResourceManagerImpGetResource(*(ResourceManagement.ResourceManagerImp**)h, rpResource, rstrUriRef);
     }
 
-    internal static unsafe ResourceManagement.RMStatus ResourceManagerGetChildren(ResourceManagement.ResourceManager* h, ResourceManagement.lz** ppEnum, std.br* rstrUriRef) {
-        return bck(*(ResourceManagement.ResourceManagerImp**)h, ppEnum, rstrUriRef);
+    internal static unsafe ResourceManagement.RMStatus ResourceManagerGetChildren(ResourceManagement.ResourceManager* h, ResourceManagement.IResourceEnumerator** ppEnum, std.WString* rstrUriRef) {
+        return ResourceManagerImpGetChildren(*(ResourceManagement.ResourceManagerImp**)h, ppEnum, rstrUriRef);
     }
 
-    internal static unsafe ResourceManagement.RMStatus ResourceManagerGetParents(ResourceManagement.ResourceManager* h, ResourceManagement.lz** ppEnum, std.br* rstrUriRef) {
-        return bcl(*(ResourceManagement.ResourceManagerImp**)h, ppEnum, rstrUriRef);
+    internal static unsafe ResourceManagement.RMStatus ResourceManagerGetParents(ResourceManagement.ResourceManager* h, ResourceManagement.IResourceEnumerator** ppEnum, std.WString* rstrUriRef) {
+        return ResourceManagerImpGetParents(*(ResourceManagement.ResourceManagerImp**)h, ppEnum, rstrUriRef);
     }
 
     internal static unsafe ResourceManagement.RMStatus ResourceManagerRegisterSchemeHandler(ResourceManagement.ResourceManager* h, ResourceManagement.IUriSchemeHandler* pHandler) {
-        return bcm(*(ResourceManagement.ResourceManagerImp**)h, pHandler);
+        return ResourceManagerImpRegisterSchemeHandler(*(ResourceManagement.ResourceManagerImp**)h, pHandler);
     }
 
     internal static unsafe ResourceManagement.RMStatus ResourceManagerUnregisterSchemeHandler(ResourceManagement.ResourceManager* h, ResourceManagement.IUriSchemeHandler* pHandler) {
-        return bcn(*(ResourceManagement.ResourceManagerImp**)h, pHandler);
+        return ResourceManagerImpUnregisterSchemeHandler(*(ResourceManagement.ResourceManagerImp**)h, pHandler);
     }
 
     internal static unsafe ResourceManagement.RMStatus ResourceManagerRegisterService(ResourceManagement.ResourceManager* h, ResourceManagement.IMapResourceService* pService) {
-        return bco(*(ResourceManagement.ResourceManagerImp**)h, pService);
+        return ResourceManagerImpRegisterService(*(ResourceManagement.ResourceManagerImp**)h, pService);
     }
 
     internal static unsafe ResourceManagement.RMStatus ResourceManagerUnregisterService(ResourceManagement.ResourceManager* h, ResourceManagement.IMapResourceService* pService) {
-        return bcr(*(ResourceManagement.ResourceManagerImp**)h, pService);
+        return ResourceManagerImpUnregisterService(*(ResourceManagement.ResourceManagerImp**)h, pService);
     }
 
     internal static unsafe ResourceManagement.RMStatus ResourceManagerGetService(ResourceManagement.ResourceManager* h, ResourceManagement.IMapResourceService** rpService, ResourceManagement.ResourceType resType) {
-        return bcs(*(ResourceManagement.ResourceManagerImp**)h, rpService, resType);
+        return ResourceManagerImpGetService(*(ResourceManagement.ResourceManagerImp**)h, rpService, resType);
     }
 
     internal static unsafe ResourceManagement.RMStatus ResourceManagerAddListener(ResourceManagement.ResourceManager* h, ResourceManagement.IResourceManagerEventListener* pListener) {
-        return bct(*(ResourceManagement.ResourceManagerImp**)h, pListener);
+        return ResourceManagerImpAddListener(*(ResourceManagement.ResourceManagerImp**)h, pListener);
     }
 
     internal static unsafe ResourceManagement.RMStatus ResourceManagerRemoveListener(ResourceManagement.ResourceManager* h, ResourceManagement.IResourceManagerEventListener* pListener) {
-        return bcu(*(ResourceManagement.ResourceManagerImp**)h, pListener);
+        return ResourceManagerImpRemoveListener(*(ResourceManagement.ResourceManagerImp**)h, pListener);
     }
 
     internal static unsafe ResourceManagement.RMStatus ResourceManagerRegisterClone(ResourceManagement.ResourceManager* h, ResourceManagement.IMapResource* pClonedResource) {
-        return bcv(*(ResourceManagement.ResourceManagerImp**)h, pClonedResource);
+        return ResourceManagerImpRegisterClone(*(ResourceManagement.ResourceManagerImp**)h, pClonedResource);
     }
 
-    internal static unsafe void ResourceManagerDump(ResourceManagement.ResourceManager* h, std.ce* stream) {
-        bdh(*(ResourceManagement.ResourceManagerImp**)h, stream);
+    internal static unsafe void ResourceManagerDump(ResourceManagement.ResourceManager* h, std.OutputStream* stream) {
+        ResourceManagerImpDump(*(ResourceManagement.ResourceManagerImp**)h, stream);
     }
 
     internal static unsafe std.ko.iterator* TreeEnd(std.ko* h, std.ko.iterator* s) {
@@ -488,7 +488,7 @@ internal partial class Module1 {
         return *(std.le._Node**)((byte*)h + 4) != *(std.le._Node**)((byte*)_Right + 4);
     }
 
-    internal static unsafe void VectorDestruct(std.lb* h) {
+    internal static unsafe void VectorDestruct(std.ResourceVector* h) {
         void* first = *(void**)((byte*)h + 4);
         if (first != null) {
             delete(first);
@@ -504,12 +504,12 @@ internal partial class Module1 {
     /// the rest at the end. Otherwise it frees the storage and reallocates exactly the size of the
     /// right-hand vector. Self-assignment does nothing.
     /// </summary>
-    internal static unsafe std.lb* VectorAssign(std.lb* h, std.lb* _Right) {
+    internal static unsafe std.ResourceVector* VectorAssign(std.ResourceVector* h, std.ResourceVector* _Right) {
         if (h != _Right) {
             uint rightSize = VectorSize(_Right);
-            // An empty right-hand side goes through avd instead of copying.
+            // An empty right-hand side goes through VectorClear instead of copying.
             if (rightSize == 0u) {
-                avd(h);
+                VectorClear(h);
             } else {
                 ResourceManagement.IMapResource** rightFirst = *(ResourceManagement.IMapResource***)((byte*)_Right + 4);
                 ResourceManagement.IMapResource** rightLast = *(ResourceManagement.IMapResource***)((byte*)_Right + 8);
@@ -517,12 +517,12 @@ internal partial class Module1 {
                 if (rightSize <= VectorSize(h)) {
                     // The element count comes from _Right, not from h. For example, assigning 3
                     // pointers into a vector of 5 leaves size 3.
-                    axp(rightFirst, rightLast, first);
+                    CopyPointerRange(rightFirst, rightLast, first);
                     *(ResourceManagement.IMapResource***)((byte*)h + 8) = first + VectorSize(_Right);
                 } else if (rightSize <= VectorCapacity(h)) {
                     ResourceManagement.IMapResource** middle = rightFirst + VectorSize(h);
-                    axp(rightFirst, middle, first);
-                    *(ResourceManagement.IMapResource***)((byte*)h + 8) = axq(h, middle, rightLast, *(ResourceManagement.IMapResource***)((byte*)h + 8));
+                    CopyPointerRange(rightFirst, middle, first);
+                    *(ResourceManagement.IMapResource***)((byte*)h + 8) = VectorUninitializedCopy(h, middle, rightLast, *(ResourceManagement.IMapResource***)((byte*)h + 8));
                 } else {
                     // Old storage is freed before reallocation. VectorBuy nulls all three pointers
                     // first, so a failed allocation leaves an empty vector rather than a dangling
@@ -531,7 +531,7 @@ internal partial class Module1 {
                         delete((void*)first);
                     }
                     if (VectorBuy(h, VectorSize(_Right))) {
-                        *(ResourceManagement.IMapResource***)((byte*)h + 8) = axq(h, rightFirst, rightLast, *(ResourceManagement.IMapResource***)((byte*)h + 4));
+                        *(ResourceManagement.IMapResource***)((byte*)h + 8) = VectorUninitializedCopy(h, rightFirst, rightLast, *(ResourceManagement.IMapResource***)((byte*)h + 4));
                     }
                 }
             }
@@ -539,13 +539,13 @@ internal partial class Module1 {
         return h;
     }
 
-    internal static unsafe ResourceManagement.la* CountedObjectCopyConstruct(ResourceManagement.la* h, ResourceManagement.la* s) {
+    internal static unsafe ResourceManagement.CountedObject* CountedObjectCopyConstruct(ResourceManagement.CountedObject* h, ResourceManagement.CountedObject* s) {
         *(int*)((byte*)h + 4) = *(int*)((byte*)s + 4);
         return h;
     }
 
-    internal static unsafe bool KeyLess(std.ku* h, std.br* _Left, std.br* _Right) {
-        return cjk(_Left, _Right);
+    internal static unsafe bool KeyLess(std.WStringLess* h, std.WString* _Left, std.WString* _Right) {
+        return WStringLessThan(_Left, _Right);
     }
 
     /// <summary>
@@ -556,8 +556,8 @@ internal partial class Module1 {
         return (sbyte*)((byte*)_Pnode + 45);
     }
 
-    internal static unsafe std.br* NodeKey(std.le._Node* _Pnode) {
-        return (std.br*)((byte*)_Pnode + 12);
+    internal static unsafe std.WString* NodeKey(std.le._Node* _Pnode) {
+        return (std.WString*)((byte*)_Pnode + 12);
     }
 
     internal static unsafe std.le._Node** NodeLeft(std.le._Node* _Pnode) {
@@ -572,8 +572,8 @@ internal partial class Module1 {
     /// The result is bound to the tree only after the null check, so an iterator for a null tree is
     /// never marked as owned.
     /// </summary>
-    internal static unsafe std.ko.iterator* TreeLowerBound(std.ko* h, std.ko.iterator* s, std.br* _Keyval) {
-        std.le._Node* node = avx(h, _Keyval);
+    internal static unsafe std.ko.iterator* TreeLowerBound(std.ko* h, std.ko.iterator* s, std.WString* _Keyval) {
+        std.le._Node* node = TreeLowerBoundNode(h, _Keyval);
         *(std.ko**)s = null;
         *(std.le._Node**)((byte*)s + 4) = node;
         if (h == null) {
@@ -590,8 +590,8 @@ internal partial class Module1 {
         return (std.le._Node**)(*(byte**)((byte*)h + 4) + 4);
     }
 
-    internal static unsafe std.br* KeyOf(std.kw* _Val) {
-        return (std.br*)_Val;
+    internal static unsafe std.WString* KeyOf(std.kw* _Val) {
+        return (std.WString*)_Val;
     }
 
     internal static unsafe std.lf* NodeAllocatorIdentity(std.lf* h) {
@@ -609,7 +609,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe std.ko.iterator* IteratorIncrement(std.ko.iterator* h) {
-        axb((std.ko.const_iterator*)h);
+        ConstIteratorInc((std.ko.const_iterator*)h);
         return h;
     }
 
@@ -629,7 +629,7 @@ internal partial class Module1 {
     /// Capacity and size are element counts (pointer difference), not bytes. A vector with no
     /// storage reports 0 for both.
     /// </summary>
-    internal static unsafe uint VectorCapacity(std.lb* h) {
+    internal static unsafe uint VectorCapacity(std.ResourceVector* h) {
         ResourceManagement.IMapResource** first = *(ResourceManagement.IMapResource***)((byte*)h + 4);
         if (first == null) {
             return 0u;
@@ -637,29 +637,29 @@ internal partial class Module1 {
         return (uint)(*(ResourceManagement.IMapResource***)((byte*)h + 12) - first);
     }
 
-    internal static unsafe std.kp* VectorBegin(std.lb* h, std.kp* s) {
+    internal static unsafe std.ResourceVectorIterator* VectorBegin(std.ResourceVector* h, std.ResourceVectorIterator* s) {
         ResourceManagement.IMapResource** first = *(ResourceManagement.IMapResource***)((byte*)h + 4);
-        *(std.lb**)s = null;
+        *(std.ResourceVector**)s = null;
         if (first > *(ResourceManagement.IMapResource***)((byte*)h + 8)) {
             _invalid_parameter_noinfo();
         }
-        *(std.lb**)s = h;
+        *(std.ResourceVector**)s = h;
         *(ResourceManagement.IMapResource***)((byte*)s + 4) = first;
         return s;
     }
 
-    internal static unsafe std.kp* VectorEnd(std.lb* h, std.kp* s) {
+    internal static unsafe std.ResourceVectorIterator* VectorEnd(std.ResourceVector* h, std.ResourceVectorIterator* s) {
         ResourceManagement.IMapResource** last = *(ResourceManagement.IMapResource***)((byte*)h + 8);
-        *(std.lb**)s = null;
+        *(std.ResourceVector**)s = null;
         if (*(ResourceManagement.IMapResource***)((byte*)h + 4) > last) {
             _invalid_parameter_noinfo();
         }
-        *(std.lb**)s = h;
+        *(std.ResourceVector**)s = h;
         *(ResourceManagement.IMapResource***)((byte*)s + 4) = last;
         return s;
     }
 
-    internal static unsafe uint VectorSize(std.lb* h) {
+    internal static unsafe uint VectorSize(std.ResourceVector* h) {
         ResourceManagement.IMapResource** first = *(ResourceManagement.IMapResource***)((byte*)h + 4);
         if (first == null) {
             return 0u;
@@ -670,7 +670,7 @@ internal partial class Module1 {
     /// <summary>
     /// Zero capacity allocates nothing and returns false, leaving the vector empty.
     /// </summary>
-    internal static unsafe bool VectorBuy(std.lb* h, uint _Capacity) {
+    internal static unsafe bool VectorBuy(std.ResourceVector* h, uint _Capacity) {
         *(void**)((byte*)h + 4) = null;
         *(void**)((byte*)h + 8) = null;
         *(void**)((byte*)h + 12) = null;
@@ -678,11 +678,11 @@ internal partial class Module1 {
             return false;
         }
         // 1073741823 is the 32-bit address range divided by the 4-byte pointer size. Larger
-        // requests go to awl before any allocation.
+        // requests go to ThrowVectorLengthError before any allocation.
         if (_Capacity > 1073741823u) {
-            awl();
+            ThrowVectorLengthError();
         }
-        ResourceManagement.IMapResource** storage = awm((std.lc*)h, _Capacity);
+        ResourceManagement.IMapResource** storage = PointerAllocatorAllocate((std.ResourcePointerAllocator*)h, _Capacity);
         *(ResourceManagement.IMapResource***)((byte*)h + 4) = storage;
         *(ResourceManagement.IMapResource***)((byte*)h + 8) = storage;
         *(ResourceManagement.IMapResource***)((byte*)h + 12) = storage + _Capacity;
@@ -693,10 +693,10 @@ internal partial class Module1 {
     /// The elements are raw pointers, so nothing is destroyed. The resources they point to are not
     /// owned by the vector.
     /// </summary>
-    internal static unsafe void VectorDestroyRange(std.lb* h, ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last) {
+    internal static unsafe void VectorDestroyRange(std.ResourceVector* h, ResourceManagement.IMapResource** _First, ResourceManagement.IMapResource** _Last) {
     }
 
-    internal static unsafe void VectorTidy(std.lb* h) {
+    internal static unsafe void VectorTidy(std.ResourceVector* h) {
         void* first = *(void**)((byte*)h + 4);
         if (first != null) {
             delete(first);
@@ -706,22 +706,22 @@ internal partial class Module1 {
         *(void**)((byte*)h + 12) = null;
     }
 
-    internal static unsafe std.ln* VectorValConstruct(std.ln* h, std.lc* _Al) {
+    internal static unsafe std.ResourceVectorVal* VectorValConstruct(std.ResourceVectorVal* h, std.ResourcePointerAllocator* _Al) {
         return h;
     }
 
-    internal static unsafe std.lc* PointerAllocatorCopyConstruct(std.lc* h, std.lc* s) {
+    internal static unsafe std.ResourcePointerAllocator* PointerAllocatorCopyConstruct(std.ResourcePointerAllocator* h, std.ResourcePointerAllocator* s) {
         return h;
     }
 
-    internal static unsafe void PointerAllocatorDeallocate(std.lc* h, ResourceManagement.IMapResource** _Ptr, uint __unnamed001) {
+    internal static unsafe void PointerAllocatorDeallocate(std.ResourcePointerAllocator* h, ResourceManagement.IMapResource** _Ptr, uint __unnamed001) {
         delete((void*)_Ptr);
     }
 
     /// <summary>
     /// The done flag is the byte at offset 20.
     /// </summary>
-    internal static unsafe void ResourceEnumeratorMarkDone(ResourceManagement.kx.ResourceEnumerator* h) {
+    internal static unsafe void ResourceEnumeratorMarkDone(ResourceManagement.ResourceCollection.ResourceEnumerator* h) {
         *(sbyte*)((byte*)h + 20) = 1;
     }
 
@@ -744,8 +744,8 @@ internal partial class Module1 {
         return 134217727u;
     }
 
-    internal static unsafe std.ko.iterator* TreeUpperBound(std.ko* h, std.ko.iterator* s, std.br* _Keyval) {
-        std.le._Node* node = aww(h, _Keyval);
+    internal static unsafe std.ko.iterator* TreeUpperBound(std.ko* h, std.ko.iterator* s, std.WString* _Keyval) {
+        std.le._Node* node = TreeUpperBoundNode(h, _Keyval);
         *(std.ko**)s = null;
         *(std.le._Node**)((byte*)s + 4) = node;
         if (h == null) {
@@ -766,7 +766,7 @@ internal partial class Module1 {
         return (std.le._Node**)(*(byte**)((byte*)h + 4) + 8);
     }
 
-    internal static unsafe std.lo* TreeNodConstruct(std.lo* h, std.ku* _Parg, std.lf* _Al) {
+    internal static unsafe std.lo* TreeNodConstruct(std.lo* h, std.WStringLess* _Parg, std.lf* _Al) {
         return h;
     }
 
@@ -792,37 +792,37 @@ internal partial class Module1 {
     }
 
     internal static unsafe std.ko.const_iterator* ConstIteratorIncrement(std.ko.const_iterator* h) {
-        axb(h);
+        ConstIteratorInc(h);
         return h;
     }
 
-    internal static unsafe std.kr* VectorBegin(std.lb* h, std.kr* s) {
+    internal static unsafe std.ResourceVectorConstIterator* VectorBegin(std.ResourceVector* h, std.ResourceVectorConstIterator* s) {
         ResourceManagement.IMapResource** first = *(ResourceManagement.IMapResource***)((byte*)h + 4);
-        *(std.lb**)s = null;
+        *(std.ResourceVector**)s = null;
         if (first > *(ResourceManagement.IMapResource***)((byte*)h + 8)) {
             _invalid_parameter_noinfo();
         }
-        *(std.lb**)s = h;
+        *(std.ResourceVector**)s = h;
         *(ResourceManagement.IMapResource***)((byte*)s + 4) = first;
         return s;
     }
 
-    internal static unsafe std.kr* VectorEnd(std.lb* h, std.kr* s) {
+    internal static unsafe std.ResourceVectorConstIterator* VectorEnd(std.ResourceVector* h, std.ResourceVectorConstIterator* s) {
         ResourceManagement.IMapResource** last = *(ResourceManagement.IMapResource***)((byte*)h + 8);
-        *(std.lb**)s = null;
+        *(std.ResourceVector**)s = null;
         if (*(ResourceManagement.IMapResource***)((byte*)h + 4) > last) {
             _invalid_parameter_noinfo();
         }
-        *(std.lb**)s = h;
+        *(std.ResourceVector**)s = h;
         *(ResourceManagement.IMapResource***)((byte*)s + 4) = last;
         return s;
     }
 
-    internal static unsafe uint VectorMaxSize(std.lb* h) {
+    internal static unsafe uint VectorMaxSize(std.ResourceVector* h) {
         return 1073741823u;
     }
 
-    internal static unsafe std.kr* VectorConstIteratorConstruct(std.kr* h) {
+    internal static unsafe std.ResourceVectorConstIterator* VectorConstIteratorConstruct(std.ResourceVectorConstIterator* h) {
         *(void**)h = null;
         *(void**)((byte*)h + 4) = null;
         return h;
@@ -832,7 +832,7 @@ internal partial class Module1 {
     /// The pointer must lie between the first element and the end of the vector, inclusive, so an
     /// end iterator is allowed.
     /// </summary>
-    internal static unsafe std.kp* VectorIteratorConstruct(std.kp* h, ResourceManagement.IMapResource** _Ptr, std._Container_base* _Pvector) {
+    internal static unsafe std.ResourceVectorIterator* VectorIteratorConstruct(std.ResourceVectorIterator* h, ResourceManagement.IMapResource** _Ptr, std._Container_base* _Pvector) {
         *(void**)h = null;
         if (_Pvector == null
             || *(ResourceManagement.IMapResource***)((byte*)_Pvector + 4) > _Ptr
@@ -844,7 +844,7 @@ internal partial class Module1 {
         return h;
     }
 
-    internal static unsafe bool VectorIteratorEqual(std.kp* h, std.kp* _Right) {
+    internal static unsafe bool VectorIteratorEqual(std.ResourceVectorIterator* h, std.ResourceVectorIterator* _Right) {
         void* owner = *(void**)h;
         if (owner == null || owner != *(void**)_Right) {
             _invalid_parameter_noinfo();
@@ -877,7 +877,7 @@ internal partial class Module1 {
         }
     }
 
-    internal static unsafe std.lu* TreeValConstruct(std.lu* h, std.ku* _Parg, std.lf* _Al) {
+    internal static unsafe std.lu* TreeValConstruct(std.lu* h, std.WStringLess* _Parg, std.lf* _Al) {
         return h;
     }
 
@@ -886,15 +886,15 @@ internal partial class Module1 {
     }
 
     internal static unsafe void NodeAllocatorDestroy(std.lq* h, std.le._Node* _Ptr) {
-        cjd((std.br*)((byte*)_Ptr + 12));
+        WStringDestruct((std.WString*)((byte*)_Ptr + 12));
     }
 
     internal static unsafe std.ko.iterator* IteratorDecrement(std.ko.iterator* h) {
-        axk((std.ko.const_iterator*)h);
+        ConstIteratorDec((std.ko.const_iterator*)h);
         return h;
     }
 
-    internal static unsafe uint PointerAllocatorMaxSize(std.lc* h) {
+    internal static unsafe uint PointerAllocatorMaxSize(std.ResourcePointerAllocator* h) {
         return 1073741823u;
     }
 }

@@ -8,5 +8,5 @@ namespace ATL
     public unsafe struct CComVariant { }
     public unsafe struct CHandle { }
     public unsafe struct CRegKey { }
-    public unsafe struct dn { }
+    public unsafe struct WideToMultiByteConverter { }
 }

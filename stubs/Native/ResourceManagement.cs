@@ -19,14 +19,14 @@ namespace ResourceManagement
     public unsafe struct ResourceManager { }
     public unsafe struct ResourceManagerImp { }
     public unsafe struct ResourceResolver { }
-    public unsafe struct kx
+    public unsafe struct ResourceCollection
     {
         public unsafe struct ResourceEnumerator { }
     }
-    public unsafe struct ky { }
-    public unsafe struct la { }
-    public unsafe struct lz { }
-    public unsafe struct ma
+    public unsafe struct IResourceCollection { }
+    public unsafe struct CountedObject { }
+    public unsafe struct IResourceEnumerator { }
+    public unsafe struct MetaDataCollection
     {
         public unsafe struct ResourceEnumerator { }
     }
@@ -36,7 +36,7 @@ namespace ResourceManagement
         public unsafe struct ResourceEnumerator { }
     }
     public unsafe struct my { }
-    public unsafe struct nm { }
-    public unsafe struct nn { }
+    public unsafe struct ResourceEnumeratorPtr { }
+    public unsafe struct CountedObjectPtr { }
     public unsafe struct no { }
 }

@@ -8,10 +8,10 @@ namespace std
     public unsafe struct _Scalar_ptr_iterator_tag { }
     public unsafe struct _Unchanged_checked_iterator_base_type_tag { }
     public unsafe struct _Undefined_move_tag { }
-    public unsafe struct av { }
+    public unsafe struct CharString { }
     public unsafe struct bidirectional_iterator_tag { }
-    public unsafe struct br { }
-    public unsafe struct ce
+    public unsafe struct WString { }
+    public unsafe struct OutputStream
     {
         public unsafe struct sentry { }
     }
@@ -20,19 +20,19 @@ namespace std
         public unsafe struct const_iterator { }
         public unsafe struct iterator { }
     }
-    public unsafe struct kp { }
-    public unsafe struct kr { }
-    public unsafe struct ku { }
+    public unsafe struct ResourceVectorIterator { }
+    public unsafe struct ResourceVectorConstIterator { }
+    public unsafe struct WStringLess { }
     public unsafe struct kw { }
-    public unsafe struct lb { }
-    public unsafe struct lc { }
+    public unsafe struct ResourceVector { }
+    public unsafe struct ResourcePointerAllocator { }
     public unsafe struct le
     {
         public unsafe struct _Node { }
     }
     public unsafe struct lf { }
     public unsafe struct lm { }
-    public unsafe struct ln { }
+    public unsafe struct ResourceVectorVal { }
     public unsafe struct lo { }
     public unsafe struct logic_error { }
     public unsafe struct lq { }
@@ -40,13 +40,13 @@ namespace std
     public unsafe struct ls { }
     public unsafe struct lt { }
     public unsafe struct lu { }
-    public unsafe struct lv { }
+    public unsafe struct FactoryPair { }
     public unsafe struct mc
     {
         public unsafe struct const_iterator { }
         public unsafe struct iterator { }
     }
-    public unsafe struct md
+    public unsafe struct ResourceTypeMap
     {
         public unsafe struct const_iterator { }
         public unsafe struct iterator { }
@@ -56,31 +56,31 @@ namespace std
         public unsafe struct const_iterator { }
         public unsafe struct iterator { }
     }
-    public unsafe struct mf
+    public unsafe struct ListenerSet
     {
         public unsafe struct const_iterator { }
         public unsafe struct iterator { }
     }
     public unsafe struct mg { }
     public unsafe struct mh { }
-    public unsafe struct mi { }
-    public unsafe struct mj
+    public unsafe struct MetaDataVectorIterator { }
+    public unsafe struct WStringSet
     {
         public unsafe struct const_iterator { }
         public unsafe struct iterator { }
     }
-    public unsafe struct mm { }
-    public unsafe struct mn { }
+    public unsafe struct ResourceTypeLess { }
+    public unsafe struct ListenerLess { }
     public unsafe struct mv { }
     public unsafe struct mw { }
     public unsafe struct mz { }
     public unsafe struct na { }
     public unsafe struct nd { }
-    public unsafe struct nh { }
+    public unsafe struct ResourceResolverPtr { }
     public unsafe struct nl { }
-    public unsafe struct np { }
+    public unsafe struct MetaDataVector { }
     public unsafe struct nq { }
-    public unsafe struct nv { }
+    public unsafe struct MetaDataPointerAllocator { }
     public unsafe struct nx { }
     public unsafe struct oc
     {
@@ -129,7 +129,7 @@ namespace std
     public unsafe struct qs { }
     public unsafe struct qt { }
     public unsafe struct random_access_iterator_tag { }
-    public unsafe struct rg { }
+    public unsafe struct ResourceServicePair { }
     public unsafe struct rt
     {
         public unsafe struct const_iterator { }
@@ -139,7 +139,7 @@ namespace std
     public unsafe struct rv { }
     public unsafe struct rw { }
     public unsafe struct rx { }
-    public unsafe struct rz { }
+    public unsafe struct FileSchemeHandlerPtr { }
     public unsafe struct sa
     {
         public unsafe struct _Node { }
