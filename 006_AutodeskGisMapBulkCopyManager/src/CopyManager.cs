@@ -229,8 +229,8 @@ namespace Autodesk.Gis.Map.BulkCopyManager
                                 {
                                     // Setting the state through the tree, not the node, lets the
                                     // tree update the parent check states.
-                                    CheckBoxTreeNode targetNode = (CheckBoxTreeNode)SyncTree.Utility.FindNode(source, propertyNode.Path);
-                                    source.SetState(targetNode, CheckBoxTreeNode.CheckState.Checked);
+                                    CheckBoxTreeNode sourceNode = (CheckBoxTreeNode)SyncTree.Utility.FindNode(source, propertyNode.Path);
+                                    source.SetState(sourceNode, CheckBoxTreeNode.CheckState.Checked);
                                     targetName = property.TargetPropertyName;
                                     // A target equal to the source name is not a rename, so the
                                     // target tree keeps its default text.

@@ -41,52 +41,50 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
         /// <summary>
         /// Returns indices into collection, each exactly once. Unchanged schemas come first, then
-        /// the addStack singletons, the addStack groups, the deleteStack singletons, and the
-        /// deleteStack groups.
+        /// the Deleted singletons, the Deleted groups, the singletons of the other states, and the
+        /// groups of the other states.
         /// </summary>
         public List<int> Sort(FeatureSchemaCollection collection)
         {
-            List<int> deleted = new List<int>();
-            List<int> deleteStack = new List<int>();
-            List<int> addStack = new List<int>();
+            List<int> unchangedIndices = new List<int>();
+            List<int> changedIndices = new List<int>();
+            List<int> deletedIndices = new List<int>();
 
             for (int i = 0; i < collection.Count; i++)
             {
-                // Deleted schemas go to addStack, Unchanged schemas go to deleted, and every other
-                // state goes to deleteStack.
                 switch (collection.get_RealTypeItem(i).ElementState)
                 {
                     case SchemaElementState.Deleted:
-                        addStack.Add(i);
+                        deletedIndices.Add(i);
                         break;
                     case SchemaElementState.Unchanged:
-                        deleted.Add(i);
+                        unchangedIndices.Add(i);
                         break;
                     default:
-                        deleteStack.Add(i);
+                        changedIndices.Add(i);
                         break;
                 }
             }
 
-            List<FeatureSchema> preDelete = new List<FeatureSchema>();
-            foreach (int index in deleteStack)
+            List<FeatureSchema> changedSchemas = new List<FeatureSchema>();
+            foreach (int index in changedIndices)
             {
-                preDelete.Add(collection.get_RealTypeItem(index));
+                changedSchemas.Add(collection.get_RealTypeItem(index));
             }
 
-            List<int> preDeleteElementSeq = new List<int>();
-            List<int> preDeleteElementToRelaxSeq = new List<int>();
-            List<int> relaxedDeleteElementDroputSeq = new List<int>();
+            List<int> changedElementSeq = new List<int>();
+            List<int> changedElementToRelaxSeq = new List<int>();
+            List<int> relaxedChangedElementSeq = new List<int>();
 
 
-            if (deleteStack.Count > 0)
+            if (changedIndices.Count > 0)
             {
 
-                // Indices in each part are positions in preDelete, so they are mapped back through
-                // deleteStack.
-                List<List<int>> preDeleteTypeSeq = ReverseDFSTraverse(preDelete);
+                // Indices in each part are positions in changedSchemas, so they are mapped back
+                // through changedIndices.
+                List<List<int>> changedTypeSeq = ReverseDFSTraverse(changedSchemas);
 
-                foreach (List<int> part in preDeleteTypeSeq)
+                foreach (List<int> part in changedTypeSeq)
                 {
                     // A part with more than one member is a set of schemas that reach each other
                     // through dependencies. No order inside it can put every dependency first, so
@@ -94,79 +92,79 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                     if (part.Count > 1)
                     {
                         foreach (int t in part)
-                            preDeleteElementSeq.Add(deleteStack[t]);
+                            changedElementSeq.Add(changedIndices[t]);
                     }
                     else
-                        preDeleteElementToRelaxSeq.Add(deleteStack[part[0]]);
+                        changedElementToRelaxSeq.Add(changedIndices[part[0]]);
                 }
 
-                List<FeatureSchema> relaxedPreDelete = new List<FeatureSchema>();
-                foreach (int index in preDeleteElementToRelaxSeq)
+                List<FeatureSchema> relaxedChanged = new List<FeatureSchema>();
+                foreach (int index in changedElementToRelaxSeq)
                 {
-                    relaxedPreDelete.Add(collection.get_RealTypeItem(index));
+                    relaxedChanged.Add(collection.get_RealTypeItem(index));
                 }
 
-                if (preDeleteElementToRelaxSeq.Count > 0)
+                if (changedElementToRelaxSeq.Count > 0)
                 {
                     // Singletons are rebuilt into a fresh graph and emitted in post-order. Since
                     // j->i means j depends on i, i finishes before j. Example: if B derives from a
                     // class in A, the post-order is A then B.
-                    List<List<int>> seq = DFSTraverse(BuildSchemadependencies(relaxedPreDelete));
+                    List<List<int>> seq = DFSTraverse(BuildSchemadependencies(relaxedChanged));
 
                     foreach (List<int> part in seq)
                     {
-                        // t indexes relaxedPreDelete, which lines up with
-                        // preDeleteElementToRelaxSeq.
+                        // t indexes relaxedChanged, which lines up with
+                        // changedElementToRelaxSeq.
                         foreach (int t in part)
-                            relaxedDeleteElementDroputSeq.Add(preDeleteElementToRelaxSeq[t]);
+                            relaxedChangedElementSeq.Add(changedElementToRelaxSeq[t]);
                     }
 
                 }
             }
 
 
-            List<int> preAddElementSeq = new List<int>();
+            List<int> deletedElementSeq = new List<int>();
             List<int> reverseTypeSeq = new List<int>();
-            List<int> preAddElementToRelaxSeq = new List<int>();
-            List<List<int>> preAddTypeSeq;
+            List<int> deletedElementToRelaxSeq = new List<int>();
+            List<List<int>> deletedTypeSeq;
 
-            List<FeatureSchema> preAdd = new List<FeatureSchema>();
-            foreach (int index in addStack)
+            List<FeatureSchema> deletedSchemas = new List<FeatureSchema>();
+            foreach (int index in deletedIndices)
             {
-                preAdd.Add(collection.get_RealTypeItem(index));
+                deletedSchemas.Add(collection.get_RealTypeItem(index));
             }
 
-            if (addStack.Count > 0)
+            if (deletedIndices.Count > 0)
             {
-                // Same grouping as for deleteStack, applied to the addStack schemas.
-                preAddTypeSeq = ReverseDFSTraverse(preAdd);
+                // Same grouping as for the changed schemas, applied to the deleted schemas.
+                deletedTypeSeq = ReverseDFSTraverse(deletedSchemas);
 
-                foreach (List<int> part in preAddTypeSeq)
+                foreach (List<int> part in deletedTypeSeq)
                 {
                     if (part.Count > 1)
                     {
                         foreach (int t in part)
-                            preAddElementSeq.Add(addStack[t]);
+                            deletedElementSeq.Add(deletedIndices[t]);
                     }
                     else
-                        preAddElementToRelaxSeq.Add(addStack[part[0]]);
+                        deletedElementToRelaxSeq.Add(deletedIndices[part[0]]);
                 }
 
-                List<FeatureSchema> relaxPreAdd = new List<FeatureSchema>();
-                foreach (int index in preAddElementToRelaxSeq)
+                List<FeatureSchema> relaxedDeleted = new List<FeatureSchema>();
+                foreach (int index in deletedElementToRelaxSeq)
                 {
-                    relaxPreAdd.Add(collection.get_RealTypeItem(index));
+                    relaxedDeleted.Add(collection.get_RealTypeItem(index));
                 }
-                if (preAddElementToRelaxSeq.Count > 0)
+                if (deletedElementToRelaxSeq.Count > 0)
                 {
                     // DFS records vertices in post-order, the vertices it reaches before the parent.
                     // The trees are then appended from last to first, each in reverse, so every
                     // schema comes before the schemas it depends on.
-                    List<List<int>> seq = DFSTraverse(BuildSchemadependencies(relaxPreAdd));
+                    List<List<int>> seq = DFSTraverse(BuildSchemadependencies(relaxedDeleted));
                     for (int i = seq.Count - 1; i >= 0; i--)
                     {
                         for (int k = seq[i].Count - 1; k >= 0; k--)
-                            reverseTypeSeq.Add(preAddElementToRelaxSeq[seq[i][k]]);
+                            reverseTypeSeq.Add(deletedElementToRelaxSeq[seq[i][k]]);
                     }
                 }
             }
@@ -174,11 +172,11 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             ////////////////////////////////// Create List result/////////////////      
             List<int> final = new List<int>();
 
-            final.AddRange(deleted);
+            final.AddRange(unchangedIndices);
             final.AddRange(reverseTypeSeq);
-            final.AddRange(preAddElementSeq);
-            final.AddRange(relaxedDeleteElementDroputSeq);
-            final.AddRange(preDeleteElementSeq);
+            final.AddRange(deletedElementSeq);
+            final.AddRange(relaxedChangedElementSeq);
+            final.AddRange(changedElementSeq);
             return final;
 
 
