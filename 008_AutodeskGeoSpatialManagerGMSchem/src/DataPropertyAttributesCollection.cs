@@ -64,19 +64,19 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         {
             customType = typeof(Int32);
             stringList = new List<string>(new String[] { LocalizedStrings.GetString("Constraint.None") });
-            List<Int32> valueIntList = new List<int>(new Int32[] { 0 });
+            List<Int32> valueIntList = new List<int>(new Int32[] { CONSTRAINT_TYPE.None });
             // Either inclusive or exclusive range support is enough to offer a range constraint.
             if (SchemaEditorForm.ProviderCapabilities.SupportsInclusiveValueRangeConstraints || SchemaEditorForm.ProviderCapabilities.SupportsExclusiveValueRangeConstraints)
             {
                 stringList.Add(LocalizedStrings.GetString("Constraint.Range"));
-                valueIntList.Add(1);
+                valueIntList.Add(CONSTRAINT_TYPE.Range);
             }
 
 
             if (SchemaEditorForm.ProviderCapabilities.SupportsValueConstraintsList)
             {
                 stringList.Add(LocalizedStrings.GetString("Constraint.List"));
-                valueIntList.Add(2);
+                valueIntList.Add(CONSTRAINT_TYPE.ValueList);
             }
 
 

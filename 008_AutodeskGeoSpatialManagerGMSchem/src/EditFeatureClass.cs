@@ -1120,9 +1120,8 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             if (!_feature.IsCreated && NameValidatingError.ErrTooLong == error)
             {
                 string message = LocalizedStrings.GetString("SchemaElement.NameTooLong");
-                // The limits 200 and 255 in these messages are fixed here, not read from the
-                // validator. The current length is that of the trimmed text.
-                message = message.Replace("$(MAXVALUE)", "" + 200);
+                // The current length in these messages is that of the trimmed text.
+                message = message.Replace("$(MAXVALUE)", "" + FeatureClass.LOGICAL_MAX_NAME);
                 message = message.Replace("$(CURRENTVALUE)", "" + EditName.Text.Trim().Length);
                 GMErrorHandler.Instance().HandleWarning(this, message);
                 tabControl1.SelectedIndex = 0;
@@ -1136,7 +1135,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             if (DescValidatingError.ErrTooLong == _feature.ValidateDesc(EditDescription.Text) && (!_feature.IsCreated || (_feature.IsCreated && changed != false)))
             {
                 string message = LocalizedStrings.GetString("SchemaElement.DescTooLong");
-                message = message.Replace("$(MAXVALUE)", "" + 255);
+                message = message.Replace("$(MAXVALUE)", "" + Item.MAX_DESC_LEN);
                 message = message.Replace("$(CURRENTVALUE)", "" + EditDescription.Text.Trim().Length);
                 GMErrorHandler.Instance().HandleWarning(this, message);
                 tabControl1.SelectedIndex = 0;

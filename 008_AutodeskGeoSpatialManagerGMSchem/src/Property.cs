@@ -298,8 +298,8 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 
                 if (pro.ValueConstraint == null)
                 {
-                    _constraintType = 0;
-                    data.ConstraintType = 0;
+                    _constraintType = CONSTRAINT_TYPE.None;
+                    data.ConstraintType = CONSTRAINT_TYPE.None;
                 }
                 else
                 {
@@ -579,9 +579,9 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                     pro._dataPro.Length = pro._length;
                     pro._dataPro.Precision = pro._precision;
                     pro._dataPro.Scale = pro._scale;
-                    // 1 builds a range constraint and 2 builds a list constraint. 0 leaves
-                    // whatever ValueConstraint the cached definition already holds.
-                    if (pro._constraintType == 1)
+                    // Range builds a range constraint and ValueList builds a list constraint. None
+                    // leaves whatever ValueConstraint the cached definition already holds.
+                    if (pro._constraintType == CONSTRAINT_TYPE.Range)
                     {
                         PropertyValueConstraintRange range = new PropertyValueConstraintRange();
                         // Bounds are kept as text while editing and converted to the data type
@@ -592,7 +592,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                         range.MinInclusive = pro._minInclusive;
                         pro._dataPro.ValueConstraint = range;
                     }
-                    else if (pro._constraintType == 2)
+                    else if (pro._constraintType == CONSTRAINT_TYPE.ValueList)
                     {
                         PropertyValueConstraintList list = new PropertyValueConstraintList();
                         foreach (string str in pro._valueList)
@@ -705,8 +705,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         public override string[] EnumerateCommands()
         {
             // These command identifiers are matched elsewhere by exact string.
-            string[] commands = new string[2] { "Property.Delete", "Property.Edit" };
-            return commands;
+            return new string[2] { "Property.Delete", "Property.Edit" };
         }
 
         public override string ChildTypeName

@@ -480,9 +480,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 if (nError == NameValidatingError.ErrTooLong)
                 {
                     String errMessage = LocalizedStrings.GetString("DSCreator.NameTooLong");
-                    // The 30 only fills in the message text; whether the name is too long is
-                    // decided by ValidateName.
-                    errMessage = errMessage.Replace("$(MAXVALUE)", "" + 30);
+                    errMessage = errMessage.Replace("$(MAXVALUE)", "" + DataStore.MAX_NAME);
                     errMessage = errMessage.Replace("$(CURRENTVALUE)", "" + this.EditName.Text.Trim().Length);
                     GMErrorHandler.Instance().HandleWarning(this, errMessage);
                     this.EditName.Focus();
@@ -494,9 +492,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             if (dError == DescValidatingError.ErrTooLong)
             {
                 String errMessage = LocalizedStrings.GetString("DSCreator.DescTooLong");
-                // The 255 only fills in the message text; the length decision comes from
-                // ValidateDesc.
-                errMessage = errMessage.Replace("$(MAXVALUE)", "" + 255);
+                errMessage = errMessage.Replace("$(MAXVALUE)", "" + Item.MAX_DESC_LEN);
                 errMessage = errMessage.Replace("$(CURRENTVALUE)", "" + this.EditDescription.Text.Trim().Length);
                 GMErrorHandler.Instance().HandleWarning(this,
                         errMessage);
