@@ -53,8 +53,7 @@ namespace Autodesk.Gis.Resource
 				managers[fileIndex] = mgr;
 			}
 
-			string reply = mgr.GetString (name);
-			return reply;
+			return mgr.GetString (name);
 		}
 	}
 }

@@ -1469,10 +1469,10 @@ internal unsafe partial class Module1
 		}
 		// The array's first int is its reference count.
 		int* ptr = (int*)num;
-		*(int*)ptr += -1;
+		*ptr += -1;
 		// The storage is freed only when the count reaches zero. Otherwise another holder still
 		// owns it.
-		if (0 == *(int*)ptr)
+		if (0 == *ptr)
 		{
 			ArrayRelease((GisArrayHelper.GenericArray*)ptr, 1);
 		}
@@ -3686,9 +3686,8 @@ internal unsafe partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static int _initatexit_m()
 	{
-		bool flag = true;
 		int result = 0;
-		if (EnsureInitialization() == flag)
+		if (EnsureInitialization())
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(128);
 			OnExitBegin = (delegate*<void>*)intPtr.ToPointer();
@@ -3707,8 +3706,7 @@ internal unsafe partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static int _initatexit_app_domain()
 	{
-		bool flag = true;
-		if (EnsureInitialization() == flag)
+		if (EnsureInitialization())
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(128);
 			__onexitbegin_app_domain = (delegate*<void>*)intPtr.ToPointer();

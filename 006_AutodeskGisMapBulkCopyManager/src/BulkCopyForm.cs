@@ -552,8 +552,7 @@ namespace Autodesk.Gis.Map.BulkCopyManager
             IGWSFeatureSourceCollection cts = gws.FeatureSourceCollection;
             IGWSFeatureSource src = cts.Find(sourceConnectionName.Items[sourceConnectionName.SelectedIndex].ToString());
             IGWSFeatureSourceSession session = src.StartSession();
-            IConnection conn = session.Connection;
-            return conn;
+            return session.Connection;
         }
 
         private IConnection GetTargetConnection()
@@ -566,8 +565,7 @@ namespace Autodesk.Gis.Map.BulkCopyManager
             IGWSFeatureSourceCollection cts = gws.FeatureSourceCollection;
             IGWSFeatureSource src = cts.Find(targetConnectionName.Items[targetConnectionName.SelectedIndex].ToString());
             IGWSFeatureSourceSession session = src.StartSession();
-            IConnection conn = session.Connection;
-            return conn;
+            return session.Connection;
         }
 
         /// <summary>

@@ -172,8 +172,7 @@ namespace Autodesk.Gis.Map.BulkCopyManager
                    string subTree = _GetPath(items[i].Nodes,item);
                    if (subTree != "")
                    {
-                       string path = String.Format("{0}\\{1}", i, subTree);
-                       return path;
+                       return String.Format("{0}\\{1}", i, subTree);
                    }
                }
                return "";

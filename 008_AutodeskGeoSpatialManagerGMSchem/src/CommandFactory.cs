@@ -18,27 +18,19 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             switch (name)
             {
                 case "fakenew":
-                    Command newFake = new FakeNewCommand(item);
-                    return newFake;
+                    return new FakeNewCommand(item);
                 case "new":
-                    Command newCommand = new NewCommand(item);
-                    return newCommand;
+                    return new NewCommand(item);
                 case "edit":
-                    Command editCommand = new EditCommand(item);
-                    return editCommand;
+                    return new EditCommand(item);
                 case "delete":
-                    Command deleteCommand =
-                                new DeleteCommand(gws, item);
-                    return deleteCommand;
+                    return new DeleteCommand(gws, item);
                 case "importxmi":
-                    Command importXMICommand = new ImportXMICommand(item);
-                    return importXMICommand;
+                    return new ImportXMICommand(item);
                 case "importxml":
-                    Command importXMLCommand = new ImportXMLCommand(item);
-                    return importXMLCommand;
+                    return new ImportXMLCommand(item);
                 case "exportxml":
-                    Command exportXMLCommand = new ExportXMLCommand(item);
-                    return exportXMLCommand;
+                    return new ExportXMLCommand(item);
                 default:
                     break;
             }

@@ -35,9 +35,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         #region Command Members
         public Command Clone()
         {
-            Command command = new ConnectCommand(this);
-
-            return command;
+            return new ConnectCommand(this);
         }
 
         public bool Undoable

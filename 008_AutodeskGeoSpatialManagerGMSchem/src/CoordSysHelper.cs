@@ -65,8 +65,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             try
             {
                 session = GetSession();
-                CSAPILib.CsCoordsysConvert2Class temp = new CSAPILib.CsCoordsysConvert2Class();
-                CSAPILib.ICsCoordsysConvert2 csConvert = temp;
+                CSAPILib.ICsCoordsysConvert2 csConvert = new CSAPILib.CsCoordsysConvert2Class();
                 csConvert.SetSession(session);
                 csConvert.CsCodeNameToCs("CSFORMAT_MSI", name, ref coordsys);
                 coordsys.GetCoordsysDef(ref csdef);
@@ -97,8 +96,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             try
             {
                 session = GetSession();
-                CSAPILib.CsCoordsysConvert2Class temp = new CSAPILib.CsCoordsysConvert2Class();
-                CSAPILib.ICsCoordsysConvert2 csConvert = temp;
+                CSAPILib.ICsCoordsysConvert2 csConvert = new CSAPILib.CsCoordsysConvert2Class();
                 csConvert.SetSession(session);
                 string retVal = null;
                 csConvert.CsCodeNameToWkt("CSFORMAT_MSI", name, "WKTFLAVOR_OGC", ref retVal);
@@ -156,8 +154,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                     try
                     {
                         session = GetSession();
-                        CSAPILib.CsCoordsysConvert2Class temp = new CSAPILib.CsCoordsysConvert2Class();
-                        CSAPILib.ICsCoordsysConvert2 csConvert = temp;
+                        CSAPILib.ICsCoordsysConvert2 csConvert = new CSAPILib.CsCoordsysConvert2Class();
                         csConvert.SetSession(session);
                         csConvert.WktToCsCodeName("", wkt, "CSFORMAT_MSI", ref csname);
                     }

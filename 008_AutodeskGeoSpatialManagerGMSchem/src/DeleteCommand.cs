@@ -35,9 +35,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
         public Command Clone()
         {
-            Command command = new DeleteCommand(this);
-
-            return command;
+            return new DeleteCommand(this);
         }
 
         public bool Execute(bool isForground,

@@ -34,9 +34,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         #region Command Members
         public Command Clone()
         {
-            Command command = new DisconnectCommand(this);
-
-            return command;
+            return new DisconnectCommand(this);
         }
 
         public bool Undoable

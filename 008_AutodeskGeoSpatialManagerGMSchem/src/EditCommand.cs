@@ -31,9 +31,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         {
             // The clone shares the same visitor instance, so undo and redo act on the state from
             // this Execute.
-            Command command = new EditCommand(source, visitor);
-
-            return command;
+            return new EditCommand(source, visitor);
         }
 
         public bool Execute(bool is_foreground, params object[] args)

@@ -74,7 +74,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 				case OperatorMode.EXECUTE_FOREGROUND:
 					// A shallow snapshot is taken before editing so that undo can restore this
 					// class's own fields without touching its properties.
-					oldClass = (FeatureClass)feature.Clone(false);
+					oldClass = feature.Clone(false);
                     feature = VisitorHelper.EditFeatureClass(feature, args, false);
                     feature.IsModified = true;
 					break;
@@ -87,7 +87,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 				case OperatorMode.UNDO_FOREGROUND:
 					// Undo copies the snapshot back into the existing object instead of swapping
 					// objects, so tree references remain valid.
-					FeatureClass editedClass = (FeatureClass)feature.Clone(false);
+					FeatureClass editedClass = feature.Clone(false);
 					feature.CopyFrom(oldClass);
 					oldClass = editedClass;
 					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("Visitor.DetachProperty"));
@@ -95,7 +95,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 					break;
 				// Redo copies the edited state back in and keeps the undone state for a later undo.
 				case OperatorMode.REDO_FOREGROUND:
-					FeatureClass undoneClass = (FeatureClass)feature.Clone(false);
+					FeatureClass undoneClass = feature.Clone(false);
 					feature.CopyFrom(oldClass);
 					oldClass = undoneClass;
 					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("Visitor.AttachProperty"));

@@ -35,9 +35,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
         public Command Clone()
         {
-            Command command = new ExportXMLCommand(this);
-
-            return command;
+            return new ExportXMLCommand(this);
         }
 
         public bool Execute(bool isForground,

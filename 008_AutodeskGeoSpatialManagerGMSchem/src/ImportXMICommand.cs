@@ -37,8 +37,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
         public Command Clone()
 		{
-            Command command = new ImportXMICommand(this);
-            return command;
+            return new ImportXMICommand(this);
         }
 
 		public bool Execute(bool isForground, params object[] args)

@@ -36,8 +36,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
 		public Command Clone()
 		{
-            Command command = new ImportXMLCommand(this);
-			return command;
+			return new ImportXMLCommand(this);
 		}
 
 		public bool Execute(bool isForground, params object[] args)

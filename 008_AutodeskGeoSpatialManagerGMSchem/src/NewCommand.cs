@@ -42,8 +42,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
 		public Command Clone()
 		{
-			Command command = new NewCommand(this);
-			return command;
+			return new NewCommand(this);
 		}
 
 		public bool Execute( bool is_foreground, params object[] args )

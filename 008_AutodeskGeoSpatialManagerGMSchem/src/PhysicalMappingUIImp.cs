@@ -341,7 +341,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 OracleOverride.OvDataPropertyDefinition OvProp = (OracleOverride.OvDataPropertyDefinition)iovPropDef;
                 // The cast throws if the column override belongs to another provider. A data
                 // property with no column throws NullReferenceException when the name is read.
-                OracleOverride.OvColumn ovColumn = (OracleOverride.OvColumn)OvProp.Column;
+                OracleOverride.OvColumn ovColumn = OvProp.Column;
                 propSetting.ColumnName = ovColumn.Name;
             }
             else if (iovPropDef is OracleOverride.OvObjectPropertyDefinition)
@@ -367,7 +367,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             {
                 propSetting.PropertyType = PropertyType.PropertyType_GeometricProperty;
                 OracleOverride.OvGeometricPropertyDefinition OvProp = (OracleOverride.OvGeometricPropertyDefinition)iovPropDef;
-                OracleOverride.OvGeometricColumn ovColumn = (OracleOverride.OvGeometricColumn)OvProp.Column;
+                OracleOverride.OvGeometricColumn ovColumn = OvProp.Column;
                 propSetting.ColumnName = ovColumn.Name;
             }
         }
@@ -391,7 +391,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             {
                 propSetting.PropertyType = PropertyType.PropertyType_DataProperty;
                 SqlServerOverride.OvDataPropertyDefinition OvProp = (SqlServerOverride.OvDataPropertyDefinition)iovPropDef;
-                SqlServerOverride.OvColumn ovColumn = (SqlServerOverride.OvColumn)OvProp.Column;
+                SqlServerOverride.OvColumn ovColumn = OvProp.Column;
                 propSetting.ColumnName = ovColumn.Name;
             }
             else if (iovPropDef is SqlServerOverride.OvObjectPropertyDefinition)
@@ -413,7 +413,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             {
                 propSetting.PropertyType = PropertyType.PropertyType_GeometricProperty;
                 SqlServerOverride.OvGeometricPropertyDefinition OvProp = (SqlServerOverride.OvGeometricPropertyDefinition)iovPropDef;
-                SqlServerOverride.OvGeometricColumn ovColumn = (SqlServerOverride.OvGeometricColumn)OvProp.Column;
+                SqlServerOverride.OvGeometricColumn ovColumn = OvProp.Column;
                 propSetting.ColumnName = ovColumn.Name;
 
                 // Column types that are not listed, including NoOverride, show as Default. The
@@ -462,7 +462,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             {
                 propSetting.PropertyType = PropertyType.PropertyType_DataProperty;
                 MySqlOverride.OvDataPropertyDefinition OvProp = (MySqlOverride.OvDataPropertyDefinition)iovPropDef;
-                MySqlOverride.OvColumn ovColumn = (MySqlOverride.OvColumn)OvProp.Column;
+                MySqlOverride.OvColumn ovColumn = OvProp.Column;
                 propSetting.ColumnName = ovColumn.Name;
             }
             else if (iovPropDef is MySqlOverride.OvObjectPropertyDefinition)
@@ -484,7 +484,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             {
                 propSetting.PropertyType = PropertyType.PropertyType_GeometricProperty;
                 MySqlOverride.OvGeometricPropertyDefinition OvProp = (MySqlOverride.OvGeometricPropertyDefinition)iovPropDef;
-                MySqlOverride.OvGeometricColumn ovColumn = (MySqlOverride.OvGeometricColumn)OvProp.Column;
+                MySqlOverride.OvGeometricColumn ovColumn = OvProp.Column;
                 propSetting.ColumnName = ovColumn.Name;
 
                 if (OvProp.GeometricColumnType == OvGeometricColumnType.BLOB)

@@ -51,8 +51,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         public override string[] EnumerateCommands()
         {
             // A relational provider offers only the connect command.
-            string[] commands = new string[] { "DataResource.Connect" };
-            return commands;
+            return new string[] { "DataResource.Connect" };
         }
 
         public override string ChildTypeName

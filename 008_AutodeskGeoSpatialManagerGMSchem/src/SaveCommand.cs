@@ -39,8 +39,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
 		public Command Clone()
 		{
-			Command command = new SaveCommand(this);
-			return command;
+			return new SaveCommand(this);
 		}
 
 		/// <summary>

@@ -337,7 +337,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                         {
                             // The index found in valueList is used for stringList, relying on the
                             // two lists being parallel.
-                            return (string)stringList[i];
+                            return stringList[i];
                         }
                     }
                 }

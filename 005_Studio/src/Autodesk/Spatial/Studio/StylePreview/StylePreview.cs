@@ -72,8 +72,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			m_width = 0;
 			m_height = 0;
 			m_dpi = 0;
-			System.Drawing.Color color = Color.White;
-			m_color = color;
+			m_color = Color.White;
 			m_lastType = StylePreview.PreviewType.None;
 
 			// If the native initialiser throws, the finally frees the raw block, so nothing leaks
@@ -417,14 +416,14 @@ namespace Autodesk.Spatial.Studio.StylePreview
         public unsafe static Bitmap CreateSingleStylePreview(MdfFeatureTypeStyle fts, int imgWidth, int imgHeight, int themeCategory)
         {
             MdfModel.FeatureTypeStyle* ftsi = (MdfModel.FeatureTypeStyle*)((MdfObject)fts).GetInternalObject();
-            Bitmap bmp = new Bitmap((int)imgWidth, (int)imgHeight);
-            Rectangle rect = new Rectangle(0, 0, (int)imgWidth, (int)imgHeight);
+            Bitmap bmp = new Bitmap(imgWidth, imgHeight);
+            Rectangle rect = new Rectangle(0, 0, imgWidth, imgHeight);
             // WriteOnly is enough because every pixel comes from the renderer, not from the blank
             // bitmap.
             BitmapData bmpData = bmp.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppRgb);
             IntPtr imgMemData = bmpData.Scan0;
-            Module1.StylizeFeatureStyle(imgMemData.ToPointer(), ftsi, (int)imgWidth, 
-                (int)imgHeight, themeCategory);
+            Module1.StylizeFeatureStyle(imgMemData.ToPointer(), ftsi, imgWidth, 
+                imgHeight, themeCategory);
             bmp.UnlockBits(bmpData);
             return bmp;
         }
@@ -432,12 +431,12 @@ namespace Autodesk.Spatial.Studio.StylePreview
 		public unsafe static Bitmap CreateRangeStylePreview(MdfFeatureTypeStyle fts, int imgWidth, int imgHeight)
 		{
 			MdfModel.FeatureTypeStyle* ftsi = (MdfModel.FeatureTypeStyle*)((MdfObject)fts).GetInternalObject();
-			Bitmap bmp = new Bitmap((int)imgWidth, (int)imgHeight);
-			Rectangle rect = new Rectangle(0, 0, (int)imgWidth, (int)imgHeight);
+			Bitmap bmp = new Bitmap(imgWidth, imgHeight);
+			Rectangle rect = new Rectangle(0, 0, imgWidth, imgHeight);
 			BitmapData bmpData = bmp.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppRgb);
 			IntPtr imgMemData = bmpData.Scan0;
-			Module1.StylizeFeatures(imgMemData.ToPointer(), ftsi, (int)imgWidth,
-				(int)imgHeight);
+			Module1.StylizeFeatures(imgMemData.ToPointer(), ftsi, imgWidth,
+				imgHeight);
 			bmp.UnlockBits(bmpData);
 			return bmp;
 		}
@@ -460,12 +459,12 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			}
 
 			GisGrid* gridImp = (GisGrid*)mgdGisGrid.GetInternalOject();
-			Bitmap bmp = new Bitmap((int)imgWidth, (int)imgHeight);
-			Rectangle rect = new Rectangle(0, 0, (int)imgWidth, (int)imgHeight);
+			Bitmap bmp = new Bitmap(imgWidth, imgHeight);
+			Rectangle rect = new Rectangle(0, 0, imgWidth, imgHeight);
 			BitmapData bmpData = bmp.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppRgb);
 			IntPtr imgMemData = bmpData.Scan0;
 			Module1.StylizeGrid(imgMemData.ToPointer(), gridColorStyle, gridSurfaceStyle,
-				(int)imgWidth, (int)imgHeight, gridImp);
+				imgWidth, imgHeight, gridImp);
 			
 			bmp.UnlockBits(bmpData);
 			return bmp;
@@ -502,7 +501,7 @@ namespace Autodesk.Spatial.Studio.StylePreview
 			{
 				// Only these text properties affect the preview. A change in any other label
 				// property leaves the cached clone and the native state as they are.
-				if (string.Compare(m_label.Symbol.Text, label.Symbol.Text) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).FontName, ((MdfTextSymbol)label.Symbol).FontName) != 0 || string.Compare(((MdfSymbol)m_label.Symbol).SizeY, ((MdfSymbol)label.Symbol).SizeY) != 0 || string.Compare(((MdfSymbol)m_label.Symbol).Rotation, ((MdfSymbol)label.Symbol).Rotation) != 0 || ((MdfSymbol)m_label.Symbol).SizeContext != ((MdfSymbol)label.Symbol).SizeContext || ((MdfSymbol)m_label.Symbol).Unit != ((MdfSymbol)label.Symbol).Unit || string.Compare(((MdfTextSymbol)m_label.Symbol).ForegroundColor, ((MdfTextSymbol)label.Symbol).ForegroundColor) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).BackgroundColor, ((MdfTextSymbol)label.Symbol).BackgroundColor) != 0 || ((MdfTextSymbol)m_label.Symbol).BackgroundStyle != ((MdfTextSymbol)label.Symbol).BackgroundStyle || string.Compare(((MdfTextSymbol)m_label.Symbol).HorizontalAlignment, ((MdfTextSymbol)label.Symbol).HorizontalAlignment) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).VerticalAlignment, ((MdfTextSymbol)label.Symbol).VerticalAlignment) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).Bold, ((MdfTextSymbol)label.Symbol).Bold) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).Italic, ((MdfTextSymbol)label.Symbol).Italic) != 0 || string.Compare(((MdfTextSymbol)m_label.Symbol).Underlined, ((MdfTextSymbol)label.Symbol).Underlined) != 0)
+				if (string.Compare(m_label.Symbol.Text, label.Symbol.Text) != 0 || string.Compare(m_label.Symbol.FontName, label.Symbol.FontName) != 0 || string.Compare(((MdfSymbol)m_label.Symbol).SizeY, ((MdfSymbol)label.Symbol).SizeY) != 0 || string.Compare(((MdfSymbol)m_label.Symbol).Rotation, ((MdfSymbol)label.Symbol).Rotation) != 0 || ((MdfSymbol)m_label.Symbol).SizeContext != ((MdfSymbol)label.Symbol).SizeContext || ((MdfSymbol)m_label.Symbol).Unit != ((MdfSymbol)label.Symbol).Unit || string.Compare(m_label.Symbol.ForegroundColor, label.Symbol.ForegroundColor) != 0 || string.Compare(m_label.Symbol.BackgroundColor, label.Symbol.BackgroundColor) != 0 || m_label.Symbol.BackgroundStyle != label.Symbol.BackgroundStyle || string.Compare(m_label.Symbol.HorizontalAlignment, label.Symbol.HorizontalAlignment) != 0 || string.Compare(m_label.Symbol.VerticalAlignment, label.Symbol.VerticalAlignment) != 0 || string.Compare(m_label.Symbol.Bold, label.Symbol.Bold) != 0 || string.Compare(m_label.Symbol.Italic, label.Symbol.Italic) != 0 || string.Compare(m_label.Symbol.Underlined, label.Symbol.Underlined) != 0)
 				{
 					MdfLabel previousLabel = m_label;
 					if (previousLabel != null)
