@@ -93,7 +93,7 @@ namespace Host
     {
         /// <summary>
         /// data-connect PROVIDER CONNECTION [MAPCS]: the data-connect window with a plug-in on the
-        /// 001 library: provider helpers, attach/connect, connection properties, unique names, the
+        /// Data-connect tools library: provider helpers, attach/connect, connection properties, unique names, the
         /// raster coordinate-system lookup, the browse control (until its window is closed), the
         /// config writer, then disconnect and detach.
         /// </summary>

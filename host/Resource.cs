@@ -5,7 +5,7 @@ namespace Host
 {
     public static partial class Program
     {
-        /// <summary>resource-string TABLE KEY: prints what the 004 string tables answer.</summary>
+        /// <summary>resource-string TABLE KEY: prints what the string tables answer.</summary>
         static int ResourceString(string[] args)
         {
             if (args.Length != 2)

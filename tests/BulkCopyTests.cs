@@ -18,7 +18,7 @@ using Xunit;
 using AcAp = Autodesk.AutoCAD.ApplicationServices.Application;
 
 /// <summary>
-/// The bulk copy dialog (006) over stores made here, opened as host/ does: connections from
+/// The bulk copy dialog over stores made here, opened as host/ does: connections from
 /// "NAME=PROVIDER:CONNECTION", IntializeConnection, GetHelpPath, then the form's own controls.
 /// Modal windows the code opens (messages, log, file dialogs) are answered from Application.Idle.
 /// </summary>

@@ -9,7 +9,7 @@ using Autodesk.Gis.Fdo.Commands.DataStore;
 using Autodesk.Gis.FDO.UI;
 using Xunit;
 
-/// <summary>The configure-data-source dialog (007), opened as the host opens it, driven while it shows.</summary>
+/// <summary>The configure-data-source dialog, opened as the host opens it, driven while it shows.</summary>
 public class ConfigureDataSourceTests : IDisposable
 {
     const string Sdf = "OSGeo.SDF.3.0";

@@ -19,11 +19,11 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>001 data-connect tools, joined as host/DataConnect.cs joins them.</summary>
+    /// <summary>The data-connect tools, joined as host/DataConnect.cs joins them.</summary>
     public class DataConnectTests : IDisposable
     {
         private const string Wgs84 = "GEOGCS[\"WGS 84\",DATUM[\"WGS_1984\",SPHEROID[\"WGS 84\",6378137,298.257223563]],PRIMEM[\"Greenwich\",0],UNIT[\"degree\",0.0174532925199433]]";
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "dc001-" + Guid.NewGuid().ToString("N"));
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "dataconnect-" + Guid.NewGuid().ToString("N"));
         private readonly string _store;
 
         private class Window : IDataConnectUI

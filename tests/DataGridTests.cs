@@ -19,7 +19,7 @@ using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 
 namespace Tests
 {
-    /// <summary>Data grid (002): the grid palette and joins dialog over stores made here, as the host joins them.</summary>
+    /// <summary>Data grid: the grid palette and joins dialog over stores made here, as the host joins them.</summary>
     public unsafe class DataGridTests : IDisposable
     {
         readonly string m_path = Path.Combine(Path.GetTempPath(), "dg-" + Guid.NewGuid().ToString("N") + ".sdf");

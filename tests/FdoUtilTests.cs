@@ -13,7 +13,7 @@ using NetTopologySuite.IO.Esri;
 using NetTopologySuite.IO.Esri.Shapefiles.Writers;
 using Xunit;
 
-/// <summary>005's data-file conversion (FdoUtil): shapefile to SDF, generalized, and SDF generalization.</summary>
+/// <summary>The data-file conversion (FdoUtil): shapefile to SDF, generalized, and SDF generalization.</summary>
 public class FdoUtilTests : IDisposable
 {
     readonly string m_dir = Path.Combine(Path.GetTempPath(), "fdoutil-" + Guid.NewGuid().ToString("N"));

@@ -20,13 +20,13 @@ using FeatureClass = Autodesk.GeoSpatialManager.GMSchemaEditor.FeatureClass;
 namespace Tests
 {
     /// <summary>
-    /// 008 schema editor on data stores of the data-access stand-in, and the create-data-store
+    /// The schema editor on data stores of the data-access stand-in, and the create-data-store
     /// dialogs, driven as the host's commands join them.
     /// </summary>
-    [Collection("SchemaEditor008")]
+    [Collection("SchemaEditor")]
     public class SchemaEditorStoreTests : IDisposable
     {
-        readonly string _dir = Path.Combine(Path.GetTempPath(), "store008-" + Guid.NewGuid().ToString("N"));
+        readonly string _dir = Path.Combine(Path.GetTempPath(), "store-" + Guid.NewGuid().ToString("N"));
         readonly List<Form> _forms = new List<Form>();
 
         public SchemaEditorStoreTests()

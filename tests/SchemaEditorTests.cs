@@ -14,11 +14,11 @@ using FeatureClass = Autodesk.GeoSpatialManager.GMSchemaEditor.FeatureClass;
 namespace Tests
 {
     /// <summary>
-    /// 008 schema editor on a schema file, driven as the host's schema-editor command joins it:
+    /// The schema editor on a schema file, driven as the host's schema-editor command joins it:
     /// a handle to a schema collection into EditSchemaFileInstance, then the window's actions.
     /// The window is a singleton, so these tests share one collection and never run in parallel.
     /// </summary>
-    [Collection("SchemaEditor008")]
+    [Collection("SchemaEditor")]
     public class SchemaEditorTests : IDisposable
     {
         internal const string SampleXml =
@@ -34,7 +34,7 @@ namespace Tests
   </Schema>
 </FeatureSchemas>";
 
-        readonly string _dir = Path.Combine(Path.GetTempPath(), "schema008-" + Guid.NewGuid().ToString("N"));
+        readonly string _dir = Path.Combine(Path.GetTempPath(), "schema-" + Guid.NewGuid().ToString("N"));
         GCHandle _handle;
         SchemaEditorForm _form;
 

@@ -4,7 +4,7 @@ using System.Text;
 internal partial class Resource
 {
 	// The string table and icons are held by this module's own file.
-	private const string ResourceLibraryName = "007_UI.dll";
+	private const string ResourceLibraryName = "Autodesk.Gis.FDO.UI.dll";
 
 	public string GetString(int identifier)
 	{
