@@ -78,7 +78,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
             foreach (DataName name in m_rlistDataNames)
             {
                 DataTableName object1 = name as DataTableName;
-                if (object1 != null && object1.ReferenceFeatureSource((char*)fsname))
+                if (object1 != null && object1.ReferenceFeatureSource(fsname))
                     rlistDataNames.Add(object1);
             }
             return true;
@@ -89,7 +89,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
             foreach (DataName name in m_rlistDataNames)
             {
                 DataFeatureClassName object1 = name as DataFeatureClassName;
-                if (object1 != null && object1.ReferenceFeatureSource((char*)fsname))
+                if (object1 != null && object1.ReferenceFeatureSource(fsname))
                     rlistDataNames.Add(object1);
             }
             return true;
@@ -106,8 +106,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
                 DataFeatureClassName object1 = name as DataFeatureClassName;
                 if (object1 != null)
                 {
-                    char* name1 = object1.GetLayerName();
-                    if (GridUtil.Stricmp((char*)lsname, (char*)name1) == 0)
+                    if (GridUtil.Stricmp(lsname, object1.GetLayerName()) == 0)
                         return object1;
                 }
             }

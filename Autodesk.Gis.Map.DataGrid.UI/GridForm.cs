@@ -692,7 +692,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
     }
     else
     {
-     DataName pDataName = (DataName)toolStripComboBoxData.SelectedItem;
+     DataName pDataName = toolStripComboBoxData.SelectedItem;
      // toolStrip sometimes generate two consecutives SelectionChanged events...
      if (m_pDataStorage.CurrentDataName != pDataName)
      {
@@ -1107,8 +1107,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
       // the frame show.
       if (cellDisplayRectangle.Width < pCell.Size.Width)
       {
-       Point point = new Point(cellDisplayRectangle.Right - pCell.Size.Width, cellDisplayRectangle.Top);
-       cellDisplayRectangle.Location = point;
+       cellDisplayRectangle.Location = new Point(cellDisplayRectangle.Right - pCell.Size.Width, cellDisplayRectangle.Top);
        cellDisplayRectangle.Width = pCell.Size.Width;
       }
       cellDisplayRectangle.Inflate(-1, -1);
@@ -1409,8 +1408,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
      {
       while (rowEnumerator.MoveNext())
       {
-       DataGridViewRow curRow = (DataGridViewRow)rowEnumerator.Current;
-       aRow.Add(curRow);
+       aRow.Add((DataGridViewRow)rowEnumerator.Current);
       }
      }
      finally
@@ -1483,8 +1481,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
      Dictionary<int, RowId> rdictUnSelectedRowIndexRowId = new Dictionary<int, RowId>();
      foreach (KeyValuePair<int, RowId> pCurrent in m_rdictSelectedRowIndexRowId)
      {
-      DataGridViewRow pRow = dataGridView.Rows[pCurrent.Key];
-      if (!dataGridView.SelectedRows.Contains(pRow))
+      if (!dataGridView.SelectedRows.Contains(dataGridView.Rows[pCurrent.Key]))
       {
        rdictUnSelectedRowIndexRowId.Add(pCurrent.Key, pCurrent.Value);
       }

@@ -91,8 +91,7 @@ public unsafe partial class JoinsForm: System.Windows.Forms.Form
 				case EDlgAction.kAddNewJoin:
 					if (this.CreateNewJoin(iRow))
 					{
-						Color joinColor = this.NewJoinColor;
-						this.GridViewData.Rows[iRow].Cells[iCol].Style.ForeColor = joinColor;
+						this.GridViewData.Rows[iRow].Cells[iCol].Style.ForeColor = this.NewJoinColor;
 						// Column 3 is the first "and" column, so a newly created join gets its
 						// "click to add" cell right after the "to" column.
 						this.AddPseudoButton(iRow, 3);
@@ -104,8 +103,7 @@ public unsafe partial class JoinsForm: System.Windows.Forms.Form
 				case EDlgAction.kAddNewProperty:
 					if (this.AddMoreContent(iRow, iCol))
 					{
-						Color propertyColor = this.NewJoinColor;
-						this.GridViewData.Rows[iRow].Cells[iCol].Style.ForeColor = propertyColor;
+						this.GridViewData.Rows[iRow].Cells[iCol].Style.ForeColor = this.NewJoinColor;
 						// The next "click to add" cell goes one column to the right;
 						// AddPseudoButton appends a column when this index is past the last one.
 						this.AddPseudoButton(iRow, iCol + 1);
@@ -118,8 +116,7 @@ public unsafe partial class JoinsForm: System.Windows.Forms.Form
 					this.UpdateJoin(iRow, iCol);
 					break;
 				case EDlgAction.kNewColumn:
-					Color color3 = this.NewJoinColor;
-					this.GridViewData.Rows[iRow].Cells[iCol].Style.ForeColor = color3;
+					this.GridViewData.Rows[iRow].Cells[iCol].Style.ForeColor = this.NewJoinColor;
 					this.SetNextCurrentField(iRow, iCol + 1);
 					break;
 				case EDlgAction.kRenameJoin:
@@ -329,8 +326,7 @@ public unsafe partial class JoinsForm: System.Windows.Forms.Form
 		{
 			icon = new Icon(SystemIcons.Exclamation, 0x10, 0x10);
 		}
-		bool flag = icon != null;
-		Debug.Assert(flag);
+		Debug.Assert(icon != null);
 		if (icon != null)
 		{
 			// Column index -1 addresses the row header, and the icon is drawn right-aligned inside
@@ -374,8 +370,7 @@ public unsafe partial class JoinsForm: System.Windows.Forms.Form
 	{
 		// While m_iNewRow is set, Add is disabled and the placeholder label is blanked, so only
 		// one new join is in progress at a time.
-		bool enable = this.m_iNewRow == -1;
-		this.ToolStripButtonAdd.Enabled = enable;
+		this.ToolStripButtonAdd.Enabled = this.m_iNewRow == -1;
 		AddNewJoinLabelCell.Value = (m_iNewRow==-1 ? AddNewJoinLabel : null);
 	}
 
@@ -695,8 +690,7 @@ public unsafe partial class JoinsForm: System.Windows.Forms.Form
 		// Edits made while an action is running are ignored here.
 		if (this.m_isActive == 0)
 		{
-			int columnIndex = e.ColumnIndex;
-			switch (columnIndex)
+			switch (e.ColumnIndex)
 			{
 				case 0:
 					// Rows past the end of m_QualifiedExtensionNames fall through to the rename or
@@ -762,8 +756,7 @@ public unsafe partial class JoinsForm: System.Windows.Forms.Form
 
 	private void dataGridView_CellLeave(object sender, DataGridViewCellEventArgs e)
 	{
-		Object[] args = new Object[0];
-		this.SetStatusLabel(string.Empty, args);
+		this.SetStatusLabel(string.Empty, new Object[0]);
 		// Leaving the column that was opened for a new property restores its "click to add" cell.
 		if (e.ColumnIndex == this.m_iNewColumn)
 		{

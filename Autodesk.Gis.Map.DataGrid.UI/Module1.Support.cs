@@ -331,14 +331,12 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int _initatexit_m()
     {
-        Boolean ctorExitFlag;
         Int32 initResult;
-        ctorExitFlag = true;
         initResult = 0;
 
         // The list is built only when the flag is set after EnsureAtExitInitialized. Only then
         // does this return 1; otherwise it returns 0.
-        if (EnsureAtExitInitialized() == ctorExitFlag)
+        if (EnsureAtExitInitialized())
         {
             IntPtr buffer;
             // AllocHGlobal throws OutOfMemoryException on failure rather than returning zero.
@@ -356,12 +354,9 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int _initatexit_app_domain()
     {
-        Boolean ctorExitFlag;
-        ctorExitFlag = true;
-
         // Unlike _initatexit_m, this returns 1 even when the flag is not set and no list is
         // allocated.
-        if (EnsureAtExitInitialized() == ctorExitFlag)
+        if (EnsureAtExitInitialized())
         {
             IntPtr buffer;
             buffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);

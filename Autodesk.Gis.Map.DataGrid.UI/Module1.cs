@@ -232,10 +232,9 @@ unsafe internal partial class Module1
     {
         global::System.IntPtr pointer = new global::System.IntPtr(*(nint*)slot);
         global::System.Runtime.InteropServices.GCHandle handle = (global::System.Runtime.InteropServices.GCHandle)pointer;
-        object target = (object)t;
         // Assigning Target replaces the referenced form in the same handle, so the slot value
         // stays valid and no reallocation is needed; passing null unbinds the form.
-        handle.Target = target;
+        handle.Target = t;
         return slot;
     }
 
@@ -243,15 +242,13 @@ unsafe internal partial class Module1
     {
         global::System.IntPtr pointer = new global::System.IntPtr(*(nint*)slot);
         global::System.Runtime.InteropServices.GCHandle handle = (global::System.Runtime.InteropServices.GCHandle)pointer;
-        global::Autodesk.Gis.Map.DataGrid.UI.GridForm form = (global::Autodesk.Gis.Map.DataGrid.UI.GridForm)handle.Target;
-        return form;
+        return (global::Autodesk.Gis.Map.DataGrid.UI.GridForm)handle.Target;
     }
 
     internal static unsafe global::Autodesk.Gis.Map.DataGrid.UI.GridForm ReadGcHandleTarget(global::GcHandleSlot* slot)
     {
         global::System.IntPtr pointer = new global::System.IntPtr(*(nint*)slot);
         global::System.Runtime.InteropServices.GCHandle handle = (global::System.Runtime.InteropServices.GCHandle)pointer;
-        global::Autodesk.Gis.Map.DataGrid.UI.GridForm form = (global::Autodesk.Gis.Map.DataGrid.UI.GridForm)handle.Target;
-        return form;
+        return (global::Autodesk.Gis.Map.DataGrid.UI.GridForm)handle.Target;
     }
 }

@@ -38,8 +38,8 @@ namespace Autodesk.Gis.Map.DataGrid.UI
         {
             // Each pointer must point to a null-terminated string. Its characters are copied up to
             // the terminator.
-            m_FSName = new string((char *)FSName);
-            m_ExtName = new string((char *)ExtName);
+            m_FSName = new string(FSName);
+            m_ExtName = new string(ExtName);
             m_Separator = '.';
         }
 

@@ -52,8 +52,7 @@ partial class StyleUIStarter
         // grid keeps the current editor state.
         if (m_gridStyleEditor.GisGrid.GetInternalOject() != (IntPtr)pGisGrid)
         {
-            IntPtr ptrObject = new IntPtr(pGisGrid);
-            m_gridStyleEditor.SetContents(m_gridStyleEditor.Layer, new MgdGisGrid(ptrObject));
+            m_gridStyleEditor.SetContents(m_gridStyleEditor.Layer, new MgdGisGrid(new IntPtr(pGisGrid)));
         }
     } 
 
