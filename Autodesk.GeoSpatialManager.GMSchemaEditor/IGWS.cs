@@ -165,10 +165,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         /// </summary>
         public void Connect(IGWSConnectionParameters param)
         {
-            if (session != null)
-            {
-                session.Connection.Close();
-            }
+            Disconnect();
             session = new IGWSFeatureSourceSession(provider, param.Name2ValueMap);
             isConnected = true;
         }
