@@ -117,7 +117,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         public static DataStore CreateDataStore(Item parent, object[] args)
         {            
             string name = getName(parent, args);
-            string des = (args != null && args.Length > 0) ? (string)args[2] : getDescription(parent, args);
+            string des = (args != null && args.Length > 0) ? (string)args[2] : "";
             DataStore dStore = new DataStore(parent, name, des, null, false, false);
             dStore = EditDataStore(dStore, args, true);
             return dStore;
