@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 {
@@ -18,14 +19,14 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         }
 
         /// <summary>
-        /// Replays every done command in background mode, newest first because Stack enumerates
-        /// from the top. With allowBreak set it stops at the first failure; either way any failure
-        /// makes the result false.
+        /// Replays every done command in background mode, in the order in which they were done.
+        /// With allowBreak set it stops at the first failure; either way any failure makes the
+        /// result false.
         /// </summary>
         public bool Execute(bool allowBreak) {
             bool success = true;
 
-            foreach (Command command in m_execute) {
+            foreach (Command command in m_execute.Reverse()) {
                 bool result = command.Execute(false, new object[0]);
 
                 if (!result) {

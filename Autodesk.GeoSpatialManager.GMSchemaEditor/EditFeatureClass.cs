@@ -1233,11 +1233,10 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
         private List<List<String>> GetConstraints()
         {
-            // The checks currently shown are saved before the store is read. Clearing
-            // lastEditConstraint makes the next navigation skip write-back, since no stored
-            // constraint has that name.
+            // The checks currently shown are saved before the store is read. lastEditConstraint
+            // stays the constraint shown, so checks made afterwards are written back on the next
+            // navigation.
             SyncConstraint(this.comboBoxConstraints.Text);
-            lastEditConstraint = "";
             List<List<String>> constr = new List<List<String>>();
             foreach (System.Windows.Forms.TreeNode cNode in this.constraintTreeNode.Nodes)
             {

@@ -34,6 +34,8 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 ComboType.DropDownStyle = ComboBoxStyle.DropDownList;
                 ComboType.DisplayMember = "name";
                 ComboType.ValueMember = "value";
+                // Bound at once, so the property's own kind can be selected below.
+                ComboType.BindingContext = new BindingContext();
                 ComboType.DataSource = SchemaEditorForm.ProviderCapabilities.PropertyTypeTable;
                 ComboType.SelectedIndexChanged += ComboType_SelectedIndexChanged;
                 propertyGridAttributes = new PropertyGrid();

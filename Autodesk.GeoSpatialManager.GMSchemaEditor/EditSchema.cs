@@ -99,7 +99,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
             if (error == NameValidatingError.ErrTooLong)
             {
                 GMErrorHandler.Instance().HandleWarning(this, LocalizedStrings.GetString("SchemaElement.NameTooLong")
-                    .Replace("$(MAXVALUE)", "" + Schema.MAX_NAME).Replace("$(CURRENTVALUE)", "" + EditName.Text.Trim().Length));
+                    .Replace("$(MAXVALUE)", "" + (SourceItem is Property ? Property.LOGICAL_MAX_NAME : Schema.MAX_NAME)).Replace("$(CURRENTVALUE)", "" + EditName.Text.Trim().Length));
                 return false;
             }
             if (SourceItem.Parent != null)

@@ -157,9 +157,10 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         public static void UpdateGeometric(Autodesk.Gis.Fdo.Schema.FeatureClass feature, 
             FeatureClass cls)
         {
-            // When several geometric properties exist, the last one in child order becomes the
-            // geometry property. With none, it is cleared to null.
-            bool result = false;
+            // The designated geometry property stays while it is one of the class's geometric
+            // properties. Otherwise the last one in child order becomes the geometry property;
+            // with none, it is cleared to null.
+            Autodesk.Gis.Fdo.Schema.GeometricPropertyDefinition result = null;
             foreach (Item item in cls.Children)
             {
                 Property property = (Property)item;
@@ -167,12 +168,12 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 Autodesk.Gis.Fdo.Schema.GeometricPropertyDefinition geometricProp = PropDef as Autodesk.Gis.Fdo.Schema.GeometricPropertyDefinition;
                 if (geometricProp != null)
                 {
-                    feature.GeometryProperty = geometricProp;
-                    result = true;
+                    if (geometricProp == feature.GeometryProperty)
+                        return;
+                    result = geometricProp;
                 }
             }
-            if (!result)
-                feature.GeometryProperty = null;
+            feature.GeometryProperty = result;
         }
         public static void Update(Autodesk.Gis.Fdo.Schema.ClassDefinition clsdef, FeatureClass cls)
         {

@@ -291,6 +291,16 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 data.Length = _length = pro.Length;
                 data.Precision = _precision = pro.Precision;
                 data.Scale = _scale = pro.Scale;
+                // The bounds are kept as text, as the list items below; Update(Property) converts
+                // them back using the data type.
+                if (pro.ValueConstraint is PropertyValueConstraintRange)
+                {
+                    PropertyValueConstraintRange range = (PropertyValueConstraintRange)pro.ValueConstraint;
+                    _minValue = Convert.ToString(range.MinValue);
+                    _maxValue = Convert.ToString(range.MaxValue);
+                    _minInclusive = range.MinInclusive;
+                    _maxInclusive = range.MaxInclusive;
+                }
                 data.MinValue = _minValue;
                 data.MinValueIncluded = _minInclusive;
                 data.MaxValue = _maxValue;
@@ -466,7 +476,10 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         public void UpdateNullableAttribute()
         {
             if (_propertyType == PropertyType.PropertyType_DataProperty)
+            {
                 _nullable = false;
+                IsModified = true;
+            }
         }
 
         /// <summary>
@@ -579,8 +592,8 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                     pro._dataPro.Length = pro._length;
                     pro._dataPro.Precision = pro._precision;
                     pro._dataPro.Scale = pro._scale;
-                    // Range builds a range constraint and ValueList builds a list constraint. None
-                    // leaves whatever ValueConstraint the cached definition already holds.
+                    // Range builds a range constraint, ValueList builds a list constraint and None
+                    // clears the constraint.
                     if (pro._constraintType == CONSTRAINT_TYPE.Range)
                     {
                         PropertyValueConstraintRange range = new PropertyValueConstraintRange();
@@ -599,6 +612,8 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                             list.ConstraintList.Add(DataValueFactory.Convert(pro._dataType, str));
                         pro._dataPro.ValueConstraint = list;
                     }
+                    else
+                        pro._dataPro.ValueConstraint = null;
                     break;
                 case PropertyType.PropertyType_GeometricProperty:
                     if (pro._geometricPro == null)
@@ -614,6 +629,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 case PropertyType.PropertyType_ObjectProperty:
                     if (pro._objPro == null)
                         pro._objPro = new ObjectPropertyDefinition(pro.Name, pro.Description);
+                    pro._objPro.Name = pro.Name;
                     pro._objPro.Description = pro.Description;
                     // The text is split at the first dot. For example, "Roads.Segment" gives
                     // schema "Roads" and class "Segment". With no dot, or with a dot at index 0,
@@ -637,6 +653,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
                 case PropertyType.PropertyType_AssociationProperty:
                     if (pro._associatePro == null)
                         pro._associatePro = new AssociationPropertyDefinition(pro.Name, pro.Description);
+                    pro._associatePro.Name = pro.Name;
                     pro._associatePro.Description = pro.Description;
                     // The associated class is always looked up in the same schema as the owning
                     // class. A name from another schema is not split here, unlike object

@@ -86,11 +86,10 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 
                 foreach (Item item in file.Children)
                 {
-                    // Iteration stops at the first child that is not a Schema, so later schemas
-                    // are not written.
+                    // A child that is not a Schema is skipped.
                     if (!(item is Schema))
                     {
-                        break;
+                        continue;
                     }
                     Schema schema = (Schema)item;
                     FeatureSchema featureSchema = (FeatureSchema)schema;
