@@ -1124,6 +1124,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
     {
      disposable.Dispose();
     }
+    pErrorPen.Dispose();
    }
    if (bHas)
    {
@@ -1138,6 +1139,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
     // The icon is aligned to the right edge of the row header, 2 px in.
     Rectangle pIconRect = new Rectangle(pColumnDisplayRectangle.Right + (-2 - nIconSize), pColumnDisplayRectangle.Top + nIconTop, nIconSize, nIconSize);
     e.Graphics.DrawIcon(pErrorIcon, pIconRect);
+    pErrorIcon.Dispose();
    }
   }
 
@@ -1678,7 +1680,7 @@ namespace Autodesk.Gis.Map.DataGrid.UI
 
   /// <summary>
   /// Writes the selected rows, sorted by row index, one line per row, with values joined by commas
-  /// in column order. A null value is left out without a placeholder, and a row with no values is
+  /// in column order. A null value is written as an empty field, and a row with no values is
   /// not written. Nothing happens when no row is selected.
   /// </summary>
   protected void ExportSelectionToCsv()
@@ -1727,15 +1729,15 @@ namespace Autodesk.Gis.Map.DataGrid.UI
         for (int nColumn = 0; nColumn < dataGridView.ColumnCount; nColumn++)
         {
          object pValue = rowId.GetPropertyValue(dataGridView.Columns[nColumn].Name);
+         if (0 != nColumn)
+          strBuffer += ",";
          if (null != pValue)
          {
-          if (!bStart)
-           strBuffer += ",";
           bStart = false;
           strBuffer += pValue.ToString();
          }
         }
-        if (!string.IsNullOrEmpty(strBuffer))
+        if (!bStart)
          pWriter.WriteLine(strBuffer);
        }
        pWriter.Flush();
@@ -1838,6 +1840,8 @@ namespace Autodesk.Gis.Map.DataGrid.UI
     {
      using (suspendGridCellValueNeeded = new GridForm.SuspendGridCellValueNeeded(dataGridView, this))
      {
+      HighlightFeaturesFromRows(m_rdictSelectedRowIndexRowId, HighlightType.kUnselect, true);
+      m_rdictSelectedRowIndexRowId.Clear();
       dataGridView.Rows.Clear();
 
       m_pDataStorage.CurrentDataName.CacheRowIds(m_rsColumnName, m_rsFilterValue);
@@ -1880,6 +1884,8 @@ namespace Autodesk.Gis.Map.DataGrid.UI
        toolStripComboBoxFind.ComboBox.Text = string.Empty;
        toolStripLabelFind.Text = ResourceManager.GetString("StringFilterFind", CultureInfo);
 
+       HighlightFeaturesFromRows(m_rdictSelectedRowIndexRowId, HighlightType.kUnselect, true);
+       m_rdictSelectedRowIndexRowId.Clear();
        dataGridView.Rows.Clear();
 
        m_pDataStorage.CurrentDataName.ClearFilterCondition();
@@ -1927,6 +1933,8 @@ namespace Autodesk.Gis.Map.DataGrid.UI
     {
      using (suspendGridCellValueNeeded = new GridForm.SuspendGridCellValueNeeded(dataGridView, this))
      {
+      HighlightFeaturesFromRows(m_rdictSelectedRowIndexRowId, HighlightType.kUnselect, true);
+      m_rdictSelectedRowIndexRowId.Clear();
       dataGridView.Rows.Clear();
 
       m_pDataStorage.CurrentDataName.SetOrderBy(strColumnName, bAscending);

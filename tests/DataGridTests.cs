@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices;
@@ -127,6 +128,25 @@ namespace Tests
             return Convert.ToString(v[col, row].Value);
         }
 
+        /// <summary>The palette's Export with its save dialog answered by a new file; the file's text, or null when no dialog came.</summary>
+        string Export()
+        {
+            string file = Path.ChangeExtension(m_path, ".csv");
+            EventHandler idle = (s, e) =>
+            {
+                Form f = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.Visible);
+                if (f == null) return;
+                f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                ((Button)f.AcceptButton).PerformClick();
+            };
+            System.Windows.Forms.Application.Idle += idle;
+            try { Call(m_grid, "ExportSelectionToCsv"); }
+            finally { System.Windows.Forms.Application.Idle -= idle; }
+            string text = File.Exists(file) ? File.ReadAllText(file).TrimEnd() : null;
+            File.Delete(file);
+            return text;
+        }
+
         [Fact]
         public void ChoosingAClassShowsItsColumnsAndRows()
         {
@@ -145,8 +165,12 @@ namespace Tests
         public void HeaderClickSortsAscendingThenDescendingByValueType()
         {
             DataGridView v = ShowParcels();
-            Call(m_grid, "OrderRows", "Area", true);
+            v.Rows[0].Selected = true;
+            Call(m_grid, "dataGridView_ColumnHeaderMouseClick", v, new DataGridViewCellMouseEventArgs(2, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
             Assert.Equal("Ash,Oak,Elm", Cell(v, 0, "Name") + "," + Cell(v, 1, "Name") + "," + Cell(v, 2, "Name"));
+            // The sort drops Oak's selection and its highlight, so Export has no row to write.
+            Assert.False(((Entity)new List<DBObject>(HostApplicationServices.WorkingDatabase.Objects)[0]).Highlighted);
+            Assert.Null(Export());
             Call(m_grid, "OrderRows", "Area", false);
             Assert.Equal("Elm", Cell(v, 0, "Name"));
         }
@@ -180,6 +204,11 @@ namespace Tests
             Gws.FeatureSource fs = Gws.Workspace.From(second).Connect("Again", "OSGeo.SDF.3.0", "File=" + m_path);
             Assert.Equal(12.5, fs.Features[fs.Classes[0]].Find(f => (string)f["Name"] == "Oak")["Area"]);
             Gws.Workspace.From(second).Close();
+
+            // A cleared Name exports as an empty field, so Area stays in its column.
+            Call(m_grid, "dataGridView_CellValuePushed", v, new DataGridViewCellValueEventArgs(1, 0) { Value = null });
+            v.Rows[0].Selected = true;
+            Assert.Equal("1,,12.5", Export());
         }
 
         [Fact]
