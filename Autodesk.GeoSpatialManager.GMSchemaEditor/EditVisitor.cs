@@ -48,6 +48,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 			switch (mode)
 			{
 				case OperatorMode.EXECUTE_FOREGROUND:
+					oldDataStore = Snapshot(store);
                     store = VisitorHelper.EditDataStore(store, args, false);
 					GMErrorHandler.Instance().ConsoleWriteLine("Edit data store");
 					break;
@@ -55,9 +56,15 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("EditVisitor.BackgroundExe"));
 					break;
 				case OperatorMode.UNDO_FOREGROUND:
+					DataStore editedStore = Snapshot(store);
+					VisitorHelper.EditDataStore(store, DataStoreArgs(oldDataStore), false);
+					oldDataStore = editedStore;
 					GMErrorHandler.Instance().ConsoleWriteLine("Detaching an existent schema");
 					break;
 				case OperatorMode.REDO_FOREGROUND:
+					DataStore undoneStore = Snapshot(store);
+					VisitorHelper.EditDataStore(store, DataStoreArgs(oldDataStore), false);
+					oldDataStore = undoneStore;
 					GMErrorHandler.Instance().ConsoleWriteLine("Attaching an existent schema");
 					break;
 				default:
@@ -157,6 +164,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 			switch (mode)
 			{
 				case OperatorMode.EXECUTE_FOREGROUND:
+					oldSchema = schema.Clone(false);
 					schema = VisitorHelper.EditSchema(schema, args, false);
 					schema.IsModified = true;
 					break;
@@ -167,10 +175,16 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
 					schema.SetCascadModified(false);
 					break;
 				case OperatorMode.UNDO_FOREGROUND:
+					Schema editedSchema = schema.Clone(false);
+					schema.Update(oldSchema.Name, oldSchema.Description);
+					oldSchema = editedSchema;
 					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("VisitSchema.Undo"));
 					schema.IsModified = true;
 					break;
 				case OperatorMode.REDO_FOREGROUND:
+					Schema undoneSchema = schema.Clone(false);
+					schema.Update(oldSchema.Name, oldSchema.Description);
+					oldSchema = undoneSchema;
 					GMErrorHandler.Instance().ConsoleWriteLine(LocalizedStrings.GetString("VisitSchema.Redo"));
 					schema.IsModified = true;
 					break;
@@ -198,5 +212,22 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         }
 
         #endregion
+
+		/// <summary>
+		/// The store's values in the argument layout of VisitorHelper.EditDataStore.
+		/// </summary>
+		private static object[] DataStoreArgs(DataStore store)
+		{
+			return new object[] { store.Name, store.Password, store.Description, store.CoordinateSystem,
+				store.MinX, store.MinY, store.MaxX, store.MaxY, store.Resolution, store.TableSpace, "" };
+		}
+
+		/// <summary>
+		/// A detached copy of the store's values; having no parent, it is never indexed.
+		/// </summary>
+		private static DataStore Snapshot(DataStore store)
+		{
+			return VisitorHelper.EditDataStore(new DataStore(null, store.Name, store.Description, null, false, false), DataStoreArgs(store), true);
+		}
 	}
 }

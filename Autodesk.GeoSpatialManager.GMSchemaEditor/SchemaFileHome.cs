@@ -18,7 +18,7 @@ namespace Autodesk.GeoSpatialManager.GMSchemaEditor
         /// constructor.
         /// </summary>
         public SchemaFileHome(Item parent, string name, string desc)
-            : base(parent, name, desc, "", true)
+            : base(parent, "", name, desc, true)
         {
         }
 

@@ -177,7 +177,7 @@ namespace Tests
             Assert.Equal("FeatId", road.IdentityProperties.Cast<DataPropertyDefinition>().Single().Name);
         }
 
-        // Cancel puts the item's values back into the panel.
+        // Cancel puts the item's values back into the panel; undo puts a committed edit back.
         [Fact]
         public void CancelledPanelShowsTheItemAgain()
         {
@@ -188,6 +188,16 @@ namespace Tests
             Assert.Equal("Transport", Find<TextBox>(panel, "EditName").Text);
             Assert.False(panel.IsChanged);
             Assert.Equal("Transport", form.CurrentSchemaCollection.get_RealTypeItem(0).Name);
+
+            // Undo of a committed edit puts the name and description back; redo applies it again.
+            var schema = (Schema)Node(form, "Transport").Item;
+            Find<TextBox>(panel, "EditName").Text = "Other";
+            Find<TextBox>(panel, "EditDescription").Text = "Streets";
+            Assert.True(panel.Commit());
+            Assert.True(schema.GetCommandStatck().Undo());
+            Assert.Equal(new[] { "Transport", "Roads" }, new[] { schema.Name, schema.Description });
+            Assert.True(schema.GetCommandStatck().Redo());
+            Assert.Equal(new[] { "Other", "Streets" }, new[] { schema.Name, schema.Description });
         }
 
         // New schema, class and property; the property becomes a geometric one in its panel.
